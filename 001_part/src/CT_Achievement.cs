@@ -1,4 +1,3 @@
-using Fentaza;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using UnityEngine;

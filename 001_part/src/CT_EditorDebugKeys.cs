@@ -1,8 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using KadoSaku.Api;
-using Fentaza;
-using Fentaza.Debug;
 
 public class CT_EditorDebugKeys : MonoBehaviour {
 

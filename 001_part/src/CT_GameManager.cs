@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using System;
-using Crazy;
 using KadoSaku.Api;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Fentaza.Ads;
@@ -67,6 +66,7 @@ public class CT_GameManager : MonoBehaviour
     /// </summary>
     void Start()
     {
+        LoadGameDatabase();
         LoadAllData();
     }
 
@@ -558,7 +558,7 @@ public class CT_GameManager : MonoBehaviour
     public CURRENCY GetCarPriceCurrency(int car_index)
     {
 
-        return CarSetting_Database.GetCarData(car_index).GetPriceCurrency;
+        return CarSetting_Database.GetCarData(car_index).GetCarPriceCurrency;
     }
 
 
@@ -647,7 +647,7 @@ public class CT_GameManager : MonoBehaviour
     {
         bool result = false;
         DH_CarData carData = CarSetting_Database.GetCarData(car_index);
-        switch (carData.GetPriceCurrency)
+        switch (carData.GetCarPriceCurrency)
         {
             case CURRENCY.SOFT_CURRENCY:
                 if (PlayerProgress.Player_Cash >= carData.Car_Price)
@@ -670,7 +670,7 @@ public class CT_GameManager : MonoBehaviour
     public bool IsCanBuyThisCar(DH_CarData TargetCar)
     {
         bool result = false;
-        switch (TargetCar.GetPriceCurrency)
+        switch (TargetCar.GetCarPriceCurrency)
         {
             case CURRENCY.SOFT_CURRENCY:
                 if (PlayerProgress.Player_Cash >= TargetCar.Car_Price)
@@ -700,7 +700,7 @@ public class CT_GameManager : MonoBehaviour
         DH_CarData carData = CarSetting_Database.GetCarData(car_index);
         var spentValue = 0;
 
-        switch (carData.GetPriceCurrency)
+        switch (carData.GetCarPriceCurrency)
         {
             case CURRENCY.SOFT_CURRENCY:
                 spentValue = carData.Car_Price;
@@ -720,7 +720,7 @@ public class CT_GameManager : MonoBehaviour
         {
             {"carID", car_index},
             {"spentCash", spentValue},
-            {"type", carData.GetPriceCurrency.ToString()}
+            {"type", carData.GetCarPriceCurrency.ToString()}
         });
     }
 

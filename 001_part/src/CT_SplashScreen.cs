@@ -7,8 +7,6 @@ using KadoSaku.Api;
 using Fentaza.Core;
 using Fentaza.Analytics;
 using System;
-using Fentaza.Social;
-using UniRx;
 
 /// <summary>
 /// SPLASH_LOAD shows the disclaimer or loads the next scene. MAIN_MENU initialises the platform

@@ -104,6 +104,7 @@ public class CT_Tutorial_Step_01 : CT_Tutorial_Step {
         isCanNextStep = false;
 
         Sequence tween = DOTween.Sequence();
+        tween.SetUpdate(true);
         tween.InsertCallback(0.5f, () => {
             isCanNextStep = true;
         });

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using BrabeZa.Game;
 using UnityEngine.UI;
 
 /// <summary>

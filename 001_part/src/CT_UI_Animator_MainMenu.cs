@@ -2,7 +2,6 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 
-using BrabeZa.Game;
 
 /// <summary>
 /// Main menu with staggered buttons. The GPGS account entry and the free cash button show only when

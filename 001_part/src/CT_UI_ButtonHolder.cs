@@ -61,7 +61,7 @@ public class CT_UI_ButtonHolder : MonoBehaviour
         btnPlayToMap.onClick.AddListener (GoTo_Maps);
         btnPlay.onClick.AddListener (() => 
             {
-                CT_Event.PushAnalytic(GAME_ANALYTIC.T03_START_PLAY);
+                CT_Event.PushAnalytic(GAME_ANALYTIC.T03_START_PLAY, null);
                 CT_Event.PlayGameAudio(GameAudioTypes.SFX_BUTTON_01);
                 parent.OnGoToGame();
             }

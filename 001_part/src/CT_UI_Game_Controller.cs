@@ -104,6 +104,7 @@ public class CT_UI_Game_Controller : MonoBehaviour {
 	{
 		isTransitioning = true;
 		Sequence PlayingSequence = DOTween.Sequence();
+		PlayingSequence.SetUpdate(true);
 		PlayingSequence.InsertCallback(transitionTime, () => isTransitioning = false);
 	}
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using BrabeZa.Game;
-using BrabeZa.GameData;
 using UnityEngine.UI;
 
 /// <summary>

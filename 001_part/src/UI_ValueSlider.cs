@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using BrabeZa.GameData;
 
 public class UI_ValueSlider : MonoBehaviour
 {

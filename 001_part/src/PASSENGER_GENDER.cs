@@ -1,0 +1,5 @@
+public enum PASSENGER_GENDER
+{
+    MALE,
+    FEMALE
+}

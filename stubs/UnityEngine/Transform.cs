@@ -1,0 +1,108 @@
+// Engine stand-in (UnityEngine): Transform hierarchy with local/world pose, RectTransform.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Transform : Component
+	{
+		internal Transform m_Parent;
+		internal readonly List<Transform> children = new List<Transform>();
+		internal Vector3 m_LocalPosition;
+		internal Quaternion m_LocalRotation = Quaternion.identity;
+		internal Vector3 m_LocalScale = Vector3.one;
+
+		public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
+		public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value.Normalized(); }
+		public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
+		public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
+
+		public Vector3 position
+		{
+			get => m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition);
+			set => m_LocalPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value);
+		}
+		public Quaternion rotation
+		{
+			get => m_Parent == null ? m_LocalRotation : (m_Parent.rotation * m_LocalRotation).Normalized();
+			set => m_LocalRotation = m_Parent == null ? value.Normalized() : (Quaternion.Inverse(m_Parent.rotation) * value).Normalized();
+		}
+		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		internal Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
+		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+		public Vector3 up => rotation * Vector3.up;
+		public Vector3 right => rotation * Vector3.right;
+
+		internal Vector3 TransformPoint(Vector3 p)
+		{
+			for (var t = this; t != null; t = t.m_Parent) p = t.m_LocalPosition + t.m_LocalRotation * Vector3.Scale(t.m_LocalScale, p);
+			return p;
+		}
+		internal Vector3 InverseTransformPoint(Vector3 p)
+		{
+			if (m_Parent != null) p = m_Parent.InverseTransformPoint(p);
+			p = Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition);
+			return new Vector3(Div(p.x, m_LocalScale.x), Div(p.y, m_LocalScale.y), Div(p.z, m_LocalScale.z));
+		}
+		static float Div(float a, float b) => b == 0f ? 0f : a / b;
+
+		public void Rotate(Vector3 eulers) { localRotation = m_LocalRotation * Quaternion.Euler(eulers); }
+
+		public Transform parent { get => m_Parent; set => SetParent(value, true); }
+		public Transform root { get { var t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
+		public int childCount => children.Count;
+		public Transform GetChild(int index) => children[index];
+		public void SetParent(Transform p) => SetParent(p, true);
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			if (p == m_Parent || isDestroyed) return;
+			for (var t = p; t != null; t = t.m_Parent) if (t == this) throw new InvalidOperationException("Cannot parent a transform to its own child");
+			Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
+			bool wasActive = m_GameObject.activeInHierarchy;
+			m_Parent?.children.Remove(this);
+			m_Parent = p;
+			p?.children.Add(this);
+			if (worldPositionStays)
+			{
+				position = wp; rotation = wr;
+				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				m_LocalScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+			}
+			Engine.ParentChanged(m_GameObject, wasActive);
+		}
+		public Transform Find(string path)
+		{
+			Transform t = this;
+			foreach (var part in path.Split('/'))
+			{
+				Transform found = null;
+				foreach (var c in t.children) if (c.name == part) { found = c; break; }
+				if (found == null) return null;
+				t = found;
+			}
+			return t;
+		}
+		public Transform FindChild(string path) => Find(path);
+		internal void CopyPose(Transform from)
+		{
+			m_LocalPosition = from.m_LocalPosition; m_LocalRotation = from.m_LocalRotation; m_LocalScale = from.m_LocalScale;
+		}
+	}
+
+	public class RectTransform : Transform
+	{
+		internal Vector2 m_SizeDelta = new Vector2(100, 100);
+		internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f), m_Pivot = new Vector2(0.5f, 0.5f);
+		// Anchors at the parent's centre: the anchored position is the local x/y.
+		public Vector2 anchoredPosition
+		{
+			get => new Vector2(m_LocalPosition.x, m_LocalPosition.y);
+			set => m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z);
+		}
+		public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
+		internal void CopyRect(RectTransform from)
+		{
+			m_SizeDelta = from.m_SizeDelta; m_AnchorMin = from.m_AnchorMin; m_AnchorMax = from.m_AnchorMax; m_Pivot = from.m_Pivot;
+		}
+	}
+}

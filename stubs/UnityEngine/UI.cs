@@ -1,0 +1,165 @@
+// Engine stand-in (UnityEngine.UI, UnityEngine.EventSystems, UnityEngine.Events): UI components that keep
+// what is set on them; events invoke their listeners.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	[Serializable]
+	public class UnityEvent
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction call) { if (call != null) listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
+	}
+
+	[Serializable]
+	public abstract class UnityEvent<T0>
+	{
+		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+		public void AddListener(UnityAction<T0> call) { if (call != null) listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke(T0 arg0) { foreach (var l in listeners.ToArray()) l(arg0); }
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public abstract class UIBehaviour : MonoBehaviour
+	{
+		public bool IsActive() => isActiveAndEnabled;
+	}
+	public class PointerEventData
+	{
+		public Vector2 position { get; set; }
+	}
+	public interface IEventSystemHandler { }
+	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+}
+
+namespace UnityEngine
+{
+	public sealed class CanvasGroup : Behaviour
+	{
+		[SerializeField] internal float m_Alpha = 1f;
+		[SerializeField] internal bool m_Interactable = true, m_BlocksRaycasts = true, m_IgnoreParentGroups;
+		public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
+		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
+		public bool blocksRaycasts { get => m_BlocksRaycasts; set => m_BlocksRaycasts = value; }
+		public bool ignoreParentGroups { get => m_IgnoreParentGroups; set => m_IgnoreParentGroups = value; }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public abstract class Graphic : UIBehaviour
+	{
+		[SerializeField] internal Color m_Color = Color.white;
+		public virtual Color color { get => m_Color; set => m_Color = value; }
+		public RectTransform rectTransform => transform as RectTransform;
+	}
+	public abstract class MaskableGraphic : Graphic { }
+
+	public class Text : MaskableGraphic
+	{
+		[SerializeField] internal string m_Text = "";
+		public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
+	}
+
+	public class Image : MaskableGraphic
+	{
+		[SerializeField] internal Sprite m_Sprite;
+		[SerializeField] internal float m_FillAmount = 1f;
+		public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
+		public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
+	}
+
+	public class RawImage : MaskableGraphic
+	{
+		[SerializeField] internal Texture m_Texture;
+		public Texture texture { get => m_Texture; set => m_Texture = value; }
+	}
+
+	public class Selectable : UIBehaviour
+	{
+		[SerializeField] internal bool m_Interactable = true;
+		[SerializeField] internal Graphic m_TargetGraphic;
+		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
+		public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
+		void Awake() { if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); }
+		// Interactable unless a CanvasGroup above says otherwise (up to one that ignores its parents).
+		public virtual bool IsInteractable()
+		{
+			if (!m_Interactable) return false;
+			for (var t = transform; t != null; t = t.m_Parent)
+			{
+				var g = t.m_GameObject.GetComponent<CanvasGroup>();
+				if (g != null && g.m_Enabled)
+				{
+					if (!g.m_Interactable) return false;
+					if (g.m_IgnoreParentGroups) break;
+				}
+			}
+			return true;
+		}
+	}
+
+	public class Button : Selectable, IPointerClickHandler
+	{
+		[Serializable] public class ButtonClickedEvent : UnityEvent { }
+		[SerializeField] internal ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+		public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+		// What the event system calls on a tap: nothing happens on an inactive or non-interactable button.
+		public virtual void OnPointerClick(PointerEventData eventData)
+		{
+			if (!IsActive() || !IsInteractable()) return;
+			m_OnClick.Invoke();
+		}
+	}
+
+	public class Slider : Selectable
+	{
+		[Serializable] public class SliderEvent : UnityEvent<float> { }
+		[SerializeField] internal float m_MinValue, m_MaxValue = 1f, m_Value;
+		[SerializeField] internal SliderEvent m_OnValueChanged = new SliderEvent();
+		public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+		public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
+		public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
+		public float value { get => m_Value; set => Set(value); }
+		void Set(float v)
+		{
+			float c = Mathf.Clamp(v, m_MinValue, m_MaxValue);
+			if (c == m_Value) return;
+			m_Value = c;
+			m_OnValueChanged.Invoke(c);
+		}
+	}
+
+	public class InputField : Selectable
+	{
+		[SerializeField] internal string m_Text = "";
+		public string text { get => m_Text; set => m_Text = value ?? ""; }
+	}
+
+	public class ScrollRect : UIBehaviour
+	{
+		[SerializeField] internal bool m_Inertia = true;
+		[SerializeField] internal Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
+		public bool inertia { get => m_Inertia; set => m_Inertia = value; }
+		public Vector2 normalizedPosition
+		{
+			get => m_NormalizedPosition;
+			set => m_NormalizedPosition = new Vector2(Mathf.Clamp01(value.x), Mathf.Clamp01(value.y));
+		}
+		public float horizontalNormalizedPosition { get => m_NormalizedPosition.x; set => normalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
+		public float verticalNormalizedPosition { get => m_NormalizedPosition.y; set => normalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
+	}
+}
