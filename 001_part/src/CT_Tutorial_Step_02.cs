@@ -102,6 +102,7 @@ public class CT_Tutorial_Step_02 : CT_Tutorial_Step {
         isCanNextStep = false;
 
         Sequence tween = DOTween.Sequence();
+        tween.SetUpdate(true);
         tween.InsertCallback(0.5f, () => {
             isCanNextStep = true;
         });

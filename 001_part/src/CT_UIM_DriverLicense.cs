@@ -55,6 +55,7 @@ public class CT_UIM_DriverLicense : MonoBehaviour
     {
         btnStatusCash.onClick.AddListener(OnCash);
         btnStatusGold.onClick.AddListener(OnGold);
+        btnStatusKado.onClick.AddListener(OnKado);
     }
 
     /// <summary>

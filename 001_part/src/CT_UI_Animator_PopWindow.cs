@@ -14,6 +14,7 @@ public class CT_UI_Animator_PopWindow : UI_Animator {
             animatorSeq.Kill();
         }
         animatorSeq = DOTween.Sequence();
+        animatorSeq.SetUpdate(true);
     }
 
     public override void ShowThis() {

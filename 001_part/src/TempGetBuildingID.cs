@@ -22,6 +22,7 @@ public class TempGetBuildingID : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.LeftControl))
         {
             debugPoolIndex = GetBuildingIndex(debugBuildingID);
+            Debug.Log("Building ID " + debugBuildingID + " Pool Index " + debugPoolIndex);
         }
 	}
     /// <summary>

@@ -28,7 +28,7 @@ public class UI_FadeAndScalle : MonoBehaviour
             fadeScale_Seq.Kill();
         }
         canvasToFade.gameObject.SetActive(true);
-        fadeScale_Seq = DOTween.Sequence();
+        fadeScale_Seq = DOTween.Sequence().SetUpdate(true);
         // With Ease.OutBack the scale briefly passes showScale before it settles.
         fadeScale_Seq.Insert(0, canvasToFade.transform.DOScale(showScale, animTime).SetEase(animEase).SetUpdate(true));
         fadeScale_Seq.Insert(0, canvasToFade.DOFade(showAlpha, animTime).SetEase(animEase).SetUpdate(true));
@@ -44,7 +44,7 @@ public class UI_FadeAndScalle : MonoBehaviour
         {
             fadeScale_Seq.Kill();
         }
-        fadeScale_Seq = DOTween.Sequence();
+        fadeScale_Seq = DOTween.Sequence().SetUpdate(true);
         fadeScale_Seq.Insert(0, canvasToFade.transform.DOScale(hideScale, animTime).SetEase(animEase).SetUpdate(true));
         fadeScale_Seq.Insert(0, canvasToFade.DOFade(hideAlpha, animTime).SetEase(animEase).SetUpdate(true));
         // isWindowShowed stays true until this completes, so a ShowThis during the hide returns

@@ -41,7 +41,7 @@ namespace UnityEngine
 				if (type == typeof(RectTransform) && !(go.m_Transform is RectTransform)) MakeRect(go);
 				return go.m_Transform;
 			}
-			if (typeof(EventSystems.UIBehaviour).IsAssignableFrom(type) || type == typeof(CanvasGroup)) MakeRect(go);
+			if (typeof(EventSystems.UIBehaviour).IsAssignableFrom(type) || type == typeof(CanvasGroup) || type == typeof(Canvas)) MakeRect(go);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = go;
 			go.components.Add(c);
@@ -94,7 +94,8 @@ namespace UnityEngine
 		{
 			var go = t.m_GameObject;
 			foreach (var c in go.components.ToArray())
-				if (c is MonoBehaviour mb && !mb.isDestroyed)
+				if (c is Rigidbody rb) { rb.m_Velocity = Vector3.zero; rb.m_AngularVelocity = Vector3.zero; }   // a body leaving the scene loses its motion
+				else if (c is MonoBehaviour mb && !mb.isDestroyed)
 				{
 					StopCoroutines(mb);
 					if (mb.enabledCalled) { mb.enabledCalled = false; Send(mb, "OnDisable"); }
@@ -139,7 +140,7 @@ namespace UnityEngine
 		internal static void Destroy(Object obj, float delay)
 		{
 			if (obj is null || obj.isDestroyed) return;
-			if (!inFrame && delay <= 0f) { DestroyNow(obj); return; }
+			if (!inFrame && callDepth == 0 && delay <= 0f) { DestroyNow(obj); return; }   // a script's Destroy waits for the frame end
 			pendingDestroy.Add((obj, Time.timeD + delay));
 		}
 
@@ -153,6 +154,7 @@ namespace UnityEngine
 				DestroyTree(go.m_Transform);
 				go.m_Transform.m_Parent?.children.Remove(go.m_Transform);
 				go.m_Transform.m_Parent = null;
+				go.m_Transform.Touch();
 			}
 			else if (obj is Transform) Debug.LogError("Destroying the transform component is not permitted. Destroy the game object instead.");
 			else if (obj is Component c)
@@ -323,6 +325,15 @@ namespace UnityEngine
 				if (!mb.isDestroyed && mb.m_Enabled && (!needStarted || mb.started) && CanRun(mb.m_GameObject)) Send(mb, message);
 		}
 
+		// A script error inside a tween callback is logged and the frame goes on, as the engine does.
+		static void Guard(Action a)
+		{
+			callDepth++;
+			try { a(); }
+			catch (Exception e) { Debug.LogException(e); }
+			finally { callDepth--; }
+		}
+
 		internal static void Step()
 		{
 			inFrame = true;
@@ -335,7 +346,7 @@ namespace UnityEngine
 				{
 					Time.BeginFixed();
 					ForEachRunning("FixedUpdate", true);
-					DG.Tweening.TweenEngine.FixedUpdate(Time.fixedDeltaTime);
+					Guard(() => DG.Tweening.TweenEngine.FixedUpdate(Time.fixedDeltaTime));
 					PhysicsWorld.Simulate(Time.fixedDeltaTime);
 					Time.EndFixed();
 				}
@@ -344,7 +355,7 @@ namespace UnityEngine
 				ForEachRunning("Update", true);
 				RunCoroutines();
 				RunInvokes();
-				DG.Tweening.TweenEngine.Update(Time.deltaTime, Time.unscaledDeltaTime);
+				Guard(() => DG.Tweening.TweenEngine.Update(Time.deltaTime, Time.unscaledDeltaTime));
 				ForEachRunning("LateUpdate", true);
 				var due = pendingDestroy.FindAll(p => p.at <= Time.timeD + 1e-6);
 				pendingDestroy.RemoveAll(p => p.at <= Time.timeD + 1e-6);

@@ -12,7 +12,7 @@ namespace UnityEngine
 		internal bool isAsset;        // prefab hierarchy: no lifecycle, not listed
 		internal bool dontDestroy;
 		string m_Tag = "Untagged";
-		int m_Layer;
+		internal int m_Layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null) { }

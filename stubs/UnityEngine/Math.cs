@@ -111,7 +111,7 @@ namespace UnityEngine
 		{
 			double d = rad * 180.0 / Math.PI % 360.0;
 			if (d < 0) d += 360.0;
-			if (d >= 359.99995) d = 0;
+			if (d >= 359.99995 || d == 0) d = 0;   // no -0
 			return (float)d;
 		}
 		public static Quaternion AngleAxis(float angle, Vector3 axis)

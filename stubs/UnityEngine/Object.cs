@@ -49,12 +49,6 @@ namespace UnityEngine
 			foreach (var o in Engine.LiveOfType(type)) return o;
 			return null;
 		}
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			var list = new List<T>();
-			foreach (var o in Engine.LiveOfType(typeof(T))) list.Add((T)o);
-			return list.ToArray();
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -29,7 +29,6 @@ namespace UnityEngine
 	{
 		internal Collider m_Collider;
 		public Vector3 point { get; set; }
-		internal Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider => m_Collider;
 		public Transform transform { get { var rb = m_Collider?.attachedRigidbody; return rb != null ? rb.transform : m_Collider?.transform; } }
@@ -37,8 +36,7 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		internal Vector3 m_Point, m_Normal;
-		internal Collider m_This, m_Other;
+		internal Vector3 m_Point;
 		public Vector3 point => m_Point;
 	}
 
@@ -46,7 +44,6 @@ namespace UnityEngine
 	{
 		internal Collider m_Collider;
 		internal ContactPoint[] m_Contacts;
-		internal Vector3 m_RelativeVelocity;
 		public Collider collider => m_Collider;
 		public GameObject gameObject => m_Collider.gameObject;
 		public Transform transform { get { var rb = m_Collider.attachedRigidbody; return rb != null ? rb.transform : m_Collider.transform; } }
@@ -92,6 +89,8 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		[SerializeField] internal bool m_Enabled = true, m_IsTrigger;
+		internal int boxStamp = -1, shapeVersion, boxShape;
+		internal PhysicsWorld.Box box;
 		public bool enabled { get => m_Enabled; set => m_Enabled = value; }
 		public bool isTrigger { get => m_IsTrigger; set => m_IsTrigger = value; }
 		public Rigidbody attachedRigidbody
@@ -107,14 +106,14 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		[SerializeField] internal Vector3 m_Center, m_Size = Vector3.one;
-		public Vector3 center { get => m_Center; set => m_Center = value; }
-		public Vector3 size { get => m_Size; set => m_Size = value; }
+		public Vector3 center { get => m_Center; set { m_Center = value; shapeVersion++; } }
+		public Vector3 size { get => m_Size; set { m_Size = value; shapeVersion++; } }
 	}
 
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
-		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+		internal static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -130,7 +129,7 @@ namespace UnityEngine
 
 	internal static class PhysicsWorld
 	{
-		struct Box { public Vector3 c, half; public Vector3 ax, ay, az; public Vector3 min, max; }
+		internal struct Box { public Vector3 c, half; public Vector3 ax, ay, az; public Vector3 min, max; }
 		static readonly Dictionary<(int, int), (Collider, Collider)> triggerPairs = new Dictionary<(int, int), (Collider, Collider)>();
 		static readonly HashSet<(int, int)> collisionPairs = new HashSet<(int, int)>();
 
@@ -138,13 +137,16 @@ namespace UnityEngine
 
 		static bool Active(Collider c) => !c.isDestroyed && c.m_Enabled && Engine.Live(c.m_GameObject) && c.m_GameObject.activeInHierarchy;
 
-		static Box BoxOf(Collider col)
+		// The collider's world box, remade only when its transform chain, centre or size changed.
+		static ref Box BoxOf(Collider col)
 		{
 			var t = col.transform;
-			Quaternion r = t.rotation;
-			Vector3 s = t.lossyScale;
+			int stamp = t.Stamp();
+			if (stamp == col.boxStamp && col.shapeVersion == col.boxShape) return ref col.box;
 			Vector3 center = Vector3.zero, size = Vector3.zero;
 			if (col is BoxCollider bc) { center = bc.m_Center; size = bc.m_Size; }
+			Quaternion r = t.rotation;
+			Vector3 s = t.lossyScale;
 			var b = new Box
 			{
 				c = t.TransformPoint(center),
@@ -156,7 +158,8 @@ namespace UnityEngine
 				Math.Abs(b.ax.y) * b.half.x + Math.Abs(b.ay.y) * b.half.y + Math.Abs(b.az.y) * b.half.z,
 				Math.Abs(b.ax.z) * b.half.x + Math.Abs(b.ay.z) * b.half.y + Math.Abs(b.az.z) * b.half.z);
 			b.min = b.c - e; b.max = b.c + e;
-			return b;
+			col.boxStamp = stamp; col.boxShape = col.shapeVersion; col.box = b;
+			return ref col.box;
 		}
 
 		static float Radius(Box b, Vector3 axis) =>
@@ -218,33 +221,32 @@ namespace UnityEngine
 			var boxes = new Box[cols.Count];
 			for (int i = 0; i < cols.Count; i++) { rbs[i] = cols[i].attachedRigidbody; boxes[i] = BoxOf(cols[i]); }
 			var nowTrig = new Dictionary<(int, int), (Collider, Collider)>(); var nowCol = new HashSet<(int, int)>();
-			var enters = new List<(Collider a, Collider b, bool trigger, Vector3 point, Vector3 normal, Vector3 rel)>();
+			var enters = new List<(Collider a, Collider b, bool trigger, Vector3 point)>();
 			for (int i = 0; i < cols.Count; i++)
 			{
 				if (rbs[i] == null) continue;
 				for (int j = 0; j < cols.Count; j++)
 				{
 					if (i == j || rbs[i] == rbs[j] || (rbs[j] != null && j < i)) continue;
-					Box a = boxes[i], b = boxes[j];
-					if (a.max.x < b.min.x || b.max.x < a.min.x || a.max.y < b.min.y || b.max.y < a.min.y || a.max.z < b.min.z || b.max.z < a.min.z) continue;
-					if (rbs[i] != null && rbs[i].isDestroyed) continue;
-					a = BoxOf(cols[i]); b = BoxOf(cols[j]);
+					ref Box pa = ref boxes[i], pb = ref boxes[j];
+					if (pa.max.x < pb.min.x || pb.max.x < pa.min.x || pa.max.y < pb.min.y || pb.max.y < pa.min.y || pa.max.z < pb.min.z || pb.max.z < pa.min.z) continue;
+					if (cols[i].isDestroyed || cols[j].isDestroyed) continue;
+					Box a = BoxOf(cols[i]), b = BoxOf(cols[j]);
 					if (!Overlap(a, b, out Vector3 n, out float depth)) continue;
 					var key = cols[i].instanceId < cols[j].instanceId ? (cols[i].instanceId, cols[j].instanceId) : (cols[j].instanceId, cols[i].instanceId);
 					Vector3 point = (ClosestPoint(b, a.c) + ClosestPoint(a, b.c)) * 0.5f;
 					if (cols[i].m_IsTrigger || cols[j].m_IsTrigger)
 					{
 						nowTrig[key] = (cols[i], cols[j]);
-						if (!triggerPairs.ContainsKey(key)) enters.Add((cols[i], cols[j], true, point, n, Vector3.zero));
+						if (!triggerPairs.ContainsKey(key)) enters.Add((cols[i], cols[j], true, point));
 						continue;
 					}
 					Rigidbody ra = rbs[i], rb = rbs[j];
 					bool da = ra != null && !ra.m_IsKinematic, db = rb != null && !rb.m_IsKinematic;
 					if (!da && !db) continue;
-					Vector3 rel = (ra != null ? ra.m_Velocity : Vector3.zero) - (rb != null ? rb.m_Velocity : Vector3.zero);
 					Resolve(ra, da, rb, db, n, depth);
 					nowCol.Add(key);
-					if (!collisionPairs.Contains(key)) enters.Add((cols[i], cols[j], false, point, n, rel));
+					if (!collisionPairs.Contains(key)) enters.Add((cols[i], cols[j], false, point));
 				}
 			}
 			var exits = new List<(Collider, Collider)>();
@@ -257,8 +259,8 @@ namespace UnityEngine
 				if (e.trigger) { Message(e.a, "OnTriggerEnter", e.b); Message(e.b, "OnTriggerEnter", e.a); }
 				else
 				{
-					Message(e.a, "OnCollisionEnter", MakeCollision(e.b, e.a, e.point, -e.normal, e.rel));
-					Message(e.b, "OnCollisionEnter", MakeCollision(e.a, e.b, e.point, e.normal, -e.rel));
+					Message(e.a, "OnCollisionEnter", MakeCollision(e.b, e.point));
+					Message(e.b, "OnCollisionEnter", MakeCollision(e.a, e.point));
 				}
 			}
 			foreach (var (a, b) in exits)
@@ -268,11 +270,10 @@ namespace UnityEngine
 			}
 		}
 
-		static Collision MakeCollision(Collider other, Collider self, Vector3 point, Vector3 normal, Vector3 rel) => new Collision
+		static Collision MakeCollision(Collider other, Vector3 point) => new Collision
 		{
 			m_Collider = other,
-			m_RelativeVelocity = rel,
-			m_Contacts = new[] { new ContactPoint { m_Point = point, m_Normal = normal, m_This = self, m_Other = other } },
+			m_Contacts = new[] { new ContactPoint { m_Point = point } },
 		};
 
 		static void Resolve(Rigidbody ra, bool da, Rigidbody rb, bool db, Vector3 n, float depth)
@@ -310,40 +311,54 @@ namespace UnityEngine
 			if (dir.sqrMagnitude < 1e-12f) return hits;
 			foreach (var col in Engine.colliders)
 			{
-				if (!Active(col) || (layerMask & (1 << col.m_GameObject.layer)) == 0) continue;
-				var b = BoxOf(col);
-				if (RayBox(b, origin, dir, out float dist, out Vector3 normal) && dist <= maxDistance)
-					hits.Add(new RaycastHit { m_Collider = col, distance = dist, point = origin + dir * dist, normal = normal });
+				if ((layerMask & (1 << col.m_GameObject.m_Layer)) == 0 || !Active(col)) continue;
+				ref Box b = ref BoxOf(col);
+				if (RayBox(in b, origin, dir, out float dist) && dist <= maxDistance)
+					hits.Add(new RaycastHit { m_Collider = col, distance = dist, point = origin + dir * dist });
 			}
 			hits.Sort((x, y) => x.distance.CompareTo(y.distance));
 			return hits;
 		}
 
 		// Slab test in the box's frame; a ray starting inside a box does not hit it.
-		static bool RayBox(Box b, Vector3 origin, Vector3 dir, out float dist, out Vector3 normal)
+		static bool RayBox(in Box b, Vector3 origin, Vector3 dir, out float dist)
 		{
-			dist = 0; normal = Vector3.zero;
+			dist = 0;
+			if (!RayAabb(b.min, b.max, origin, dir)) return false;
 			Vector3 d = origin - b.c;
-			Vector3[] axes = { b.ax, b.ay, b.az };
-			float[] half = { b.half.x, b.half.y, b.half.z };
-			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity; int hitAxis = -1; float hitSign = 0;
+			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity; bool entered = false;
 			bool inside = true;
 			for (int i = 0; i < 3; i++)
 			{
-				float o = Vector3.Dot(d, axes[i]), v = Vector3.Dot(dir, axes[i]);
-				if (Math.Abs(o) >= half[i] - 1e-5f) inside = false;
-				if (Math.Abs(v) < 1e-9f) { if (Math.Abs(o) > half[i]) return false; continue; }
-				float t1 = (-half[i] - o) / v, t2 = (half[i] - o) / v;
-				float sign = -1f;
-				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; sign = 1f; }
-				if (t1 > tmin) { tmin = t1; hitAxis = i; hitSign = sign; }
+				Vector3 axis = i == 0 ? b.ax : i == 1 ? b.ay : b.az;
+				float half = i == 0 ? b.half.x : i == 1 ? b.half.y : b.half.z;
+				float o = Vector3.Dot(d, axis), v = Vector3.Dot(dir, axis);
+				if (Math.Abs(o) >= half - 1e-5f) inside = false;
+				if (Math.Abs(v) < 1e-9f) { if (Math.Abs(o) > half) return false; continue; }
+				float t1 = (-half - o) / v, t2 = (half - o) / v;
+				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; }
+				if (t1 > tmin) { tmin = t1; entered = true; }
 				if (t2 < tmax) tmax = t2;
 				if (tmin > tmax) return false;
 			}
-			if (inside || tmax < 0f || hitAxis < 0) return false;
+			if (inside || tmax < 0f || !entered) return false;
 			dist = Math.Max(tmin, 0f);
-			normal = axes[hitAxis] * hitSign;
 			return true;
+		}
+
+		static bool RayAabb(in Vector3 min, in Vector3 max, in Vector3 o, in Vector3 d)
+		{
+			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
+			return Slab(o.x, d.x, min.x, max.x, ref tmin, ref tmax) && Slab(o.y, d.y, min.y, max.y, ref tmin, ref tmax) && Slab(o.z, d.z, min.z, max.z, ref tmin, ref tmax);
+		}
+		static bool Slab(float o, float d, float lo, float hi, ref float tmin, ref float tmax)
+		{
+			if (Math.Abs(d) < 1e-9f) return o >= lo && o <= hi;
+			float t1 = (lo - o) / d, t2 = (hi - o) / d;
+			if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; }
+			if (t1 > tmin) tmin = t1;
+			if (t2 < tmax) tmax = t2;
+			return tmin <= tmax && tmax >= 0f;
 		}
 	}
 }

@@ -127,6 +127,7 @@ namespace UnityEngine
 				{
 					rt.m_Parent = parent;
 					parent.children.Add(rt);
+					rt.Touch();
 					Engine.SetAsset(rt, parent.m_GameObject.isAsset);
 					if (worldPositionStays)
 					{
@@ -135,7 +136,7 @@ namespace UnityEngine
 				}
 				else if (srcGo.m_Transform.m_Parent != null)
 				{
-					rt.m_LocalPosition = srcGo.m_Transform.position; rt.m_LocalRotation = srcGo.m_Transform.rotation; rt.m_LocalScale = srcGo.m_Transform.lossyScale;
+					rt.localPosition = srcGo.m_Transform.position; rt.localRotation = srcGo.m_Transform.rotation; rt.localScale = srcGo.m_Transform.lossyScale;
 				}
 				if (setPose) { rt.position = pos; rt.rotation = rot; }
 			}
@@ -170,6 +171,7 @@ namespace UnityEngine
 				var cg = CloneTree(ch.m_GameObject, map, pairs);
 				cg.m_Transform.m_Parent = go.m_Transform;
 				go.m_Transform.children.Add(cg.m_Transform);
+				cg.m_Transform.Touch();
 			}
 			return go;
 		}

@@ -12,32 +12,59 @@ namespace UnityEngine
 		internal Quaternion m_LocalRotation = Quaternion.identity;
 		internal Vector3 m_LocalScale = Vector3.one;
 
-		public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
-		public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value.Normalized(); }
-		public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
-		public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
+		public Vector3 localPosition { get => m_LocalPosition; set { m_LocalPosition = value; Touch(); } }
+		public Quaternion localRotation { get => m_LocalRotation; set { m_LocalRotation = value.Normalized(); Touch(); } }
+		public Vector3 localScale { get => m_LocalScale; set { m_LocalScale = value; Touch(); } }
+		public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
 		public Vector3 position
 		{
-			get => m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition);
-			set => m_LocalPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value);
+			get { World(); return wPos; }
+			set => localPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value);
 		}
 		public Quaternion rotation
 		{
-			get => m_Parent == null ? m_LocalRotation : (m_Parent.rotation * m_LocalRotation).Normalized();
-			set => m_LocalRotation = m_Parent == null ? value.Normalized() : (Quaternion.Inverse(m_Parent.rotation) * value).Normalized();
+			get { World(); return wRot; }
+			set => localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		internal Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
+		internal Vector3 lossyScale { get { World(); return wScale; } }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 right => rotation * Vector3.right;
 
-		internal Vector3 TransformPoint(Vector3 p)
+		// World pose cache: every pose or parent change takes a new stamp; a cache is valid while the
+		// highest stamp along the parent chain is the one it was made with.
+		static int stamps;
+		int version, cacheStamp = -1;
+		Vector3 wPos, wScale, m0, m1, m2;   // world position, lossy scale, columns of the world 3x3 matrix
+		Quaternion wRot;
+		internal void Touch() { version = ++stamps; }
+		internal int Stamp()
 		{
-			for (var t = this; t != null; t = t.m_Parent) p = t.m_LocalPosition + t.m_LocalRotation * Vector3.Scale(t.m_LocalScale, p);
-			return p;
+			int m = version;
+			for (var t = m_Parent; t != null; t = t.m_Parent) if (t.version > m) m = t.version;
+			return m;
 		}
+		void World()
+		{
+			int s = Stamp();
+			if (s == cacheStamp) return;
+			Vector3 c0 = m_LocalRotation * new Vector3(m_LocalScale.x, 0, 0), c1 = m_LocalRotation * new Vector3(0, m_LocalScale.y, 0), c2 = m_LocalRotation * new Vector3(0, 0, m_LocalScale.z);
+			if (m_Parent == null) { wPos = m_LocalPosition; wRot = m_LocalRotation; wScale = m_LocalScale; m0 = c0; m1 = c1; m2 = c2; }
+			else
+			{
+				var p = m_Parent; p.World();
+				wPos = p.Apply(m_LocalPosition) + p.wPos;
+				wRot = (p.wRot * m_LocalRotation).Normalized();
+				wScale = Vector3.Scale(p.wScale, m_LocalScale);
+				m0 = p.Apply(c0); m1 = p.Apply(c1); m2 = p.Apply(c2);
+			}
+			cacheStamp = s;
+		}
+		Vector3 Apply(Vector3 v) => m0 * v.x + m1 * v.y + m2 * v.z;
+
+		internal Vector3 TransformPoint(Vector3 p) { World(); return Apply(p) + wPos; }
 		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (m_Parent != null) p = m_Parent.InverseTransformPoint(p);
@@ -62,11 +89,12 @@ namespace UnityEngine
 			m_Parent?.children.Remove(this);
 			m_Parent = p;
 			p?.children.Add(this);
+			Touch();
 			if (worldPositionStays)
 			{
 				position = wp; rotation = wr;
 				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-				m_LocalScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+				localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
 			}
 			Engine.ParentChanged(m_GameObject, wasActive);
 		}
@@ -86,6 +114,7 @@ namespace UnityEngine
 		internal void CopyPose(Transform from)
 		{
 			m_LocalPosition = from.m_LocalPosition; m_LocalRotation = from.m_LocalRotation; m_LocalScale = from.m_LocalScale;
+			Touch();
 		}
 	}
 
@@ -97,7 +126,7 @@ namespace UnityEngine
 		public Vector2 anchoredPosition
 		{
 			get => new Vector2(m_LocalPosition.x, m_LocalPosition.y);
-			set => m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z);
+			set => localPosition = new Vector3(value.x, value.y, m_LocalPosition.z);
 		}
 		public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
 		internal void CopyRect(RectTransform from)

@@ -50,12 +50,13 @@ namespace UnityEngine
 	public sealed class CanvasGroup : Behaviour
 	{
 		[SerializeField] internal float m_Alpha = 1f;
-		[SerializeField] internal bool m_Interactable = true, m_BlocksRaycasts = true, m_IgnoreParentGroups;
+		[SerializeField] internal bool m_Interactable = true, m_BlocksRaycasts = true;
 		public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
 		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
 		public bool blocksRaycasts { get => m_BlocksRaycasts; set => m_BlocksRaycasts = value; }
-		public bool ignoreParentGroups { get => m_IgnoreParentGroups; set => m_IgnoreParentGroups = value; }
 	}
+	// The root of a UI tree (nothing renders here).
+	public sealed class Canvas : Behaviour { }
 }
 
 namespace UnityEngine.UI
@@ -95,18 +96,14 @@ namespace UnityEngine.UI
 		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
 		public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
 		void Awake() { if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); }
-		// Interactable unless a CanvasGroup above says otherwise (up to one that ignores its parents).
+		// Interactable unless a CanvasGroup on it or above says otherwise.
 		public virtual bool IsInteractable()
 		{
 			if (!m_Interactable) return false;
 			for (var t = transform; t != null; t = t.m_Parent)
 			{
 				var g = t.m_GameObject.GetComponent<CanvasGroup>();
-				if (g != null && g.m_Enabled)
-				{
-					if (!g.m_Interactable) return false;
-					if (g.m_IgnoreParentGroups) break;
-				}
+				if (g != null && g.m_Enabled && !g.m_Interactable) return false;
 			}
 			return true;
 		}
