@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.SocialPlatforms; 
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using KadoSaku.Api;

@@ -75,7 +75,6 @@ namespace UnityEngine
 			Resources.assets.Clear();
 			quitCount = 0;
 			openedUrls.Clear();
-			Social.user.signedIn = false;
 			Resetting?.Invoke();
 		}
 	}

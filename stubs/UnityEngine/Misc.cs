@@ -1,8 +1,7 @@
 // Engine stand-in (UnityEngine): assets as plain holders, renderers, audio, Camera, Screen, Resources,
-// Application, SystemInfo, WWW and the sign-in stand-in behind Social.localUser.
+// Application, SystemInfo and WWW.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
@@ -119,31 +118,5 @@ namespace UnityEngine
 	{
 		// Form-style escaping: spaces become '+', everything else outside the unreserved set is %-escaped.
 		public static string EscapeURL(string s) => Uri.EscapeDataString(s).Replace("%20", "+");
-	}
-
-	public static class Social
-	{
-		internal static readonly LocalUser user = new LocalUser();
-		public static ILocalUser localUser => user;
-	}
-
-	internal sealed class LocalUser : ILocalUser
-	{
-		internal bool signedIn;
-		public bool authenticated => signedIn;
-		public string userName => signedIn ? "Player" : "";
-		public string id => signedIn ? "local-player" : "0";
-		public void Authenticate(Action<bool> callback) { signedIn = true; callback?.Invoke(true); }
-	}
-}
-
-namespace UnityEngine.SocialPlatforms
-{
-	public interface ILocalUser
-	{
-		bool authenticated { get; }
-		string userName { get; }
-		string id { get; }
-		void Authenticate(Action<bool> callback);
 	}
 }
