@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -42,7 +41,7 @@ public static partial class Scene_GamePlay
 		BuildCity();
 
 		var canvas = BuildGameUI();
-		// Issue 10's debug window goes here, under this canvas, built from its own file.
+		Scene_GamePlay_Debug.Build(canvas);
 	}
 
 	// ---- assets --------------------------------------------------------------------------
@@ -275,9 +274,8 @@ public static partial class Scene_GamePlay
 		holder.pool_manager.PoolPrefab = poolPrefab;
 		holder.pool_manager.environment_material = new[] { new Material { name = "City" } };
 
-		// The blank building art is the map editor scene's registration (a private method there),
-		// reached by name so both scenes place the same holders.
-		typeof(Scene_MapEditor).GetMethod("RegisterBuildingArt", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+		// The blank building art is the map editor scene's registration, so both scenes place the same holders.
+		Scene_MapEditor.RegisterBuildingArt();
 		string layout = CT_GameManager.Instance.GetCurrentMapData.Map_Layout;
 		holder.Load_MapData = Wiring.Data(layout + ".txt");
 		holder.LoadMap(holder.Load_MapData.text);

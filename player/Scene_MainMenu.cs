@@ -14,6 +14,7 @@ public static partial class Scene_MainMenu
 	{
 		Wiring.MainCamera();
 		RegisterCarModels();
+		RegisterStorePrices();
 
 		var layer3D = Wiring.Obj("Layer3D");
 		var background = Wiring.Obj("Background", layer3D);
@@ -79,6 +80,18 @@ public static partial class Scene_MainMenu
 			if (Resources.Load(path) != null) continue;
 			EnginePlayer.RegisterAsset(path, EnginePlayer.NewPrefab(car.Car_Name));
 		}
+	}
+
+	/// <summary>
+	/// The store's local price texts for the real-money items (what the billing service would
+	/// fetch from the store), registered once per program run.
+	/// </summary>
+	static void RegisterStorePrices()
+	{
+		var items = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<DH_IAP_Data>>(Wiring.Data("IAP_Data.json").text);
+		foreach (var item in items)
+			if (item.GetPriceCurrency == CURRENCY.IAP && IAPManager.Instance.IAPLocalPrice(item.Unibill_ID) == "")
+				IAPManager.RegisterLocalPrice(item.Unibill_ID, "$" + item.Price.ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	// ---- status bar, news line -----------------------------------------------------------

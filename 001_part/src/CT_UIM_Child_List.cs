@@ -37,10 +37,11 @@ public class CT_UIM_Child_List : MonoBehaviour
         txtDescription.text = description;
         currentPoint = CT_GameManager.Instance.PlayerProgress.Achievement_Progress[Index];
 
-        // AVAILABLE shows progress such as "4/10" in gray, UNLOCKED shows orange "Claim", CLAIMED
-        // shows gray "Claimed". Any other status leaves the previous text and color.
+        // LOCKED and AVAILABLE show progress such as "4/10" in gray, UNLOCKED shows orange "Claim",
+        // CLAIMED shows gray "Claimed".
         switch (CT_GameManager.Instance.PlayerProgress.Achievement_Status[Index])
         {
+            case UNLOCK_STATUS.LOCKED:
             case UNLOCK_STATUS.AVAILABLE:
                 txtClaim.text = currentPoint + "/" + m_data.Unlock_Target;
                 btnClaim.image.color = Color.gray;

@@ -102,6 +102,7 @@ public class CT_UI_Animator_PauseWindow : UI_Animator {
         }
         PunchSeq = DOTween.Sequence();
         PunchSeq.SetEase(Ease.Linear);
+        PunchSeq.SetUpdate(true); // the count runs while the time scale is 0
         txtCountDown.text = msg;
 
         float scl = 1.5f;

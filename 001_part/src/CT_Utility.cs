@@ -171,7 +171,7 @@ public class CT_Utility : MonoBehaviour
 		float diff_2_range = range_2_max - range_2_min;
 
 		// Example: value 5 on range 0..10 mapped to range 0..100 gives 50.
-		result = (value_on_range_1 / diff_1_range) * diff_2_range + range_2_min;
+		result = ((value_on_range_1 - range_1_min) / diff_1_range) * diff_2_range + range_2_min;
 
 		// Round-trips through "F1" text to round the result to one decimal.
 		string temp = result.ToString ("F1");

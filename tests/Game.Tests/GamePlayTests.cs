@@ -135,4 +135,156 @@ public class GamePlayTests
 		var end = Analytics.Events.Last(e => e.Name == "T02_END_PLAY");
 		Assert.Equal("GAME_OVER", end.Data["type"]);
 	}
+
+	[Fact]
+	public void Job14_PauseTogglesSettingsResumesAfterA321CountAndQuitEndsTheRoundAsQuit()
+	{
+		var player = Driving();
+		player.Execute("wait 1");
+		player.Execute("tap " + View + "/Pause/BtnPause");
+		player.Execute("wait 0.5");
+		Assert.Equal(0f, Time.timeScale);
+		float z = Car.position.z;
+		string screen = player.Execute("screen");
+		Assert.Equal("PAUSED", Line(screen, Pause + "/Window/Title"));
+		foreach (var toggle in new[] { "Music", "Sound", "Shadow" })
+			Assert.Equal("On", Line(screen, Pause + "/Window/" + toggle + "/Toggle/State"));
+
+		player.Execute("tap " + Pause + "/Window/Music/Toggle");
+		Assert.Equal("Off", Line(player.Execute("screen"), Pause + "/Window/Music/Toggle/State"));
+		Assert.False(Progress.Setting_Music);
+		player.Execute("wait 1");
+		Assert.Equal(z, Car.position.z);
+
+		// Resume counts 3, 2, 1 in real time with the game still frozen, then play goes on.
+		player.Execute("tap " + Pause + "/Window/BtnResume");
+		player.Execute("wait 0.1");
+		Assert.Equal("3", Line(player.Execute("screen"), Pause + "/CountDown"));
+		player.Execute("wait 1");
+		Assert.Equal("2", Line(player.Execute("screen"), Pause + "/CountDown"));
+		player.Execute("wait 1");
+		Assert.Equal("1", Line(player.Execute("screen"), Pause + "/CountDown"));
+		Assert.Equal(0f, Time.timeScale);
+		player.Execute("wait 1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(Line(player.Execute("screen"), Pause + "/CountDown"));
+		player.Execute("wait 0.5");
+		Assert.True(Car.position.z > z);
+
+		// Escape pauses too, with the setting kept; Quit ends the round as QUIT.
+		player.Execute("key Escape");
+		player.Execute("wait 0.5");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("Off", Line(player.Execute("screen"), Pause + "/Window/Music/Toggle/State"));
+		player.Execute("tap " + Pause + "/Window/BtnQuit");
+		player.Execute("wait 2.5");
+		Assert.False(Round.isGameStarted);
+		Assert.Equal(GAME_UI_STATE.GAME_RESULT, Object.FindObjectOfType<CT_UI_Game_Controller>().CurrentView);
+		Assert.Null(Line(player.Execute("screen"), Pause + "/Window/Title"));
+		Assert.Equal("QUIT", Analytics.Events.Last(e => e.Name == "T02_END_PLAY").Data["type"]);
+	}
+
+	static void QuitToResult(GamePlayer player)
+	{
+		player.Execute("tap " + View + "/Pause/BtnPause");
+		player.Execute("wait 0.5");
+		player.Execute("tap " + Pause + "/Window/BtnQuit");
+		player.Execute("wait 2.5");
+	}
+
+	static int ReplayAds => Analytics.Events.Count(e => e.Name == "T07_VIDEO_ADS"
+		&& (string)e.Data["source"] == "REPLAY_INTERSTITIAL" && (string)e.Data["state"] == "COMPLETE");
+
+	[Fact]
+	public void Job15_ResultShowsTheTotals_DoublesOnce_Shares_CommitsOnce_AndShowsAnInterstitialOnReplay()
+	{
+		var player = Driving();
+		player.Execute("wait 9.5");
+		var mission = Round.ControllerMission;
+		Assert.Equal(1, mission.GetTotalMission);
+		QuitToResult(player);
+
+		int cash = mission.GetTotalMissionReward + (int)mission.Collected_Cash + mission.GetTotalBonus_RemainingTime;
+		int rep = mission.GetTotalRep;
+		string screen = player.Execute("screen");
+		Assert.Equal("1", Line(screen, Result + "/Missions/Passengers/Value"));
+		Assert.Equal(cash.ToString(), Line(screen, Result + "/Missions/Cash/Value"));
+		Assert.Equal(((int)mission.Collected_Gold).ToString(), Line(screen, Result + "/Missions/Gold/Value"));
+		Assert.Equal(mission.GetTotalKadoPoint.ToString(), Line(screen, Result + "/Missions/KadoPoint/Value"));
+		Assert.Equal(rep.ToString(), Line(screen, Result + "/Missions/Reputation/Value"));
+
+		// A rewarded video doubles cash and reputation, once.
+		player.Execute("tap " + Result + "/DoubleButton/BtnDoubleCash");
+		player.Execute("wait 0.1");
+		screen = player.Execute("screen");
+		Assert.Equal((cash * 2).ToString(), Line(screen, Result + "/Missions/Cash/Value"));
+		Assert.Equal((rep * 2).ToString(), Line(screen, Result + "/Missions/Reputation/Value"));
+		Assert.Equal("All your rewards is doubled!!", Line(screen, "Canvas/PopWindow/Window/Message"));
+		Assert.Equal(0f, Time.timeScale);
+		player.Execute("tap Canvas/PopWindow/Window/BtnYes");
+		player.Execute("wait 1.1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Contains("is not active", player.Execute("tap " + Result + "/DoubleButton/BtnDoubleCash"));
+
+		player.Execute("tap " + Result + "/ShareButtons/BtnShareFB");
+		player.Execute("wait 0.1");
+		Assert.Equal("SHARE IS SUCCEED", Line(player.Execute("screen"), "Canvas/PopWindow/Window/Message"));
+		Assert.Equal("FB", Analytics.Events.Last(e => e.Name == "T08_SHARE").Data["type"]);
+		player.Execute("tap Canvas/PopWindow/Window/BtnYes");
+
+		// Retry commits the doubled result once, however often it is tapped, and starts a round.
+		player.Execute("tap " + Result + "/RetryButton/BtnRetry");
+		player.Execute("tap " + Result + "/RetryButton/BtnRetry");
+		Assert.Equal(cash * 2, Progress.Player_Cash);
+		Assert.Equal(rep * 2, Progress.Player_Reputation);
+		player.Execute("wait 3.5");
+		Assert.True(Round.isGameStarted);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0, ReplayAds);
+
+		// The second replay waits for an interstitial.
+		player.Execute("wait 1");
+		QuitToResult(player);
+		player.Execute("tap " + Result + "/RetryButton/BtnRetry");
+		Assert.Equal(1, ReplayAds);
+		player.Execute("wait 3.5");
+		Assert.True(Round.isGameStarted);
+
+		// Home commits once too and goes to the main menu.
+		player.Execute("wait 1");
+		QuitToResult(player);
+		float before = Progress.Player_Cash;
+		int total = int.Parse(Line(player.Execute("screen"), Result + "/Missions/Cash/Value"));
+		player.Execute("tap " + Result + "/HomeButton/BtnHome");
+		player.Execute("tap " + Result + "/HomeButton/BtnHome");
+		Assert.Equal(before + total, Progress.Player_Cash);
+		player.Execute("wait 1");
+		Assert.Equal("MAIN_MENU", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void Job08_PlayAdvancesAchievementsAndAnUnlockPopsUp()
+	{
+		var player = Driving();
+		int Progressed(ACHIEVEMENT_LIST a) => Progress.Achievement_Progress[(int)a];
+		UNLOCK_STATUS Status(ACHIEVEMENT_LIST a) => Progress.Achievement_Status[(int)a];
+
+		// The first drop-off unlocks First Passenger and pops it up for three seconds.
+		player.Execute("wait 9.5");
+		Assert.Equal(UNLOCK_STATUS.UNLOCKED, Status(ACHIEVEMENT_LIST.First_Passenger));
+		Assert.Equal(UNLOCK_STATUS.LOCKED, Status(ACHIEVEMENT_LIST.Transporter));
+		Assert.Equal(1, Progressed(ACHIEVEMENT_LIST.Transporter));
+		var type = (ACHIEVEMENT_LIST)((int)ACHIEVEMENT_LIST.Citizen_Driver + (int)Round.ControllerMission.CompletedMission[1]._passenger_type);
+		Assert.Equal(2, Progressed(type));
+		Assert.Equal("Achievement <color=green>First Passenger</color> Unlocked!!",
+			Line(player.Execute("screen"), "Canvas/AchievementPopup/Panel/Message"));
+		Assert.Equal("0", Analytics.Events.Last(e => e.Name == "UNLOCK_ACHIEVEMENT").Data["achievementID"]);
+		player.Execute("wait 3.5");
+		Assert.Null(Line(player.Execute("screen"), "Canvas/AchievementPopup/Panel/Message"));
+
+		// Past the drop area: the bridge and the jump pad boost, the tree is run over.
+		Assert.Equal(1, Progressed(ACHIEVEMENT_LIST.Go_Brown));
+		Assert.Equal(1, Progressed(ACHIEVEMENT_LIST.Vehicle_Robin));
+		Assert.Equal(2, Round.mMotor.nosBoostCount);
+	}
 }
