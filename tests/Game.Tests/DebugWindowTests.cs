@@ -1,0 +1,240 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>Job 18, the debug window in GAME_PLAY; then the rules of its car setting rows.</summary>
+public class DebugWindowTests
+{
+	const string D = "Canvas/DebugSetting";
+	const string W = D + "/Window";
+	const string Overlay = "GameManager/DebugCanvas/DebugOverlay";
+
+	static void Do(GamePlayer player, string command)
+	{
+		Assert.Equal("", player.Execute(command));
+	}
+
+	/// <summary>A returning player (no first-round tutorial) in a running round.</summary>
+	static GamePlayer IntoRound()
+	{
+		var player = new GamePlayer();
+		player.Start(1, GamePlayer.NewDataDir());
+		Do(player, "wait 3.2");
+		Do(player, "tap Canvas/Disclaimer/Window/BtnAgree");
+		Do(player, "call GameManager SetGameState FREE_PLAY");
+		Do(player, "wait 4");
+		Do(player, "scene GAME_PLAY");
+		Do(player, "wait 4");
+		return player;
+	}
+
+	[Fact]
+	public void Job18_TheDebugWindowEditsCarsPlayerDataAndTheRunningLeg_AndTestsAds()
+	{
+		float timeConstant = GameParam.TIME_CONSTANT, fareConstant = GameParam.FARE_CONSTANT;
+		try
+		{
+			var player = IntoRound();
+			Assert.Equal(1f, Time.timeScale);
+			var db = CT_GameManager.Instance.CarSetting_Database;
+			var progress = CT_GameManager.Instance.PlayerProgress;
+			var engine = CT_Controller.Instance.mMotor.car_engine;
+
+			// This build's cheat enabler stays closed; the overlay is shown as it would show it.
+			for (int i = 0; i < 8; i++) Do(player, "tap " + D + "/CheatEnabler");
+			Assert.False(EnginePlayer.Find(Overlay + "/layer_debug_settings").activeSelf);
+			Do(player, "call " + Overlay + " OnShowDebug");
+			Do(player, "tap " + Overlay + "/layer_debug_settings/btnShowAnalytic");
+
+			// The button opens the window and stops time.
+			Do(player, "tap " + D + "/BtnDebug");
+			Assert.Equal(0f, Time.timeScale);
+			Do(player, "wait 0.5");
+
+			// Base car setting: one row per name; a typed value saved into the base setting.
+			Do(player, "tap " + D + "/Tabs/BtnBaseCarSetting");
+			Do(player, "wait 0.5");
+			Assert.Contains(W + "/BaseCarSetting/List/Value_003/Name: MaxSpeed", player.Execute("screen"));
+			Assert.Equal(14, EnginePlayer.Find(W + "/BaseCarSetting/List").transform.childCount);
+			Do(player, "call " + W + "/BaseCarSetting/List/Value_003/Input set_text 25");
+			Do(player, "tap " + W + "/BaseCarSetting/BtnSave");
+			Assert.Equal(25f, db.BaseSetting.MaxSpeed);
+
+			// Pressing again saves what is typed and resumes; opening again loads the data.
+			Do(player, "call " + W + "/BaseCarSetting/List/Value_002/Input set_text 6");
+			Do(player, "tap " + D + "/BtnDebug");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(6f, db.BaseSetting.MinSpeed);
+			Do(player, "wait 0.5");
+			Assert.False(EnginePlayer.Find(W).activeSelf);
+			Do(player, "tap " + D + "/BtnDebug");
+			Assert.Equal(0f, Time.timeScale);
+			Do(player, "wait 0.5");
+
+			// Current car: Max_Speed one step up (3.1 points of 0..10 on 6..25 is 11.9), Set runs
+			// the car on it, Original and Last restore, Save puts the points in the car database.
+			string row = W + "/CurrentCarSetting/List/Slider_001";
+			Do(player, "tap " + D + "/Tabs/BtnCurrentCarSetting");
+			Do(player, "wait 0.5");
+			Do(player, "tap " + row + "/BtnSelect");
+			Do(player, "key RightArrow");
+			string screen = player.Execute("screen");
+			Assert.Contains(row + "/Point: 3.1", screen);
+			Assert.Contains(row + "/Value: 11.9", screen);
+			Do(player, "tap " + W + "/CurrentCarSetting/BtnSet");
+			Assert.Equal(11.9f, engine.car_setting.Max_Speed);
+			Do(player, "tap " + W + "/CurrentCarSetting/BtnOriginal");
+			Assert.Contains(row + "/Point: 3.0", player.Execute("screen"));
+			Do(player, "tap " + W + "/CurrentCarSetting/BtnLast");
+			Assert.Contains(row + "/Point: 3.1", player.Execute("screen"));
+			Do(player, "tap " + W + "/CurrentCarSetting/BtnSave");
+			Assert.Equal(3.1f, db.GetCarData(progress.equiped_car_index).Max_Speed);
+
+			// Player data: each row adds what is typed; unlock all.
+			string p = W + "/PlayerProgress/";
+			Do(player, "tap " + D + "/Tabs/BtnPlayerProgress");
+			Do(player, "wait 0.5");
+			float cash = progress.Player_Cash, gold = progress.Player_Gold, rep = progress.Player_Reputation;
+			int achievement = progress.Achievement_Progress[1], collection = progress.Collection_Progress[0];
+			Do(player, "call " + p + "Cash/Input set_text 5000");
+			Do(player, "tap " + p + "Cash/BtnAdd");
+			Do(player, "tap " + p + "Gold/BtnAdd");
+			Do(player, "tap " + p + "Reputation/BtnAdd");
+			Do(player, "call " + p + "Car/Input set_text 2");
+			Do(player, "tap " + p + "Car/BtnAdd");
+			Do(player, "call " + p + "Achievement/Input set_text 1");
+			Do(player, "tap " + p + "Achievement/BtnAdd");
+			Do(player, "tap " + p + "Collection/BtnAdd");
+			Assert.Equal(cash + 5000f, progress.Player_Cash);
+			Assert.Equal(gold + 100f, progress.Player_Gold);
+			Assert.Equal(rep + 1000f, progress.Player_Reputation);
+			Assert.Contains(2, progress.OwnedCarIndex);
+			Assert.Equal(2, progress.equiped_car_index);
+			Assert.Equal(achievement + 1, progress.Achievement_Progress[1]);
+			Assert.Equal(collection + 1, progress.Collection_Progress[0]);
+			Do(player, "tap " + p + "BtnUnlockAllCars");
+			Do(player, "tap " + p + "BtnUnlockAllAchievements");
+			Assert.Equal(db.CarData.Count, progress.OwnedCarIndex.Distinct().Count());
+			Assert.All(progress.Achievement_Status, s => Assert.Equal(UNLOCK_STATUS.UNLOCKED, s));
+
+			// Mission setting: the tab takes the running leg; urgency 2 halves its time, a doubled
+			// time constant doubles it again.
+			Do(player, "tap " + D + "/Tabs/BtnMissionSetting");
+			Do(player, "wait 0.5");
+			var leg = CT_Controller.Instance.ControllerMission.current_mission;
+			float atUrgencyOne = leg.missionTime * leg.urgency_level;
+			Do(player, "call " + W + "/MissionSetting/Urgency/Slider set_value 2");
+			Assert.Equal(2f, leg.urgency_level);
+			Assert.Equal(atUrgencyOne / 2f, leg.missionTime, 3);
+			Do(player, "call " + W + "/MissionSetting/Time/Slider set_value " + (timeConstant * 2f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+			Assert.Equal(atUrgencyOne, leg.missionTime, 3);
+			Assert.Contains(W + "/MissionSetting/CurrentTime: " + leg.missionTime.ToString("F1"), player.Execute("screen"));
+
+			// Ads: the outcomes go to the game view's messages, which the overlay lists.
+			Do(player, "tap " + W + "/Ads/BtnVideo");
+			Do(player, "wait 0.5");
+			screen = player.Execute("screen");
+			Assert.Contains(Overlay + "/layer_debug_analytic/txt1: <color=cyan>VIDEO_SUCCESS</color>\\n", screen);
+			Assert.Contains(Overlay + "/layer_debug_analytic/txt2: <color=cyan>ON_VIDEO_CLOSED</color>\\n", screen);
+			Do(player, "tap " + W + "/Ads/BtnInterstitial");
+			Do(player, "wait 0.5");
+			Assert.Contains(Overlay + "/layer_debug_analytic/txt2: <color=cyan>ON_INTERSTITIAL_CLOSED</color>\\n", player.Execute("screen"));
+			Assert.Equal("ON_INTERSTITIAL_CLOSED", CT_UIM_PopWindow.Instance.txt_dialog.text);
+
+			Do(player, "tap " + D + "/BtnDebug");
+			Assert.Equal(1f, Time.timeScale);
+		}
+		finally
+		{
+			GameParam.TIME_CONSTANT = timeConstant;
+			GameParam.FARE_CONSTANT = fareConstant;
+		}
+	}
+
+	// ---- rules -----------------------------------------------------------------------------------
+
+	/// <summary>The game manager with its databases, no scene beyond the splash.</summary>
+	static DH_CarBaseSetting Databases()
+	{
+		var player = new GamePlayer();
+		player.Start(1, GamePlayer.NewDataDir());
+		Do(player, "wait 0.1");
+		var baseSetting = CT_GameManager.Instance.CarSetting_Database.BaseSetting;
+		baseSetting.MinPoint = 2f;
+		baseSetting.MaxPoint = 12f;
+		baseSetting.MinSpeed = 5f;
+		baseSetting.MaxSpeed = 25f;
+		baseSetting.MinAcceleration = 2f;
+		baseSetting.MaxAcceleration = 12f;
+		return baseSetting;
+	}
+
+	/// <summary>A current car view with its rows for the equipped car, as the window builds it.</summary>
+	static CT_DebugView_CurrentCarSetting CurrentCarView()
+	{
+		var view = new GameObject("View").AddComponent<CT_DebugView_CurrentCarSetting>();
+		Wiring.Fill(view);
+		view.DebugCarSettingSlider = Scene_GamePlay_Debug.DebugSliderPrefab();
+		view.Initialize();
+		return view;
+	}
+
+	[Theory]
+	[InlineData(CAR_SETTING_NAMES.Min_Speed, 2f, 5f)]
+	[InlineData(CAR_SETTING_NAMES.Max_Speed, 12f, 25f)]
+	[InlineData(CAR_SETTING_NAMES.Max_Speed, 7f, 15f)]
+	[InlineData(CAR_SETTING_NAMES.Brake, 4.5f, 4.5f)]
+	[InlineData(CAR_SETTING_NAMES.Max_Speed, 20f, 25f)]
+	[InlineData(CAR_SETTING_NAMES.Min_Speed, 0f, 5f)]
+	public void SliderMapsItsPointFromMinPointMaxPointOntoTheSettingRange_ClampedToIt(CAR_SETTING_NAMES name, float point, float real)
+	{
+		Databases();
+		var view = CurrentCarView();
+		var slider = view.CarSettingList[(int)name];
+
+		slider.SetSliderValue(point);
+
+		Assert.Equal(Mathf.Clamp(point, 2f, 12f), slider.GetSliderValue);
+		Assert.Equal(real, slider.GetRealValue);
+	}
+
+	[Fact]
+	public void ArrowKeysStepTheSelectedRowByATenth_StoppingAtMinPointAndMaxPoint_UpAndDownWrap()
+	{
+		Databases();
+		var view = CurrentCarView();
+		var slider = view.CarSettingList[1];
+		view.OnSelectDebugSlider(1);
+		EnginePlayer.Step();
+
+		slider.SetSliderValue(11.9f);
+		Press(KeyCode.RightArrow);
+		Assert.Equal(12f, slider.GetSliderValue);
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.RightArrow);
+		Assert.Equal(12f, slider.GetSliderValue);
+		Press(KeyCode.LeftArrow);
+		Assert.Equal(11.9f, slider.GetSliderValue);
+
+		slider.SetSliderValue(2.1f);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.LeftArrow);
+		Assert.Equal(2f, slider.GetSliderValue);
+		Press(KeyCode.RightArrow);
+		Assert.Equal(2.1f, slider.GetSliderValue);
+
+		view.OnSelectDebugSlider(0);
+		Press(KeyCode.UpArrow);
+		Assert.Same(view.CarSettingList[view.CarSettingList.Count - 1], view.activeDebugSlider);
+		Press(KeyCode.DownArrow);
+		Assert.Same(view.CarSettingList[0], view.activeDebugSlider);
+	}
+
+	static void Press(KeyCode key)
+	{
+		EnginePlayer.PressKey(key);
+		EnginePlayer.Step();
+	}
+}
