@@ -13,7 +13,7 @@ public static partial class Scene_MainMenu
 	public static void Build()
 	{
 		Wiring.MainCamera();
-		RegisterCarModels();
+		Scene_GamePlay.RegisterCarModels();
 		RegisterStorePrices();
 
 		var layer3D = Wiring.Obj("Layer3D");
@@ -65,21 +65,6 @@ public static partial class Scene_MainMenu
 
 		var keys = Wiring.Obj("DebugKeys");
 		keys.AddComponent<CT_EditorDebugKeys>();
-	}
-
-	/// <summary>
-	/// Blank placeholder models for the cars the mesh generator loads ("Player Car/&lt;Car_Name&gt;"),
-	/// registered once per program run.
-	/// </summary>
-	static void RegisterCarModels()
-	{
-		var cars = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<DH_CarData>>(Wiring.Data("CarSetting.json").text);
-		foreach (var car in cars)
-		{
-			string path = "Player Car/" + car.Car_Name;
-			if (Resources.Load(path) != null) continue;
-			EnginePlayer.RegisterAsset(path, EnginePlayer.NewPrefab(car.Car_Name));
-		}
 	}
 
 	/// <summary>
@@ -161,7 +146,7 @@ public static partial class Scene_MainMenu
 		var menu = menuGo.AddComponent<CT_UI_Animator_MainMenu>();
 
 		var footer = Wiring.UI("Footer", menuGo);
-		Wiring.Label("Text", footer, "Mad Taxi");
+		Wiring.Label("Text", footer, "Taxi");
 		var notifications = footer.AddComponent<CT_UIM_MenuNotification>();
 		menu.footer_line = Scroller(footer, footer, Vector2.zero, new Vector2(0f, -120f));
 

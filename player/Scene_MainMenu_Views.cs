@@ -173,7 +173,8 @@ public static partial class Scene_MainMenu
 	}
 
 	/// <summary>
-	/// Settings: title and tabs, and three windows: general (music, sound, shadow toggles),
+	/// Settings: title and tabs, and three windows: general (music, sound, shadow toggles, and the
+	/// play-services rows: connect, achievements, restore),
 	/// support (contact, rate, other games, restore purchase) and the scrolling credits.
 	/// </summary>
 	static UI_Animator BuildSettings(GameObject canvas)
@@ -199,6 +200,12 @@ public static partial class Scene_MainMenu
 		settings.setting_general.btnToggle_sfx = Toggle("Row_Sound", general, "Sound", "btnToggle_sfx");
 		settings.setting_general.btnToggle_shadow = Toggle("Row_Shadow", general, "Shadow", "btnToggle_shadow");
 		settings.setting_general._settingShadow = settings.setting_general.btnToggle_shadow.transform.parent.gameObject;
+		var playService = settings.setting_playService = general.AddComponent<CT_UIM_Settings_PlayService>();
+		playService.btnToggle_connect = Toggle("Row_PlayGames", general, "Play Games", "btnToggle_connect");
+		playService._item_gpgs = playService.btnToggle_connect.transform.parent.gameObject;
+		playService._item_achievement = Wiring.UI("Row_Achievement", general);
+		playService.btnAchievement = Wiring.Btn("btnAchievement", playService._item_achievement, "Achievements");
+		playService.btnToggle_restorePurchase = Toggle(null, general, null, "btnRestorePurchase");
 		settings.window_sound = FadeScale(setGo, general);
 
 		var support = Wiring.UI("Support", setGo);
@@ -214,6 +221,10 @@ public static partial class Scene_MainMenu
 		var roll = scroll.gameObject.AddComponent<CT_UIM_Settings_Credits>();
 		roll.mScroll = scroll;
 		roll.content_parent = (RectTransform)Wiring.UI("Content", scroll.gameObject).transform;
+		// A view of 300 over credits 1800 high: they scroll by 1500 (endYPost) from top to bottom.
+		((RectTransform)scroll.transform).sizeDelta = new Vector2(600f, 300f);
+		roll.content_parent.sizeDelta = new Vector2(600f, 1800f);
+		Wiring.Set(scroll, "m_Content", roll.content_parent);
 		roll.mCreditsText = Wiring.Label("txtCredits", roll.content_parent.gameObject, "");
 		roll.mAsset = Wiring.Data("Credits.txt");
 		roll.EstimatedEndTime = 30f;

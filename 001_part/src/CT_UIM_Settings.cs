@@ -10,6 +10,7 @@ public class CT_UIM_Settings : MonoBehaviour {
 
     public CT_UIM_Settings_General setting_general;
     public CT_UIM_Settings_Support setting_support;
+    public CT_UIM_Settings_PlayService setting_playService;
 
     public UI_FadeAndScalle window_sound;
     public UI_FadeAndScalle window_Support;
@@ -39,6 +40,7 @@ public class CT_UIM_Settings : MonoBehaviour {
         PlayButtonSound();
 
         setting_general.SetUpWindow();
+        setting_playService.SetUpWindow();
 
         txtSettingTitle.text = "General Setting";
         txtGameVersion.text = GameParam.GAME_VERSION;

@@ -150,13 +150,34 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] internal bool m_Inertia = true;
 		[SerializeField] internal Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
+		// The scrolled content (top-left at the view's top-left when its anchored position is zero); when set, the
+		// normalized position is where it stands in the part of it that reaches past this (the view's) rect, and moves it.
+		[SerializeField] internal RectTransform m_Content;
 		public bool inertia { get => m_Inertia; set => m_Inertia = value; }
 		public Vector2 normalizedPosition
 		{
-			get => m_NormalizedPosition;
-			set => m_NormalizedPosition = new Vector2(Mathf.Clamp01(value.x), Mathf.Clamp01(value.y));
+			get
+			{
+				if (m_Content == null) return m_NormalizedPosition;
+				Vector2 hidden = Hidden(), at = m_Content.anchoredPosition;
+				return new Vector2(hidden.x > 0f ? Mathf.Clamp01(-at.x / hidden.x) : m_NormalizedPosition.x,
+					hidden.y > 0f ? Mathf.Clamp01(1f - at.y / hidden.y) : m_NormalizedPosition.y);
+			}
+			set
+			{
+				m_NormalizedPosition = new Vector2(Mathf.Clamp01(value.x), Mathf.Clamp01(value.y));
+				if (m_Content == null) return;
+				Vector2 hidden = Hidden(), at = m_Content.anchoredPosition;
+				m_Content.anchoredPosition = new Vector2(hidden.x > 0f ? -m_NormalizedPosition.x * hidden.x : at.x,
+					hidden.y > 0f ? (1f - m_NormalizedPosition.y) * hidden.y : at.y);
+			}
 		}
-		public float horizontalNormalizedPosition { get => m_NormalizedPosition.x; set => normalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
-		public float verticalNormalizedPosition { get => m_NormalizedPosition.y; set => normalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
+		public float horizontalNormalizedPosition { get => normalizedPosition.x; set => normalizedPosition = new Vector2(value, normalizedPosition.y); }
+		public float verticalNormalizedPosition { get => normalizedPosition.y; set => normalizedPosition = new Vector2(normalizedPosition.x, value); }
+		Vector2 Hidden()
+		{
+			Vector2 view = transform is RectTransform rect ? rect.sizeDelta : Vector2.zero;
+			return new Vector2(m_Content.sizeDelta.x - view.x, m_Content.sizeDelta.y - view.y);
+		}
 	}
 }

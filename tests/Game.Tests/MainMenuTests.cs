@@ -160,4 +160,628 @@ public class MainMenuTests
 		Assert.True(OnMainMenu(player));
 		Assert.Contains(Bar + "btnStatusKado/txtKadoPoint: 120", Screen(player));
 	}
+
+	// ---- 5 car shop --------------------------------------------------------------------------
+
+	const string Shop = "Canvas/CarShop/";
+	const string Bajaj = Shop + "CarList/Scroll/Content/CarItem_BAJAJ";
+
+	static string CarOnShow { get { return UnityEngine.Object.FindObjectOfType<CT_UIM_CarMeshGenerator>().currentCarName; } }
+
+	/// <summary>Taps the buy button and confirms; what follows shows once the dialog has closed.</summary>
+	static void BuyAndConfirm(GamePlayer player)
+	{
+		Tap(player, Shop + "Footer/btnBuy", 0.2f);
+		Assert.Contains(Pop + "txt_dialog: Buy This Vehicle ?", Screen(player));
+		Tap(player, Pop + "btnYes", 1.6f);
+	}
+
+	[Fact]
+	public void Job05_CarShopListsPreviewsEquipsAndBuysWithCashOrGold()
+	{
+		var player = StartToMenu();
+		Assert.Equal("ANGKOT_OREN", CarOnShow);
+
+		Tap(player, Menu + "btnShop_Car");
+		string screen = Screen(player);
+		// Owned and available cars are listed; locked ones (reputation, maps, cars owned) are not.
+		Assert.Contains(Shop + "CarList/Scroll/Content/CarItem_ANGKOT_OREN/ImgSelected/Text: Selected", screen);
+		Assert.NotNull(EnginePlayer.Find(Bajaj));
+		Assert.True(EnginePlayer.Find(Bajaj).activeSelf);
+		Assert.False(EnginePlayer.Find(Shop + "CarList/Scroll/Content/CarItem_TAXI_WHITE").activeSelf);
+		Assert.DoesNotContain(Bajaj + "/img_buyable", screen);
+		Assert.Contains(Shop + "Footer/btnBuy/txtBtnDrive: Drive", screen);
+
+		// Preview: details, price in cash and the model; the equipped car stays.
+		Tap(player, Bajaj);
+		screen = Screen(player);
+		Assert.Contains(Shop + "StatusWindow/txtCarName: Bajaj", screen);
+		Assert.Contains(Shop + "Footer/btnBuy/txtCarPrice: 5000", screen);
+		Assert.Contains(Shop + "Footer/btnBuy/imgCurrency_Cash/Text: Cash", screen);
+		Assert.Contains(Bajaj + "/ImgSelected/Text: Selected", screen);
+		Assert.Equal("BAJAJ", CarOnShow);
+		Assert.Equal(0, Progress.equiped_car_index);
+
+		// Not enough cash.
+		BuyAndConfirm(player);
+		Assert.Contains(Pop + "txt_dialog: Not Enough Cash", Screen(player));
+		Tap(player, Pop + "btnYes", 1.2f);
+		Assert.DoesNotContain(Pop, Screen(player));
+
+		// Leaving after previewing a car not owned puts the equipped one back on show.
+		Back(player);
+		Assert.True(OnMainMenu(player));
+		Assert.Equal("ANGKOT_OREN", CarOnShow);
+
+		// With the cash of a round the car is buyable, bought, equipped and paid for.
+		CT_GameManager.Instance.AddGameResult(0f, 0, 6000f);
+		Tap(player, Menu + "btnShop_Car");
+		Tap(player, Bajaj);
+		Assert.Contains(Bajaj + "/img_buyable/Text: Buy", Screen(player));
+		BuyAndConfirm(player);
+		screen = Screen(player);
+		Assert.Contains(Shop + "Footer/btnBuy/txtBtnDrive: Drive", screen);
+		Assert.DoesNotContain(Bajaj + "/img_buyable", screen);
+		Assert.Contains("Canvas/Profile/StatusBar/btnStatusCash/txtCash: 1000", screen);
+		Assert.Equal(new[] { 0, 1 }, Progress.OwnedCarIndex.OrderBy(i => i));
+		Assert.Equal(1, Progress.equiped_car_index);
+
+		// Selecting an owned car equips it; Drive goes on to the map selection.
+		Tap(player, Shop + "CarList/Scroll/Content/CarItem_ANGKOT_OREN");
+		Assert.Equal(0, Progress.equiped_car_index);
+		Assert.Equal("ANGKOT_OREN", CarOnShow);
+		Tap(player, Bajaj);
+		Assert.Equal(1, Progress.equiped_car_index);
+		Tap(player, Shop + "Footer/btnBuy");
+		Assert.Contains("Canvas/MapSelection/Details/txtCityName: Jakarta", Screen(player));
+		Back(player);
+		Assert.True(OnMainMenu(player));
+		Assert.Equal("BAJAJ", CarOnShow);
+
+		// Owning two cars makes the blue taxi available, for gold.
+		Tap(player, Menu + "btnShop_Car");
+		const string Blue = Shop + "CarList/Scroll/Content/CarItem_TAXI_BLUE";
+		Assert.True(EnginePlayer.Find(Blue).activeSelf);
+		Tap(player, Blue);
+		screen = Screen(player);
+		Assert.Contains(Shop + "Footer/btnBuy/txtCarPrice: 25", screen);
+		Assert.Contains(Shop + "Footer/btnBuy/imgCurrency_Gold/Text: Gold", screen);
+		BuyAndConfirm(player);
+		Assert.Contains(Pop + "txt_dialog: Not Enough Gold", Screen(player));
+		Tap(player, Pop + "btnYes", 1.2f);
+		CT_GameManager.Instance.GiveGold(30f);
+		BuyAndConfirm(player);
+		Assert.Contains("Canvas/Profile/StatusBar/btnStatusGold/txtGold: 5", Screen(player));
+		Assert.Equal(3, Progress.equiped_car_index);
+		Assert.Equal("TAXI_BLUE", CarOnShow);
+		// A car that needs a map not reached yet stays off the list.
+		Assert.False(EnginePlayer.Find(Shop + "CarList/Scroll/Content/CarItem_RX7").activeSelf);
+	}
+
+	// ---- 8 achievements ----------------------------------------------------------------------
+
+	const string Rows = "Canvas/Achievement/Window/ListScroll/Content/";
+	const string Hunter = Rows + "Achievement_16.0/";
+
+	/// <summary>Opens the achievements and claims Reward Hunter, signing in first as the row asks.</summary>
+	static void SignInAndClaimRewardHunter(GamePlayer player)
+	{
+		Tap(player, Menu + "btnAchievement");
+		Assert.Contains(Hunter + "btnClaim/txtClaim: 0/1", Screen(player));
+		// Signed out, the claim only signs in; the sign-in itself is what Reward Hunter counts.
+		Tap(player, Hunter + "btnClaim", 0.2f);
+		Assert.True(FentazaPlatformManager.Instance.IsLoginPlatform);
+		Assert.Contains("Canvas/PopAchievement/Window/txtDialog: Achievement <color=green>Reward Hunter</color> Unlocked!!", Screen(player));
+		Assert.Equal(UNLOCK_STATUS.UNLOCKED, Progress.Achievement_Status[16]);
+		Tap(player, Hunter + "btnClaim", 0.3f);
+		Assert.Contains(Pop + "txt_dialog: You Get : \\n5 Gold \\n10 Kado Poin \\n", Screen(player));
+		Tap(player, Pop + "btnYes", 1.2f);
+	}
+
+	[Fact]
+	public void Job08_AchievementRowsShowProgress_ClaimNeedsThePlatformLoginAndPaysOnce_CollectionTab()
+	{
+		var player = StartToMenu();
+		Tap(player, Menu + "btnAchievement");
+		string screen = Screen(player);
+		Assert.Contains(Rows + "Achievement_0.0/txtTitle: First Passenger", screen);
+		Assert.Contains(Rows + "Achievement_1.0/txtDescription: Drop off 50 passengers", screen);
+		Assert.Contains(Rows + "Achievement_1.0/btnClaim/txtClaim: 0/50", screen);
+
+		// Progress made in rounds shows on the next visit.
+		CT_GameManager.Instance.AddAchievement(ACHIEVEMENT_LIST.Transporter, 4);
+		Back(player);
+		SignInAndClaimRewardHunter(player);
+		Assert.Contains(Rows + "Achievement_1.0/btnClaim/txtClaim: 4/50", Screen(player));
+		Assert.Contains(Hunter + "btnClaim/txtClaim: Claimed", Screen(player));
+		Assert.Equal(5f, Progress.Player_Gold);
+		Assert.Equal(10f, Progress.Player_KadoPoint);
+		Assert.Equal(UNLOCK_STATUS.CLAIMED, Progress.Achievement_Status[16]);
+
+		// Paid once: a second claim is refused; a row short of its target claims nothing.
+		Tap(player, Hunter + "btnClaim", 0.3f);
+		Assert.Contains(Pop + "txt_dialog: This Achievement Is Already Claimed", Screen(player));
+		Tap(player, Pop + "btnYes", 1.2f);
+		Tap(player, Rows + "Achievement_1.0/btnClaim", 0.3f);
+		Assert.DoesNotContain(Pop, Screen(player));
+		Assert.Equal(5f, Progress.Player_Gold);
+
+		// The passenger collection tab, and back to the list.
+		Tap(player, "Canvas/Achievement/Window/Tabs/btnCollection");
+		screen = Screen(player);
+		Assert.Contains("Canvas/Achievement/Window/Title/txtTabTitle: Passanger Collection", screen);
+		Assert.Contains("Canvas/Achievement/Window/CollectionScroll/Content/COLLECTION_0.0/txtName: Pak Budi", screen);
+		Assert.Contains("Canvas/Achievement/Window/CollectionScroll/Content/COLLECTION_9.0/txtName: Madam Minister", screen);
+		Assert.DoesNotContain(Rows, screen);
+		Tap(player, "Canvas/Achievement/Window/Tabs/btnList");
+		Assert.Contains("Canvas/Achievement/Window/Title/txtTabTitle: Achievement List", Screen(player));
+		Assert.DoesNotContain("COLLECTION_0.0", Screen(player));
+	}
+
+	// ---- 2 progress --------------------------------------------------------------------------
+
+	[Fact]
+	public void Job02_MenuChangesAreThereAfterARestart_FreshDataWipesThem_PendingAchievementIdsKept()
+	{
+		string data = GamePlayer.NewDataDir();
+		var player = StartToMenu(data);
+
+		// A bought car and a claimed achievement (its play-games id waits for a sign-in there).
+		CT_GameManager.Instance.AddGameResult(0f, 0, 6000f);
+		Tap(player, Menu + "btnShop_Car");
+		Tap(player, Bajaj);
+		BuyAndConfirm(player);
+		Back(player);
+		SignInAndClaimRewardHunter(player);
+		Back(player);
+		Assert.True(OnMainMenu(player));
+		Assert.Equal(new[] { "ach_reward_hunter" }, CT_GameManager.Instance.LateGoogleAchievementsID);
+
+		// A restart: the returning player lands in the menu with all of it.
+		player = StartToMenu(data);
+		string screen = Screen(player);
+		Assert.Contains("Canvas/Profile/StatusBar/btnStatusCash/txtCash: 1000", screen);
+		Assert.Contains("Canvas/Profile/StatusBar/btnStatusGold/txtGold: 5", screen);
+		Assert.Equal(1, Progress.equiped_car_index);
+		Assert.Contains(1, Progress.OwnedCarIndex);
+		Assert.Equal("BAJAJ", CarOnShow);
+		Assert.Equal(new[] { "ach_reward_hunter" }, CT_GameManager.Instance.LateGoogleAchievementsID);
+		Tap(player, Menu + "btnAchievement");
+		Assert.Contains(Hunter + "btnClaim/txtClaim: Claimed", Screen(player));
+
+		// The same start with the manager's fresh-data switch on wipes the saved progress.
+		player = new GamePlayer();
+		player.Start(1, data);
+		UnityEngine.Object.FindObjectOfType<CT_GameManager>().isFreshData = true;
+		player.Execute("wait 3.2");
+		Assert.Contains("Canvas/Disclaimer/Window/Title: Disclaimer", Screen(player));
+		Assert.Equal(0f, Progress.Player_Cash);
+		Assert.Equal(new[] { 0 }, Progress.OwnedCarIndex);
+		Assert.Empty(CT_GameManager.Instance.LateGoogleAchievementsID);
+	}
+
+	// ---- 6 shop ------------------------------------------------------------------------------
+
+	const string Items = "Canvas/Shop/ShopWindow/Content/";
+
+	/// <summary>Taps an item's buy button and confirms the purchase.</summary>
+	static void Purchase(GamePlayer player, int item, string name)
+	{
+		Tap(player, Items + "Map_" + item.ToString("000") + "/btnBuy", 0.2f);
+		Assert.Contains(Pop + "txt_dialog: Purchase " + name + " ?", Screen(player));
+		Tap(player, Pop + "btnYes", 1.6f);
+	}
+
+	[Fact]
+	public void Job06_GoldPurchasesGiveTheirContents_RealMoneyIsAnsweredUnpaid_StarterRestoreFindsNothing()
+	{
+		var player = StartToMenu();
+		Tap(player, Menu + "btnShop_IAP");
+		string screen = Screen(player);
+		Assert.Contains(Items + "Map_000/txtItemName: Pile Of Gold", screen);
+		Assert.Contains(Items + "Map_000/txtItemContent: 50 Gold", screen);
+		Assert.Contains(Items + "Map_000/btnBuy/txtItemPrice: $0.99", screen);
+		Assert.Contains(Items + "Map_003/txtItemName: Cash Stack", screen);
+		Assert.Contains(Items + "Map_003/btnBuy/txtItemPrice: 10.00", screen);
+		Assert.Contains(Items + "Map_003/btnBuy/imgCurrencyIcon/Text: Gold", screen);
+		Assert.Contains(Items + "Map_008/txtItemContent: 100 Gold\\n20000 Cash\\nCar : RX7", screen);
+
+		Purchase(player, 3, "Cash Stack");
+		Assert.Contains(Pop + "txt_dialog: Not Enough Gold", Screen(player));
+		Tap(player, Pop + "btnYes", 1.2f);
+		Assert.Equal(0f, Progress.Player_Cash);
+
+		// Gold from rounds buys cash and a car.
+		CT_GameManager.Instance.GiveGold(50f);
+		Purchase(player, 3, "Cash Stack");
+		Purchase(player, 6, "Blue Taxi");
+		screen = Screen(player);
+		Assert.DoesNotContain(Pop, screen);
+		Assert.Equal(0f, Progress.Player_Gold);
+		Assert.Equal(10000f, Progress.Player_Cash);
+		Assert.Contains(3, Progress.OwnedCarIndex);
+		Assert.Equal(UNLOCK_STATUS.CLAIMED, Progress.CarProgress_Status[3]);
+
+		// Real money goes to billing, which answers unpaid.
+		var console = new StringWriter();
+		var stdout = Console.Out;
+		Console.SetOut(console);
+		try
+		{
+			Purchase(player, 0, "Pile Of Gold");
+			Assert.Contains(Pop + "txt_dialog: Purchase Failed", Screen(player));
+			Tap(player, Pop + "btnYes", 1.2f);
+
+			// The starter bundle tries a restore instead, which finds nothing and says nothing.
+			Purchase(player, 8, "Gold License");
+			Assert.DoesNotContain(Pop, Screen(player));
+		}
+		finally
+		{
+			Console.SetOut(stdout);
+		}
+		Assert.Contains("[IAPManager] purchase com.madtaxi.gold001: IAP_FAILED", console.ToString());
+		Assert.Contains("[IAPManager] purchase com.madtaxi.starter001: IAP_FAILED", console.ToString());
+		Assert.Contains("[TTIAP] restore found no item", console.ToString());
+		Assert.Equal(0f, Progress.Player_Gold);
+		Assert.Equal(10000f, Progress.Player_Cash);
+		Assert.False(Progress.is_restored_purchase);
+	}
+
+	// ---- 7 map selection ---------------------------------------------------------------------
+
+	const string Maps = "Canvas/MapSelection/ListWindow/Content/";
+	const string Details = "Canvas/MapSelection/Details/";
+
+	[Fact]
+	public void Job07_MapSelectionMarksLockedAndSelectedCities_ReputationUnlocksTheNext_PlayLoadsGamePlay()
+	{
+		var player = StartToMenu();
+		Tap(player, Menu + "btnPlayToMap");
+		string screen = Screen(player);
+		Assert.Contains(Maps + "Map_000/btnMap/txtMapName: Jakarta", screen);
+		Assert.Contains(Maps + "Map_000/img_selected/Text: Selected", screen);
+		Assert.Contains(Maps + "Map_001/btnMap/txtMapName: Bandung", screen);
+		Assert.Contains(Maps + "Map_001/img_locked/Text: Locked", screen);
+		Assert.Contains(Maps + "Map_002/img_locked/Text: Locked", screen);
+		Assert.Contains(Details + "txtCityName: Jakarta", screen);
+		Assert.Contains(Details + "av_income/txtDetailValue: 20", screen);
+		Assert.Contains(Details + "Population/Population_0/txtTitle: CITIZEN", screen);
+		Assert.Contains(Details + "Population/Population_0/txtDetailValue: 40%", screen);
+		Assert.Contains(Details + "PlayButton/btnPlay/Text: Play", screen);
+		Assert.DoesNotContain(Details + "unlock_rep", screen);
+
+		// A locked city shows what it takes, and no play button.
+		Tap(player, Maps + "Map_001/btnMap");
+		screen = Screen(player);
+		Assert.Contains(Details + "txtCityName: Bandung", screen);
+		Assert.Contains(Details + "unlock_rep/txtDetailValue: 150", screen);
+		Assert.Contains(Maps + "Map_001/img_selected/Text: Selected", screen);
+		Assert.DoesNotContain(Details + "PlayButton/btnPlay", screen);
+		Tap(player, Maps + "Map_000/btnMap");
+		Back(player);
+
+		// Rounds bring reputation; the next city unlocks and the play button gets its badge.
+		Assert.DoesNotContain("notif_map", Screen(player));
+		CT_GameManager.Instance.AddGameResult(160f, 0, 0f);
+		Tap(player, Menu + "btnSetting");
+		Back(player);
+		Assert.Contains(Menu + "btnPlayToMap/notif_map/Text: New", Screen(player));
+		Tap(player, Menu + "btnPlayToMap");
+		screen = Screen(player);
+		Assert.DoesNotContain(Maps + "Map_001/img_locked", screen);
+		Assert.Contains(Maps + "Map_002/img_locked/Text: Locked", screen);
+		Tap(player, Maps + "Map_001/btnMap");
+		Assert.Contains(Details + "PlayButton/btnPlay/Text: Play", Screen(player));
+		Back(player);
+		Assert.DoesNotContain("notif_map", Screen(player));
+
+		// Play goes to the round in the chosen city.
+		Tap(player, Menu + "btnPlayToMap");
+		Tap(player, Details + "PlayButton/btnPlay", 1f);
+		Assert.Equal("GAME_PLAY", SceneManager.GetActiveScene().name);
+		Assert.Equal(1, Progress.LastCityIndex);
+	}
+
+	// ---- 9 settings --------------------------------------------------------------------------
+
+	const string Set = "Canvas/Setting/";
+
+	[Fact]
+	public void Job09_SettingsTogglesAreKeptAndApplied_SupportLinks_RestorePurchase_CreditsScroll()
+	{
+		string data = GamePlayer.NewDataDir();
+		var player = StartToMenu(data);
+		Tap(player, Menu + "btnSetting");
+		string screen = Screen(player);
+		Assert.Contains(Set + "Title/txtSettingTitle: General Setting", screen);
+		Assert.Contains(Set + "General/Row_Music/btnToggle_music/Text: On", screen);
+		Assert.Contains(Set + "General/Row_Sound/btnToggle_sfx/Text: On", screen);
+		Assert.Contains(Set + "General/Row_Shadow/btnToggle_shadow/Text: On", screen);
+		Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));
+
+		Tap(player, Set + "General/Row_Music/btnToggle_music");
+		Tap(player, Set + "General/Row_Sound/btnToggle_sfx");
+		Tap(player, Set + "General/Row_Shadow/btnToggle_shadow");
+		screen = Screen(player);
+		Assert.Contains(Set + "General/Row_Music/btnToggle_music/Text: Off", screen);
+		Assert.Contains(Set + "General/Row_Sound/btnToggle_sfx/Text: Off", screen);
+		Assert.Contains(Set + "General/Row_Shadow/btnToggle_shadow/Text: Off", screen);
+		Assert.False(Progress.Setting_Music);
+		Assert.False(Progress.Setting_SFX);
+		Assert.False(Progress.Setting_Shadow);
+		Assert.Equal(0f, AudioController.GetCategoryVolume("Music"));
+		Assert.Equal(0f, AudioController.GetCategoryVolume("SFX"));
+
+		// Play services: the connect toggle signs in, and only then the achievements row shows.
+		Assert.Contains(Set + "General/Row_PlayGames/btnToggle_connect/Text: Off", screen);
+		Assert.DoesNotContain(Set + "General/Row_Achievement", screen);
+		Tap(player, Set + "General/Row_PlayGames/btnToggle_connect");
+		screen = Screen(player);
+		Assert.Contains(Set + "General/Row_PlayGames/btnToggle_connect/Text: On", screen);
+		Assert.Contains(Set + "General/Row_Achievement/btnAchievement/Text: Achievements", screen);
+
+		// Support: mail, rating page, other games, and a restore that finds nothing paid.
+		Tap(player, Set + "Tabs/btnTab_Support");
+		screen = Screen(player);
+		Assert.Contains(Set + "Title/txtSettingTitle: Customer Support", screen);
+		Assert.Contains(Set + "Support/btnContactUs/Text: Contact Us", screen);
+		Assert.DoesNotContain(Set + "General", screen);
+		Tap(player, Set + "Support/btnContactUs");
+		Tap(player, Set + "Support/btnRateUs");
+		Tap(player, Set + "Support/btnMoreGames");
+		Assert.Equal(3, EnginePlayer.OpenedUrls.Count);
+		Assert.StartsWith("mailto:support@gamestudio.example?subject=Crazy%20Traffic%20Taxi%20Customer%20Feedback&body=", EnginePlayer.OpenedUrls[0]);
+		Assert.Equal(GameParam.Android_Store_Path, EnginePlayer.OpenedUrls[1]);
+		Assert.Equal(GameParam.MoreGamesUrl, EnginePlayer.OpenedUrls[2]);
+		var console = new StringWriter();
+		var stdout = Console.Out;
+		Console.SetOut(console);
+		try { Tap(player, Set + "Support/btnRestorePurchase"); }
+		finally { Console.SetOut(stdout); }
+		Assert.Contains("[TTIAP] restore found no item", console.ToString());
+
+		// Credits: a second's pause at the top, then they scroll down over 30 s, and start again.
+		Tap(player, Set + "Tabs/btnTabCredits");
+		screen = Screen(player);
+		Assert.Contains(Set + "Title/txtSettingTitle: Credits", screen);
+		Assert.Contains(Set + "Credits/Scroll/Content/txtCredits: TAXI\\n", screen);
+		var content = (RectTransform)EnginePlayer.Find(Set + "Credits/Scroll/Content").transform;
+		Assert.Equal(0f, content.anchoredPosition.y);
+		player.Execute("wait 16.4");
+		Assert.InRange(content.anchoredPosition.y, 700f, 800f);
+		player.Execute("wait 15");
+		Assert.Equal(1500f, content.anchoredPosition.y, 1f);
+		player.Execute("wait 1.5");
+		Assert.Equal(0f, content.anchoredPosition.y, 1f);
+
+		// The settings are kept: after a restart they show and apply as left.
+		Back(player);
+		player = StartToMenu(data);
+		Assert.Equal(0f, AudioController.GetCategoryVolume("Music"));
+		Assert.Equal(0f, AudioController.GetCategoryVolume("SFX"));
+		Tap(player, Menu + "btnSetting");
+		screen = Screen(player);
+		Assert.Contains(Set + "General/Row_Music/btnToggle_music/Text: Off", screen);
+		Assert.Contains(Set + "General/Row_Sound/btnToggle_sfx/Text: Off", screen);
+		Assert.Contains(Set + "General/Row_Shadow/btnToggle_shadow/Text: Off", screen);
+		Tap(player, Set + "General/Row_Music/btnToggle_music");
+		Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));
+		Assert.Equal("MainMenu", AudioController.MusicPlaying);
+	}
+
+	// ---- 10 free cash ------------------------------------------------------------------------
+
+	/// <summary>Minutes of the clock pass while the menu is open; the menu counts them when it shows again.</summary>
+	static void MinutesPass(GamePlayer player, double minutes)
+	{
+		Progress.LastTimeAppsOpen = DateTime.Parse(Progress.LastTimeAppsOpen).AddMinutes(-minutes).ToString();
+		Tap(player, Menu + "btnSetting");
+		Back(player);
+	}
+
+	/// <summary>Taps Free Cash, watches the video and returns the cash it paid.</summary>
+	static float ClaimFreeCash(GamePlayer player)
+	{
+		float before = Progress.Player_Cash;
+		Tap(player, Menu + "btnFreeCash");
+		float paid = Progress.Player_Cash - before;
+		Assert.InRange(paid, 5000f, 9900f);
+		Assert.Equal(0f, paid % 100f);
+		Assert.Contains(Pop + "txt_dialog: You Got " + paid + " Cash!!", Screen(player));
+		Tap(player, Pop + "btnYes", 1.2f);
+		Assert.DoesNotContain(Menu + "btnFreeCash", Screen(player));
+		return paid;
+	}
+
+	[Fact]
+	public void Job10_FreeCashShowsAfterItsCooldown_TheVideoPays5000To9900_CooldownsFollowTheTiers()
+	{
+		var player = StartToMenu();
+		Assert.DoesNotContain(Menu + "btnFreeCash", Screen(player));
+		Assert.Equal(300d, Progress.LeftTime, 1d);
+
+		// Four minutes are not enough, five are.
+		MinutesPass(player, 4);
+		Assert.DoesNotContain(Menu + "btnFreeCash", Screen(player));
+		MinutesPass(player, 1.1);
+		Assert.Contains(Menu + "btnFreeCash/Text: Free Cash", Screen(player));
+
+		float paid = ClaimFreeCash(player);
+		Assert.Contains("Canvas/Profile/StatusBar/btnStatusCash/txtCash: " + paid, Screen(player));
+		Assert.Equal(1, Progress.TotalClaimFreeCash);
+
+		// By claims made so far: 5, 15, 20, 30, then 40 minutes.
+		double[] tiers = { 5, 15, 20, 30, 40, 40 };
+		foreach (double minutes in tiers)
+		{
+			Assert.Equal(minutes * 60d, Progress.LeftTime, 1d);
+			MinutesPass(player, minutes - 1);
+			Assert.DoesNotContain(Menu + "btnFreeCash", Screen(player));
+			MinutesPass(player, 1.1);
+			Assert.Contains(Menu + "btnFreeCash/Text: Free Cash", Screen(player));
+			ClaimFreeCash(player);
+		}
+		Assert.Equal(7, Progress.TotalClaimFreeCash);
+	}
+
+	// ---- 11 badges and news ------------------------------------------------------------------
+
+	[Fact]
+	public void Job11_MenuBadgesShowWhatIsNew_TheNewsTickerSlidesWrapsAndPausesWhileHidden()
+	{
+		var player = StartToMenu();
+		string screen = Screen(player);
+		// A new player's cars are new; nothing else is yet.
+		Assert.Contains(Menu + "btnShop_Car/notif_carshop/Text: New", screen);
+		Assert.DoesNotContain("notif_achievement", screen);
+		Assert.DoesNotContain("notif_kadosaku", screen);
+		Assert.DoesNotContain("notif_map", screen);
+		Assert.DoesNotContain("notif_iap", screen);
+		Tap(player, Menu + "btnShop_Car");
+		Back(player);
+		Assert.DoesNotContain("notif_carshop", Screen(player));
+
+		// An achievement to claim (the first sign-in) until it is claimed.
+		Tap(player, "Canvas/Profile/StatusBar/btnStatusKado", 1.6f);
+		Tap(player, Menu + "btnSetting");
+		Back(player);
+		Assert.Contains(Menu + "btnAchievement/notif_achievement/Text: New", Screen(player));
+		Tap(player, Menu + "btnAchievement");
+		Tap(player, Hunter + "btnClaim", 0.3f);
+		Tap(player, Pop + "btnYes", 1.2f);
+		Back(player);
+		Assert.DoesNotContain("notif_achievement", Screen(player));
+
+		// A new day brings the rewards badge, until the rewards page is opened.
+		Progress.lastSessionDate = DateTime.Now.Date.AddDays(-1).ToString();
+		Tap(player, Menu + "btnSetting");
+		Back(player);
+		Assert.Contains(Menu + "btnKadosaku/notif_kadosaku/Text: New", Screen(player));
+		Tap(player, Menu + "btnKadosaku", 1.6f);
+		Assert.True(OnMainMenu(player));
+		Assert.DoesNotContain("notif_kadosaku", Screen(player));
+
+		// The ticker: four tips, each slot moving one slot left every 4 s.
+		const string Ticker = "Canvas/NewsLine/Ticker/";
+		var news = UnityEngine.Object.FindObjectOfType<CT_UIM_NewsLine>();
+		var slots = Enumerable.Range(0, 4).Select(i => (RectTransform)EnginePlayer.Find(Ticker + "News_" + i).transform).ToArray();
+		screen = Screen(player);
+		for (int i = 0; i < 4; i++)
+			Assert.Contains(news.NewsList, tip => screen.Contains(Ticker + "News_" + i + "/txtNews: " + tip));
+		float[] before = slots.Select(r => r.anchoredPosition.x).ToArray();
+		player.Execute("wait 1");
+		Assert.Equal(4, slots.Where((r, i) => r.anchoredPosition.x != before[i]).Count());
+
+		// Hidden with the achievements view, it stands still; back on the menu it moves on.
+		Tap(player, Menu + "btnAchievement");
+		Assert.DoesNotContain(Ticker, Screen(player));
+		before = slots.Select(r => r.anchoredPosition.x).ToArray();
+		player.Execute("wait 2");
+		Assert.Equal(before, slots.Select(r => r.anchoredPosition.x).ToArray());
+		Back(player);
+		Assert.Contains(Ticker + "News_1/txtNews: ", Screen(player));
+
+		// Within 4 s one slot passes the left edge and comes round at the far end with a new tip.
+		before = slots.Select(r => r.anchoredPosition.x).ToArray();
+		player.Execute("wait 4.1");
+		int wrapped = Enumerable.Range(0, 4).Single(i => slots[i].anchoredPosition.x > before[i]);
+		Assert.True(slots[wrapped].anchoredPosition.x > 600f);
+		screen = Screen(player);
+		Assert.Contains(news.NewsList, tip => screen.Contains(Ticker + "News_" + wrapped + "/txtNews: " + tip));
+	}
+
+	// ---- 12 tutorial -------------------------------------------------------------------------
+
+	[Fact]
+	public void Job12_TheRewardsTutorialRunsInTheMenuAfterTheFirstRound_AndMovesTheStateToFreePlay()
+	{
+		string data = GamePlayer.NewDataDir();
+		const string Tut = "Canvas/Tutorial/";
+		var player = StartToMenu(data, "FIRST_KADOSAKU");
+		string screen = Screen(player);
+		Assert.Contains(Tut + "Dialog/Msg/txtMsg: Welcome back, driver!", screen);
+		Assert.Contains(Tut + "Dialog/btnNext/Text: Next", screen);
+		Assert.DoesNotContain(Tut + "TutRewardsButton/Highlight", screen);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(CT_GameManager.Instance.isTutorial);
+
+		// Next pages on; the second message points at the rewards button.
+		Tap(player, Tut + "Dialog/btnNext");
+		screen = Screen(player);
+		Assert.Contains(Tut + "Dialog/Msg/txtMsg: Tap Rewards to see what your points can get you.", screen);
+		Assert.Contains(Tut + "TutRewardsButton/Highlight/btnTutorial/Text: Rewards", screen);
+
+		// The back key pages on too, and does not ask to exit meanwhile.
+		Back(player);
+		screen = Screen(player);
+		Assert.Contains(Tut + "Dialog/Msg/txtMsg: Sign in to the rewards platform", screen);
+		Assert.DoesNotContain(Pop, screen);
+		Assert.Equal(GAME_PROGRESS_STATE.FIRST_KADOSAKU, Progress.Game_State);
+
+		Tap(player, Tut + "Dialog/btnNext");
+		screen = Screen(player);
+		Assert.DoesNotContain(Tut, screen);
+		Assert.Equal(GAME_PROGRESS_STATE.FREE_PLAY, Progress.Game_State);
+		Assert.False(CT_GameManager.Instance.isTutorial);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(OnMainMenu(player));
+
+		// The menu works as usual, and the tutorial does not come back.
+		Tap(player, Menu + "btnShop_Car");
+		Back(player);
+		Assert.True(OnMainMenu(player));
+		player = StartToMenu(data);
+		Assert.DoesNotContain(Tut, Screen(player));
+		Assert.Equal(GAME_PROGRESS_STATE.FREE_PLAY, Progress.Game_State);
+	}
+
+	// ---- 17 audio ----------------------------------------------------------------------------
+
+	/// <summary>What the audio output gets while command runs.</summary>
+	static string Heard(GamePlayer player, string command, float wait = 0.6f)
+	{
+		var console = new StringWriter();
+		var stdout = Console.Out;
+		Console.SetOut(console);
+		try { Tap(player, command, wait); }
+		finally { Console.SetOut(stdout); }
+		return string.Join("\n", console.ToString().Split('\n').Where(l => l.StartsWith("[Audio]")));
+	}
+
+	[Fact]
+	public void Job17_MenuMusicAndButtonSoundsHonourTheSettings()
+	{
+		string data = GamePlayer.NewDataDir();
+		var player = StartToMenu(data);
+		Assert.Equal("MainMenu", AudioController.MusicPlaying);
+		Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));
+		Assert.Contains("[Audio] play ButtonClick01 (SFX volume 1)", Heard(player, Menu + "btnSetting"));
+
+		// Sound off: clicks go on at volume 0; music off: the menu music goes on silently.
+		Tap(player, Set + "General/Row_Sound/btnToggle_sfx");
+		Tap(player, Set + "General/Row_Music/btnToggle_music");
+		Assert.Equal(0f, AudioController.GetCategoryVolume("Music"));
+		Assert.Equal("MainMenu", AudioController.MusicPlaying);
+		string heard = Heard(player, Set + "Tabs/btnTab_Support");
+		Assert.Contains("[Audio] play ButtonClick01 (SFX volume 0)", heard);
+		Assert.DoesNotContain("SFX volume 1", heard);
+		Assert.Contains("[Audio] play ButtonClick01 (SFX volume 0)", Heard(player, "Canvas/BackButton/btnBack"));
+
+		// After a restart the menu music starts at the kept volume.
+		var console = new StringWriter();
+		var stdout = Console.Out;
+		Console.SetOut(console);
+		try { player = StartToMenu(data); }
+		finally { Console.SetOut(stdout); }
+		Assert.Contains("[Audio] music MainMenu (Music volume 0)", console.ToString());
+		Assert.Contains("[Audio] play ButtonClick01 (SFX volume 0)", Heard(player, Menu + "btnSetting"));
+
+		// Both back on.
+		Tap(player, Set + "General/Row_Music/btnToggle_music");
+		Tap(player, Set + "General/Row_Sound/btnToggle_sfx");
+		Assert.Contains("[Audio] play ButtonClick01 (SFX volume 1)", Heard(player, Set + "Tabs/btnTab_Support"));
+		Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));
+		Assert.Equal("MainMenu", AudioController.MusicPlaying);
+	}
 }
