@@ -426,6 +426,11 @@ public class MainMenuTests
 		Assert.Equal(0f, Progress.Player_Gold);
 		Assert.Equal(10000f, Progress.Player_Cash);
 		Assert.False(Progress.is_restored_purchase);
+
+		// Only a test's own call marks a product paid; then billing's success gives the contents.
+		IAPManager.SetPaidForTest("com.madtaxi.gold001");
+		Purchase(player, 0, "Pile Of Gold");
+		Assert.Equal(50f, Progress.Player_Gold);
 	}
 
 	// ---- 7 map selection ---------------------------------------------------------------------
