@@ -11,8 +11,7 @@ public static partial class Scene_GamePlay
 {
 	static GameObject BuildGameUI()
 	{
-		var canvas = Wiring.UI("Canvas");
-		canvas.AddComponent<Canvas>();
+		var canvas = Wiring.Canvas("Canvas");
 
 		var gameUI = Wiring.UI("GameUI", canvas);
 		var controller = gameUI.AddComponent<CT_UI_Game_Controller>();
@@ -41,23 +40,23 @@ public static partial class Scene_GamePlay
 		var animator = go.AddComponent<CT_UI_Animator_GameView>();
 		var view = go.AddComponent<CT_UIM_GameView>();
 
-		view.scroller_timer = Scroller("Timer", go, new Vector2(0f, -60f), new Vector2(0f, 120f));
+		view.scroller_timer = Wiring.Scroller("Timer", go, new Vector2(0f, -60f), new Vector2(0f, 120f));
 		view.txtTimer = Wiring.Label("Time", view.scroller_timer.gameObject, "");
 		view.txtDistance = Wiring.Label("Distance", view.scroller_timer.gameObject, "");
 
-		animator.scroller_fare = Scroller("Fare", go, new Vector2(-200f, -60f), new Vector2(-200f, 120f));
+		animator.scroller_fare = Wiring.Scroller("Fare", go, new Vector2(-200f, -60f), new Vector2(-200f, 120f));
 		Wiring.Label("Title", animator.scroller_fare.gameObject, "Fare");
 		view.txtTotalFare = Wiring.Label("Total", animator.scroller_fare.gameObject, "0");
 
-		view.scaler_boost = Scaller("Boost", go);
+		view.scaler_boost = Wiring.Scaller("Boost", go);
 		view.btnNos = Wiring.Btn("BtnNos", view.scaler_boost.gameObject, "NOS");
 		view.imgNosCd = Wiring.Child<Image>("Cooldown", view.btnNos.gameObject);
 		view.imgNosCd.gameObject.SetActive(false);
 
-		view.scaler_pause = Scroller("Pause", go, new Vector2(200f, -60f), new Vector2(200f, 120f));
+		view.scaler_pause = Wiring.Scroller("Pause", go, new Vector2(200f, -60f), new Vector2(200f, 120f));
 		view.btnPause = Wiring.Btn("BtnPause", view.scaler_pause.gameObject, "II");
 
-		animator.canvas_fader_input = CanvasFader("Input", go);
+		animator.canvas_fader_input = Wiring.CanvasFader("Input", go);
 		Wiring.Child<Image>("Left", animator.canvas_fader_input.gameObject).gameObject.AddComponent<CT_UI_Input>();
 		Wiring.Child<Image>("Right", animator.canvas_fader_input.gameObject).gameObject.AddComponent<CT_UI_Input>();
 
@@ -66,7 +65,7 @@ public static partial class Scene_GamePlay
 
 		var shoutGo = Wiring.UI("PassengerShout", go);
 		var shout = shoutGo.AddComponent<CT_UIM_GameView_PassangerShout>();
-		shout.passanger_scroller = Scroller("Passenger", shoutGo, new Vector2(120f, 0f), new Vector2(-200f, 0f));
+		shout.passanger_scroller = Wiring.Scroller("Passenger", shoutGo, new Vector2(120f, 0f), new Vector2(-200f, 0f));
 		shout.imgPassanger = Wiring.Child<Image>("Photo", shout.passanger_scroller.gameObject);
 		shout.txtFare = Wiring.Label("Fare", shout.passanger_scroller.gameObject, "");
 		shout.shout_sizer = Sizer("Bubble", shoutGo, new Vector2(320f, 90f));
@@ -85,8 +84,8 @@ public static partial class Scene_GamePlay
 		var pause = go.AddComponent<CT_UIM_GamePause>();
 		animator.pause_manager = pause;
 
-		animator.fader_bg = ImageFader("Bg", go);
-		animator.fade_scale_window = FadeScale("Window", go);
+		animator.fader_bg = Wiring.ImageFader("Bg", go, 0.6f);
+		animator.fade_scale_window = Wiring.FadeScale("Window", go);
 		var window = animator.fade_scale_window.gameObject;
 		Wiring.Label("Title", window, "PAUSED");
 		pause.btnToggle_music = Toggle("Music", window);
@@ -123,12 +122,12 @@ public static partial class Scene_GamePlay
 		var result = go.AddComponent<CT_UIM_ResultScreen>();
 		animator.result_manager = result;
 
-		animator.TO_Line = Scaller("TimeOutLine", go);
-		animator.TO_Text = Scroller("TimeOutText", go, Vector2.zero, new Vector2(-900f, 0f));
+		animator.TO_Line = Wiring.Scaller("TimeOutLine", go);
+		animator.TO_Text = Wiring.Scroller("TimeOutText", go, Vector2.zero, new Vector2(-900f, 0f));
 		Wiring.Label("Text", animator.TO_Text.gameObject, "TIME OUT");
-		animator.bg_fader = CanvasFader("Bg", go);
+		animator.bg_fader = Wiring.CanvasFader("Bg", go);
 
-		animator.fade_scale_missions = FadeScale("Missions", go);
+		animator.fade_scale_missions = Wiring.FadeScale("Missions", go);
 		var missions = animator.fade_scale_missions.gameObject;
 		result.stat_psgr = Stat("Passengers", missions);
 		result.stat_cash = Stat("Cash", missions);
@@ -136,21 +135,21 @@ public static partial class Scene_GamePlay
 		result.stat_ks = Stat("KadoPoint", missions);
 		result.stat_rep = Stat("Reputation", missions);
 
-		animator.fade_scale_rank = FadeScale("Rank", go);
+		animator.fade_scale_rank = Wiring.FadeScale("Rank", go);
 		result.img_ss = Wiring.Child<Image>("ScreenShot", animator.fade_scale_rank.gameObject);
 
-		animator.btn_1 = Scaller("HomeButton", go);
+		animator.btn_1 = Wiring.Scaller("HomeButton", go);
 		result.btnHome = Wiring.Btn("BtnHome", animator.btn_1.gameObject, "Home");
-		animator.btn_2 = Scaller("RetryButton", go);
+		animator.btn_2 = Wiring.Scaller("RetryButton", go);
 		result.btnRetry = Wiring.Btn("BtnRetry", animator.btn_2.gameObject, "Retry");
-		animator.btn_4 = Scaller("ShareButtons", go);
+		animator.btn_4 = Wiring.Scaller("ShareButtons", go);
 		result.btnShareFB = Wiring.Btn("BtnShareFB", animator.btn_4.gameObject, "Facebook");
 		result.btnShareTw = Wiring.Btn("BtnShareTw", animator.btn_4.gameObject, "Twitter");
 		result.btnShareIG = Wiring.Btn("BtnShareIG", animator.btn_4.gameObject, "Instagram");
-		animator.btn_5 = Scaller("DoubleButton", go);
+		animator.btn_5 = Wiring.Scaller("DoubleButton", go);
 		result.btnDoubleCash = Wiring.Btn("BtnDoubleCash", animator.btn_5.gameObject, "Double Rewards");
 
-		animator.race_line = Scroller("RaceLine", go, Vector2.zero, new Vector2(0f, -400f));
+		animator.race_line = Wiring.Scroller("RaceLine", go, Vector2.zero, new Vector2(0f, -400f));
 		return animator;
 	}
 
@@ -171,8 +170,8 @@ public static partial class Scene_GamePlay
 	{
 		var go = Wiring.UI("Tutorial", canvas);
 		var tutorial = go.AddComponent<CT_Tutorial>();
-		tutorial.bg_fader = CanvasFader("Bg", go);
-		tutorial.dialog_fader = CanvasFader("Dialog", go);
+		tutorial.bg_fader = Wiring.CanvasFader("Bg", go);
+		tutorial.dialog_fader = Wiring.CanvasFader("Dialog", go);
 		var dialog = tutorial.dialog_fader.gameObject;
 		tutorial.tut_dialog = dialog.AddComponent<CT_TutorialMsg>();
 		tutorial.tut_dialog.txtMsg = Wiring.Label("Message", dialog, "");
@@ -209,8 +208,8 @@ public static partial class Scene_GamePlay
 		var pop = go.AddComponent<CT_UIM_PopWindow>();
 		var animator = go.AddComponent<CT_UI_Animator_PopWindow>();
 		pop.dialog_animator = animator;
-		animator.fader_bg = ImageFader("Bg", go);
-		animator.fade_scale_window = FadeScale("Window", go);
+		animator.fader_bg = Wiring.ImageFader("Bg", go, 0.6f);
+		animator.fade_scale_window = Wiring.FadeScale("Window", go);
 		var window = animator.fade_scale_window.gameObject;
 		pop.txt_dialog = Wiring.Label("Message", window, "");
 		pop.btnYes = Wiring.Btn("BtnYes", window, "Yes");
@@ -223,7 +222,7 @@ public static partial class Scene_GamePlay
 	{
 		var go = Wiring.UI("AchievementPopup", canvas);
 		var popup = go.AddComponent<CT_UI_Pop_Achievement>();
-		popup.scaller_achievement = FadeScale("Panel", go);
+		popup.scaller_achievement = Wiring.FadeScale("Panel", go);
 		popup.txtDialog = Wiring.Label("Message", popup.scaller_achievement.gameObject, "");
 	}
 
@@ -231,33 +230,11 @@ public static partial class Scene_GamePlay
 	{
 		var go = Wiring.UI("ScreenTransition", canvas);
 		var transition = go.AddComponent<CT_UI_ScreenTransition>();
-		transition.obritiaLogo = CanvasFader("Logo", go);
+		transition.obritiaLogo = Wiring.CanvasFader("Logo", go);
 		Wiring.Label("Text", transition.obritiaLogo.gameObject, "FENTAZA");
 	}
 
 	// ---- hidden panels ---------------------------------------------------------------------
-
-	static UI_ScrollerRect Scroller(string name, GameObject parent, Vector2 showPost, Vector2 hidePost)
-	{
-		var go = Wiring.UI(name, parent);
-		var scroller = go.AddComponent<UI_ScrollerRect>();
-		scroller.rect_to_scroll = (RectTransform)go.transform;
-		scroller.showPost = showPost;
-		scroller.hidePost = hidePost;
-		scroller.rect_to_scroll.anchoredPosition = hidePost;
-		go.SetActive(false);
-		return scroller;
-	}
-
-	static UI_ScallerRect Scaller(string name, GameObject parent)
-	{
-		var go = Wiring.UI(name, parent);
-		var scaller = go.AddComponent<UI_ScallerRect>();
-		scaller.rect_to_scroll = (RectTransform)go.transform;
-		go.transform.localScale = Vector3.zero;
-		go.SetActive(false);
-		return scaller;
-	}
 
 	static UI_RectSizer Sizer(string name, GameObject parent, Vector2 showSize)
 	{
@@ -267,37 +244,5 @@ public static partial class Scene_GamePlay
 		sizer.showSize = showSize;
 		go.SetActive(false);
 		return sizer;
-	}
-
-	static UI_CanvasFader CanvasFader(string name, GameObject parent)
-	{
-		var go = Wiring.UI(name, parent);
-		var fader = go.AddComponent<UI_CanvasFader>();
-		fader.canvasToFade = go.AddComponent<CanvasGroup>();
-		fader.canvasToFade.alpha = 0f;
-		go.SetActive(false);
-		return fader;
-	}
-
-	static UI_FadeAndScalle FadeScale(string name, GameObject parent)
-	{
-		var go = Wiring.UI(name, parent);
-		var fader = go.AddComponent<UI_FadeAndScalle>();
-		fader.canvasToFade = go.AddComponent<CanvasGroup>();
-		fader.canvasToFade.alpha = 0f;
-		go.transform.localScale = Vector3.zero;
-		go.SetActive(false);
-		return fader;
-	}
-
-	static UI_ImageFader ImageFader(string name, GameObject parent)
-	{
-		var go = Wiring.UI(name, parent);
-		var fader = go.AddComponent<UI_ImageFader>();
-		fader.imageToFade = go.AddComponent<Image>();
-		fader.imageToFade.color = new Color(0f, 0f, 0f, 0f);
-		fader.showAlpha = 0.6f;
-		go.SetActive(false);
-		return fader;
 	}
 }

@@ -33,25 +33,20 @@ public static class Scene_GamePlay_Debug
 		var cheat = Wiring.Btn("CheatEnabler", root);
 		cheat.gameObject.AddComponent<CT_CheatEnabler>().btn_enabler = cheat;
 
-		var bg = Wiring.UI("Bg", root);
-		animator.bg_fader = bg.AddComponent<UI_ImageFader>();
-		animator.bg_fader.imageToFade = bg.AddComponent<Image>();
-		animator.bg_fader.imageToFade.color = new Color(0f, 0f, 0f, 0f);
-		animator.bg_fader.showAlpha = 0.8f;
-		bg.SetActive(false);
+		animator.bg_fader = Wiring.ImageFader("Bg", root, 0.8f);
 
-		animator.line_title = Scroller("TitleLine", root, new Vector2(0f, 300f), new Vector2(0f, 600f));
+		animator.line_title = Wiring.Scroller("TitleLine", root, new Vector2(0f, 300f), new Vector2(0f, 600f));
 		manager.txtDebugTitle = Wiring.Label("Title", animator.line_title.gameObject, "Debug");
 		manager.txtGameVersion = Wiring.Label("Version", animator.line_title.gameObject, "");
 
-		animator.line_tabs = Scroller("Tabs", root, new Vector2(0f, 240f), new Vector2(0f, 600f));
+		animator.line_tabs = Wiring.Scroller("Tabs", root, new Vector2(0f, 240f), new Vector2(0f, 600f));
 		var tabs = animator.line_tabs.gameObject;
 		manager.btnTab_BaseCarSetting = Wiring.Btn("BtnBaseCarSetting", tabs, "Base Car");
 		manager.btnTab_CurrentCarSetting = Wiring.Btn("BtnCurrentCarSetting", tabs, "Current Car");
 		manager.btnTab_MapSetting = Wiring.Btn("BtnPlayerProgress", tabs, "Player");
 		manager.btnTab_MissionSetting = Wiring.Btn("BtnMissionSetting", tabs, "Mission");
 
-		animator.windowAnimator = FadeScale("Window", root);
+		animator.windowAnimator = Wiring.FadeScale("Window", root);
 		var window = animator.windowAnimator.gameObject;
 
 		var ads = root.AddComponent<CT_DebugAds>();
@@ -59,13 +54,13 @@ public static class Scene_GamePlay_Debug
 		ads.btnDebugVideo = Wiring.Btn("BtnVideo", adsRow, "Test Video");
 		ads.btnDebugInterstitial = Wiring.Btn("BtnInterstitial", adsRow, "Test Interstitial");
 
-		manager.w_base_car_setting = FadeScale("BaseCarSetting", window);
+		manager.w_base_car_setting = Wiring.FadeScale("BaseCarSetting", window);
 		manager.debug_base = BaseCarSetting(root, manager.w_base_car_setting.gameObject);
-		manager.w_current_car_setting = FadeScale("CurrentCarSetting", window);
+		manager.w_current_car_setting = Wiring.FadeScale("CurrentCarSetting", window);
 		manager.debug_setting = CurrentCarSetting(root, manager.w_current_car_setting.gameObject);
-		manager.w_current_player_progress = FadeScale("PlayerProgress", window);
+		manager.w_current_player_progress = Wiring.FadeScale("PlayerProgress", window);
 		PlayerData(root, manager.w_current_player_progress.gameObject);
-		manager.w_mission_setting = FadeScale("MissionSetting", window);
+		manager.w_mission_setting = Wiring.FadeScale("MissionSetting", window);
 		manager.mission_setting = MissionSetting(root, manager.w_mission_setting.gameObject);
 	}
 
@@ -162,30 +157,5 @@ public static class Scene_GamePlay_Debug
 		row.txtValue = Wiring.Label("Value", row.gameObject, "");
 		row.sliderBar = Wiring.Child<Slider>("Slider", row.gameObject);
 		return row;
-	}
-
-	// ---- hidden parts ------------------------------------------------------------------------
-
-	static UI_ScrollerRect Scroller(string name, GameObject parent, Vector2 showPost, Vector2 hidePost)
-	{
-		var go = Wiring.UI(name, parent);
-		var scroller = go.AddComponent<UI_ScrollerRect>();
-		scroller.rect_to_scroll = (RectTransform)go.transform;
-		scroller.showPost = showPost;
-		scroller.hidePost = hidePost;
-		scroller.rect_to_scroll.anchoredPosition = hidePost;
-		go.SetActive(false);
-		return scroller;
-	}
-
-	static UI_FadeAndScalle FadeScale(string name, GameObject parent)
-	{
-		var go = Wiring.UI(name, parent);
-		var fader = go.AddComponent<UI_FadeAndScalle>();
-		fader.canvasToFade = go.AddComponent<CanvasGroup>();
-		fader.canvasToFade.alpha = 0f;
-		go.transform.localScale = Vector3.zero;
-		go.SetActive(false);
-		return fader;
 	}
 }

@@ -30,8 +30,7 @@ public static partial class Scene_MainMenu
 		meshGenerator.mat_achilles_4 = new Material { name = "Achilles_4" };
 		meshGenerator.mat_achilles_wheel = new Material { name = "Achilles_Wheel" };
 
-		var canvas = Wiring.UI("Canvas");
-		canvas.AddComponent<Canvas>();
+		var canvas = Wiring.Canvas("Canvas");
 
 		var controllerGo = Wiring.UI("UIController", canvas);
 		var controller = controllerGo.AddComponent<CT_UI_Controller>();
@@ -48,7 +47,7 @@ public static partial class Scene_MainMenu
 
 		var backGo = Wiring.UI("BackButton", canvas);
 		buttons.btnBack = Wiring.Btn("btnBack", backGo, "Back");
-		controller.back_btn_scroller = Scroller(backGo, buttons.btnBack.gameObject, Vector2.zero, new Vector2(-200f, 0f));
+		controller.back_btn_scroller = Wiring.Scroller(backGo, buttons.btnBack.gameObject, Vector2.zero, new Vector2(-200f, 0f));
 
 		views.VIEW_MAIN_MENU = BuildMainMenu(canvas, buttons);
 		views.VIEW_CAR_SHOP = BuildCarShop(canvas);
@@ -103,7 +102,7 @@ public static partial class Scene_MainMenu
 		license.txtKadoPoint = Wiring.Label("txtKadoPoint", license.btnStatusKado.gameObject, "Login");
 		buttons.stats_kadosaku = license.btnStatusKado;
 
-		profile.profile_scroll = Scroller(profileGo, bar, Vector2.zero, new Vector2(0f, 120f));
+		profile.profile_scroll = Wiring.Scroller(profileGo, bar, Vector2.zero, new Vector2(0f, 120f));
 		return profile;
 	}
 
@@ -148,44 +147,39 @@ public static partial class Scene_MainMenu
 		var footer = Wiring.UI("Footer", menuGo);
 		Wiring.Label("Text", footer, "Taxi");
 		var notifications = footer.AddComponent<CT_UIM_MenuNotification>();
-		menu.footer_line = Scroller(footer, footer, Vector2.zero, new Vector2(0f, -120f));
+		menu.footer_line = Wiring.Scroller(footer, footer, Vector2.zero, new Vector2(0f, -120f));
 
 		buttons.btnKadosaku = Wiring.Btn("btnKadosaku", menuGo, "Rewards");
 		notifications.notif_kadosaku = Badge("notif_kadosaku", buttons.btnKadosaku);
-		menu.scroll_ks = Scroller(buttons.btnKadosaku.gameObject, buttons.btnKadosaku.gameObject, new Vector2(-500f, 200f), new Vector2(-900f, 200f));
+		menu.scroll_ks = Wiring.Scroller(buttons.btnKadosaku.gameObject, buttons.btnKadosaku.gameObject, new Vector2(-500f, 200f), new Vector2(-900f, 200f));
 
 		buttons.btnShop_Car = Wiring.Btn("btnShop_Car", menuGo, "Vehicles");
 		notifications.notif_carshop = Badge("notif_carshop", buttons.btnShop_Car);
-		menu.scroll_shop_car = Scroller(buttons.btnShop_Car.gameObject, buttons.btnShop_Car.gameObject, new Vector2(-500f, 100f), new Vector2(-900f, 100f));
+		menu.scroll_shop_car = Wiring.Scroller(buttons.btnShop_Car.gameObject, buttons.btnShop_Car.gameObject, new Vector2(-500f, 100f), new Vector2(-900f, 100f));
 
 		buttons.btnShop_IAP = Wiring.Btn("btnShop_IAP", menuGo, "Shop");
 		notifications.notif_iap = Badge("notif_iap", buttons.btnShop_IAP);
-		menu.scroll_shop_iap = Scroller(buttons.btnShop_IAP.gameObject, buttons.btnShop_IAP.gameObject, new Vector2(-500f, 0f), new Vector2(-900f, 0f));
+		menu.scroll_shop_iap = Wiring.Scroller(buttons.btnShop_IAP.gameObject, buttons.btnShop_IAP.gameObject, new Vector2(-500f, 0f), new Vector2(-900f, 0f));
 
 		buttons.btnAchievement = Wiring.Btn("btnAchievement", menuGo, "Achievements");
 		notifications.notif_achievement = Badge("notif_achievement", buttons.btnAchievement);
-		menu.scroll_achv = Scroller(buttons.btnAchievement.gameObject, buttons.btnAchievement.gameObject, new Vector2(-500f, -100f), new Vector2(-900f, -100f));
+		menu.scroll_achv = Wiring.Scroller(buttons.btnAchievement.gameObject, buttons.btnAchievement.gameObject, new Vector2(-500f, -100f), new Vector2(-900f, -100f));
 
 		buttons.btnSetting = Wiring.Btn("btnSetting", menuGo, "Settings");
-		menu.scroll_settings = Scroller(buttons.btnSetting.gameObject, buttons.btnSetting.gameObject, new Vector2(500f, 250f), new Vector2(900f, 250f));
+		menu.scroll_settings = Wiring.Scroller(buttons.btnSetting.gameObject, buttons.btnSetting.gameObject, new Vector2(500f, 250f), new Vector2(900f, 250f));
 
 		buttons.btnGPGS = Wiring.Btn("btnGPGS", menuGo, "Play Games");
-		menu.scroll_gpgs = Scroller(buttons.btnGPGS.gameObject, buttons.btnGPGS.gameObject, new Vector2(500f, 150f), new Vector2(900f, 150f));
+		menu.scroll_gpgs = Wiring.Scroller(buttons.btnGPGS.gameObject, buttons.btnGPGS.gameObject, new Vector2(500f, 150f), new Vector2(900f, 150f));
 
 		buttons.btnGPGA = Wiring.Btn("btnGPGA", menuGo, "Play Games Achievements");
-		menu.scroll_gpga = Scroller(buttons.btnGPGA.gameObject, buttons.btnGPGA.gameObject, new Vector2(500f, 50f), new Vector2(900f, 50f));
+		menu.scroll_gpga = Wiring.Scroller(buttons.btnGPGA.gameObject, buttons.btnGPGA.gameObject, new Vector2(500f, 50f), new Vector2(900f, 50f));
 
 		buttons.btnFreeCash = Wiring.Btn("btnFreeCash", menuGo, "Free Cash");
-		menu.scroll_freecash = Scroller(buttons.btnFreeCash.gameObject, buttons.btnFreeCash.gameObject, new Vector2(-500f, -200f), new Vector2(-900f, -200f));
+		menu.scroll_freecash = Wiring.Scroller(buttons.btnFreeCash.gameObject, buttons.btnFreeCash.gameObject, new Vector2(-500f, -200f), new Vector2(-900f, -200f));
 
 		buttons.btnPlayToMap = Wiring.Btn("btnPlayToMap", menuGo, "Play");
 		notifications.notif_map = Badge("notif_map", buttons.btnPlayToMap);
-		var play = menuGo.AddComponent<UI_ScallerRect>();
-		play.rect_to_scroll = (RectTransform)buttons.btnPlayToMap.transform;
-		play.hideScale = 0f;
-		play.rect_to_scroll.localScale = Vector3.zero;
-		buttons.btnPlayToMap.gameObject.SetActive(false);
-		menu.btn_play = play;
+		menu.btn_play = Wiring.Scaller(menuGo, buttons.btnPlayToMap.gameObject);
 
 		return menu;
 	}
@@ -210,16 +204,10 @@ public static partial class Scene_MainMenu
 		pop.dialog_animator = animator;
 
 		var bg = Wiring.Child<Image>("Bg", popGo);
-		var bgFader = popGo.AddComponent<UI_ImageFader>();
-		bgFader.imageToFade = bg;
-		bgFader.hideAlpha = 0f;
-		bgFader.showAlpha = 0.6f;
-		bg.color = new Color(0f, 0f, 0f, 0f);
-		bg.gameObject.SetActive(false);
-		animator.fader_bg = bgFader;
+		animator.fader_bg = Wiring.ImageFader(popGo, bg.gameObject, 0.6f);
 
 		var window = Wiring.UI("Window", popGo);
-		animator.fade_scale_window = FadeScale(popGo, window);
+		animator.fade_scale_window = Wiring.FadeScale(popGo, window);
 		pop.txt_dialog = Wiring.Label("txt_dialog", window, "");
 		pop.btnYes = Wiring.Btn("btnYes", window);
 		pop.txt_btn_yes = Wiring.Label("txt_btn_yes", pop.btnYes.gameObject, "Yes");
@@ -234,7 +222,7 @@ public static partial class Scene_MainMenu
 		var pop = popGo.AddComponent<CT_UI_Pop_Achievement>();
 		var window = Wiring.UI("Window", popGo);
 		pop.txtDialog = Wiring.Label("txtDialog", window, "");
-		pop.scaller_achievement = FadeScale(popGo, window);
+		pop.scaller_achievement = Wiring.FadeScale(popGo, window);
 	}
 
 	/// <summary>
@@ -247,10 +235,10 @@ public static partial class Scene_MainMenu
 		var tutorial = tutGo.AddComponent<CT_Tutorial>();
 
 		var bg = Wiring.UI("Bg", tutGo);
-		tutorial.bg_fader = Fader(tutGo, bg);
+		tutorial.bg_fader = Wiring.CanvasFader(tutGo, bg);
 
 		var dialog = Wiring.UI("Dialog", tutGo);
-		tutorial.dialog_fader = Fader(tutGo, dialog);
+		tutorial.dialog_fader = Wiring.CanvasFader(tutGo, dialog);
 		var msgGo = Wiring.UI("Msg", dialog);
 		tutorial.tut_dialog = msgGo.AddComponent<CT_TutorialMsg>();
 		tutorial.tut_dialog.txtMsg = Wiring.Label("txtMsg", msgGo, "");
@@ -271,7 +259,7 @@ public static partial class Scene_MainMenu
 		var tutButton = highlightHolder.AddComponent<CT_TutorialButton>();
 		var highlight = Wiring.UI("Highlight", highlightHolder);
 		tutButton.btnTutorial = Wiring.Btn("btnTutorial", highlight, "Rewards");
-		Fader(highlightHolder, highlight);
+		Wiring.CanvasFader(highlightHolder, highlight);
 		step.tutview_btn_rewards = tutButton;
 	}
 
@@ -282,49 +270,6 @@ public static partial class Scene_MainMenu
 		var transition = transitionGo.AddComponent<CT_UI_ScreenTransition>();
 		var logo = Wiring.UI("Logo", transitionGo);
 		Wiring.Label("Text", logo, "OBRITIA");
-		transition.obritiaLogo = Fader(transitionGo, logo);
-	}
-
-	// ---- helpers ---------------------------------------------------------------------------
-
-	/// <summary>A scroller on host sliding target between show and hide; target starts hidden.</summary>
-	static UI_ScrollerRect Scroller(GameObject host, GameObject target, Vector2 show, Vector2 hide)
-	{
-		var scroller = host.AddComponent<UI_ScrollerRect>();
-		scroller.rect_to_scroll = (RectTransform)target.transform;
-		scroller.showPost = show;
-		scroller.hidePost = hide;
-		scroller.rect_to_scroll.anchoredPosition = hide;
-		target.SetActive(false);
-		return scroller;
-	}
-
-	/// <summary>A fader on host fading target's CanvasGroup; target starts hidden.</summary>
-	static UI_CanvasFader Fader(GameObject host, GameObject target)
-	{
-		var fader = host.AddComponent<UI_CanvasFader>();
-		fader.canvasToFade = Group(target);
-		fader.hideAlpha = 0f;
-		target.SetActive(false);
-		return fader;
-	}
-
-	/// <summary>A fade-and-scale on host for target's CanvasGroup; target starts hidden.</summary>
-	static UI_FadeAndScalle FadeScale(GameObject host, GameObject target)
-	{
-		var fade = host.AddComponent<UI_FadeAndScalle>();
-		fade.canvasToFade = Group(target);
-		fade.hideAlpha = 0f;
-		fade.hideScale = 0f;
-		target.transform.localScale = Vector3.zero;
-		target.SetActive(false);
-		return fade;
-	}
-
-	static CanvasGroup Group(GameObject target)
-	{
-		var group = target.GetComponent<CanvasGroup>() ?? target.AddComponent<CanvasGroup>();
-		group.alpha = 0f;
-		return group;
+		transition.obritiaLogo = Wiring.CanvasFader(transitionGo, logo);
 	}
 }

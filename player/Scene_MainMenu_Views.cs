@@ -23,7 +23,7 @@ public static partial class Scene_MainMenu
 		shop.mScroll = Wiring.Child<ScrollRect>("Scroll", list);
 		shop.CarShopListParent = (RectTransform)Wiring.UI("Content", shop.mScroll.gameObject).transform;
 		shop.CarItemPrefab = CarItemPrefab();
-		animator.car_list = Fader(shopGo, list);
+		animator.car_list = Wiring.CanvasFader(shopGo, list);
 
 		var status = Wiring.UI("StatusWindow", shopGo);
 		shop.txtCarName = Wiring.Label("txtCarName", status, "");
@@ -38,7 +38,7 @@ public static partial class Scene_MainMenu
 			Wiring.Label("Text", row, statNames[i]);
 			shop.CarStatsBar[i] = Wiring.Child<Image>("Bar", row);
 		}
-		animator.status_window = Scroller(shopGo, status, Vector2.zero, new Vector2(600f, 0f));
+		animator.status_window = Wiring.Scroller(shopGo, status, Vector2.zero, new Vector2(600f, 0f));
 
 		var footer = Wiring.UI("Footer", shopGo);
 		shop.btnBuy = Wiring.Btn("btnBuy", footer);
@@ -47,7 +47,7 @@ public static partial class Scene_MainMenu
 		shop.imgCurrency_Cash = Icon("imgCurrency_Cash", shop.btnBuy.gameObject, "Cash");
 		shop.imgCurrency_Gold = Icon("imgCurrency_Gold", shop.btnBuy.gameObject, "Gold");
 		shop.imgLocked = Icon("imgLocked", shop.btnBuy.gameObject, "Locked");
-		animator.line_footer = Scroller(shopGo, footer, Vector2.zero, new Vector2(0f, -150f));
+		animator.line_footer = Wiring.Scroller(shopGo, footer, Vector2.zero, new Vector2(0f, -150f));
 
 		return animator;
 	}
@@ -83,10 +83,10 @@ public static partial class Scene_MainMenu
 		animator.IapManager = shop;
 
 		var bg = Wiring.UI("ShopBg", shopGo);
-		animator.map_fader = Fader(shopGo, bg);
+		animator.map_fader = Wiring.CanvasFader(shopGo, bg);
 		var window = Wiring.UI("ShopWindow", shopGo);
 		shop.ListParent = (RectTransform)Wiring.UI("Content", window).transform;
-		animator.canvas_fader = Fader(shopGo, window);
+		animator.canvas_fader = Wiring.CanvasFader(shopGo, window);
 		shop.map_item_prefab = ShopItemPrefab();
 
 		return animator;
@@ -143,7 +143,7 @@ public static partial class Scene_MainMenu
 		collection.ChildPrefab = CollectionRowPrefab();
 		collection.mScroll.gameObject.SetActive(false);
 
-		animator.scale_window = Fader(achGo, window);
+		animator.scale_window = Wiring.CanvasFader(achGo, window);
 		return animator;
 	}
 
@@ -187,12 +187,12 @@ public static partial class Scene_MainMenu
 		var title = Wiring.UI("Title", setGo);
 		settings.txtSettingTitle = Wiring.Label("txtSettingTitle", title, "");
 		settings.txtGameVersion = Wiring.Label("txtGameVersion", title, "");
-		animator.line_title = Scroller(setGo, title, new Vector2(0f, 250f), new Vector2(0f, 450f));
+		animator.line_title = Wiring.Scroller(setGo, title, new Vector2(0f, 250f), new Vector2(0f, 450f));
 		var tabs = Wiring.UI("Tabs", setGo);
 		settings.btnTab_Sound = Wiring.Btn("btnTab_Sound", tabs, "General");
 		settings.btnTab_Support = Wiring.Btn("btnTab_Support", tabs, "Support");
 		settings.btnTabCredits = Wiring.Btn("btnTabCredits", tabs, "Credits");
-		animator.line_tabs = Scroller(setGo, tabs, new Vector2(0f, 180f), new Vector2(0f, 450f));
+		animator.line_tabs = Wiring.Scroller(setGo, tabs, new Vector2(0f, 180f), new Vector2(0f, 450f));
 
 		var general = Wiring.UI("General", setGo);
 		settings.setting_general = general.AddComponent<CT_UIM_Settings_General>();
@@ -206,7 +206,7 @@ public static partial class Scene_MainMenu
 		playService._item_achievement = Wiring.UI("Row_Achievement", general);
 		playService.btnAchievement = Wiring.Btn("btnAchievement", playService._item_achievement, "Achievements");
 		playService.btnToggle_restorePurchase = Toggle(null, general, null, "btnRestorePurchase");
-		settings.window_sound = FadeScale(setGo, general);
+		settings.window_sound = Wiring.FadeScale(setGo, general);
 
 		var support = Wiring.UI("Support", setGo);
 		settings.setting_support = support.AddComponent<CT_UIM_Settings_Support>();
@@ -214,7 +214,7 @@ public static partial class Scene_MainMenu
 		settings.setting_support.btnToggle_RateUs = Toggle(null, support, null, "btnRateUs");
 		settings.setting_support.btnToggle_MoreGames = Toggle(null, support, null, "btnMoreGames");
 		settings.setting_support.btnToggle_restorePurchase = Toggle(null, support, null, "btnRestorePurchase");
-		settings.window_Support = FadeScale(setGo, support);
+		settings.window_Support = Wiring.FadeScale(setGo, support);
 
 		var credits = Wiring.UI("Credits", setGo);
 		var scroll = Wiring.Child<ScrollRect>("Scroll", credits);
@@ -230,7 +230,7 @@ public static partial class Scene_MainMenu
 		roll.EstimatedEndTime = 30f;
 		roll.endYPost = 1500f;
 		roll.mEase = DG.Tweening.Ease.Linear;
-		settings.window_Credits = FadeScale(setGo, credits);
+		settings.window_Credits = Wiring.FadeScale(setGo, credits);
 
 		return animator;
 	}
@@ -265,12 +265,12 @@ public static partial class Scene_MainMenu
 		var mover = bg.AddComponent<BG_Mover>();
 		mover.BgImages = new[] { Wiring.Child<Image>("Bg", bg) };
 		mover.CitySprites = new[] { new Sprite { name = "City_0" }, new Sprite { name = "City_1" }, new Sprite { name = "City_2" } };
-		animator.map_fader = Fader(mapGo, bg);
+		animator.map_fader = Wiring.CanvasFader(mapGo, bg);
 
 		var listWindow = Wiring.UI("ListWindow", mapGo);
 		selection.ListParent = (RectTransform)Wiring.UI("Content", listWindow).transform;
 		selection.map_item_prefab = MapItemPrefab();
-		animator.canvas_fader = Fader(mapGo, listWindow);
+		animator.canvas_fader = Wiring.CanvasFader(mapGo, listWindow);
 
 		var detailsGo = Wiring.UI("Details", mapGo);
 		var details = detailsGo.AddComponent<CT_UIM_MapDetails>();
@@ -288,14 +288,9 @@ public static partial class Scene_MainMenu
 
 		var playHolder = Wiring.UI("PlayButton", detailsGo);
 		buttons.btnPlay = Wiring.Btn("btnPlay", playHolder, "Play");
-		var play = playHolder.AddComponent<UI_ScallerRect>();
-		play.rect_to_scroll = (RectTransform)buttons.btnPlay.transform;
-		play.hideScale = 0f;
-		play.rect_to_scroll.localScale = Vector3.zero;
-		buttons.btnPlay.gameObject.SetActive(false);
-		details.btn_play = play;
+		details.btn_play = Wiring.Scaller(playHolder, buttons.btnPlay.gameObject);
 
-		animator.scroll_detail = Scroller(mapGo, detailsGo, Vector2.zero, new Vector2(700f, 0f));
+		animator.scroll_detail = Wiring.Scroller(mapGo, detailsGo, Vector2.zero, new Vector2(700f, 0f));
 		return animator;
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Scene 1, the platform splash: CT_SplashScreen (MAIN_MENU) starts the platform with the maker's
@@ -11,14 +10,6 @@ public static class Scene_PlatformSplash
 	{
 		Wiring.MainCamera();
 
-		var canvas = Wiring.UI("Canvas");
-		canvas.AddComponent<Canvas>();
-
-		var splashGo = Wiring.UI("Splash", canvas);
-		var logo = Wiring.Child<Image>("Logo", splashGo);
-		Wiring.Label("Title", logo.gameObject, "FENTAZA");
-
-		var splash = splashGo.AddComponent<CT_SplashScreen>();
-		splash.RedirectType = GAME_SCENE_NAMES.MAIN_MENU;
+		Scene_Splash.BuildSplash(Wiring.Canvas("Canvas"), "FENTAZA", GAME_SCENE_NAMES.MAIN_MENU);
 	}
 }

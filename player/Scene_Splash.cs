@@ -18,15 +18,8 @@ public static class Scene_Splash
 		// Loading this scene again keeps the one already there, so there is one game manager.
 		if (CT_GameManager.Instance == null) BuildKeptObject();
 
-		var canvas = Wiring.UI("Canvas");
-		canvas.AddComponent<Canvas>();
-
-		var splashGo = Wiring.UI("Splash", canvas);
-		var logo = Wiring.Child<Image>("Logo", splashGo);
-		Wiring.Label("Title", logo.gameObject, "TAXI");
-
-		var splash = splashGo.AddComponent<CT_SplashScreen>();
-		splash.RedirectType = GAME_SCENE_NAMES.SPLASH_LOAD;
+		var canvas = Wiring.Canvas("Canvas");
+		var splash = BuildSplash(canvas, "TAXI", GAME_SCENE_NAMES.SPLASH_LOAD);
 
 		// The disclaimer starts hidden (inactive, scale and alpha 0); ShowThis brings it up.
 		var disclaimerGo = Wiring.UI("Disclaimer", canvas);
@@ -46,6 +39,18 @@ public static class Scene_Splash
 
 		splash.disclaimer = disclaimer;
 		splash.btn_disclaimer = agree;
+	}
+
+	/// <summary>The splash of scenes 0 and 1: a logo with its title, and CT_SplashScreen going on to redirect.</summary>
+	internal static CT_SplashScreen BuildSplash(GameObject canvas, string title, GAME_SCENE_NAMES redirect)
+	{
+		var splashGo = Wiring.UI("Splash", canvas);
+		var logo = Wiring.Child<Image>("Logo", splashGo);
+		Wiring.Label("Title", logo.gameObject, title);
+
+		var splash = splashGo.AddComponent<CT_SplashScreen>();
+		splash.RedirectType = redirect;
+		return splash;
 	}
 
 	static void BuildKeptObject()
@@ -89,8 +94,7 @@ public static class Scene_Splash
 	/// </summary>
 	static void BuildDebugOverlay(GameObject kept)
 	{
-		var canvas = Wiring.UI("DebugCanvas", kept);
-		canvas.AddComponent<Canvas>();
+		var canvas = Wiring.Canvas("DebugCanvas", kept);
 		var overlayGo = Wiring.UI("DebugOverlay", canvas);
 		var overlay = overlayGo.AddComponent<CT_GAME_DEBUG_CONTROLLER>();
 

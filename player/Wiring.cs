@@ -67,6 +67,113 @@ public static class Wiring
 		return go.AddComponent<Camera>();
 	}
 
+	/// <summary>A new UI object holding a Canvas, under parent when one is given.</summary>
+	public static GameObject Canvas(string name, GameObject parent = null)
+	{
+		var go = UI(name, parent);
+		go.AddComponent<Canvas>();
+		return go;
+	}
+
+	// ---- hidden panels -----------------------------------------------------------------
+	// The parts an animator shows start hidden, as the scene holds them: inactive, at their hidden
+	// position, scale or alpha. Each helper puts the animator on host and hides target; the
+	// (name, parent) forms make a new UI object that is both.
+
+	/// <summary>A scroller on host sliding target between show and hide; target starts hidden.</summary>
+	public static UI_ScrollerRect Scroller(GameObject host, GameObject target, Vector2 show, Vector2 hide)
+	{
+		var scroller = host.AddComponent<UI_ScrollerRect>();
+		scroller.rect_to_scroll = (RectTransform)target.transform;
+		scroller.showPost = show;
+		scroller.hidePost = hide;
+		scroller.rect_to_scroll.anchoredPosition = hide;
+		target.SetActive(false);
+		return scroller;
+	}
+
+	public static UI_ScrollerRect Scroller(string name, GameObject parent, Vector2 show, Vector2 hide)
+	{
+		var go = UI(name, parent);
+		return Scroller(go, go, show, hide);
+	}
+
+	/// <summary>A scaler on host growing target from scale 0; target starts hidden.</summary>
+	public static UI_ScallerRect Scaller(GameObject host, GameObject target)
+	{
+		var scaller = host.AddComponent<UI_ScallerRect>();
+		scaller.rect_to_scroll = (RectTransform)target.transform;
+		scaller.hideScale = 0f;
+		target.transform.localScale = Vector3.zero;
+		target.SetActive(false);
+		return scaller;
+	}
+
+	public static UI_ScallerRect Scaller(string name, GameObject parent)
+	{
+		var go = UI(name, parent);
+		return Scaller(go, go);
+	}
+
+	/// <summary>A fader on host fading target's CanvasGroup; target starts hidden.</summary>
+	public static UI_CanvasFader CanvasFader(GameObject host, GameObject target)
+	{
+		var fader = host.AddComponent<UI_CanvasFader>();
+		fader.canvasToFade = Group(target);
+		fader.hideAlpha = 0f;
+		target.SetActive(false);
+		return fader;
+	}
+
+	public static UI_CanvasFader CanvasFader(string name, GameObject parent)
+	{
+		var go = UI(name, parent);
+		return CanvasFader(go, go);
+	}
+
+	/// <summary>A fade-and-scale on host for target's CanvasGroup; target starts hidden.</summary>
+	public static UI_FadeAndScalle FadeScale(GameObject host, GameObject target)
+	{
+		var fade = host.AddComponent<UI_FadeAndScalle>();
+		fade.canvasToFade = Group(target);
+		fade.hideAlpha = 0f;
+		fade.hideScale = 0f;
+		target.transform.localScale = Vector3.zero;
+		target.SetActive(false);
+		return fade;
+	}
+
+	public static UI_FadeAndScalle FadeScale(string name, GameObject parent)
+	{
+		var go = UI(name, parent);
+		return FadeScale(go, go);
+	}
+
+	/// <summary>A fader on host fading target's Image, a clear black, up to showAlpha; target starts hidden.</summary>
+	public static UI_ImageFader ImageFader(GameObject host, GameObject target, float showAlpha)
+	{
+		var fader = host.AddComponent<UI_ImageFader>();
+		fader.imageToFade = target.GetComponent<Image>() ?? target.AddComponent<Image>();
+		fader.imageToFade.color = new Color(0f, 0f, 0f, 0f);
+		fader.hideAlpha = 0f;
+		fader.showAlpha = showAlpha;
+		target.SetActive(false);
+		return fader;
+	}
+
+	public static UI_ImageFader ImageFader(string name, GameObject parent, float showAlpha)
+	{
+		var go = UI(name, parent);
+		return ImageFader(go, go, showAlpha);
+	}
+
+	static CanvasGroup Group(GameObject target)
+	{
+		var group = target.GetComponent<CanvasGroup>() ?? target.AddComponent<CanvasGroup>();
+		group.alpha = 0f;
+		return group;
+	}
+
 	// ---- fields ----------------------------------------------------------------------
 
 	/// <summary>Sets a field by name on target, private and base-class fields included.</summary>

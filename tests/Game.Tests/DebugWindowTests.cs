@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Steps;
 using Object = UnityEngine.Object;
 
 /// <summary>Job 18, the debug window in GAME_PLAY; then the rules of its car setting rows.</summary>
@@ -8,24 +9,17 @@ public class DebugWindowTests
 {
 	const string D = "Canvas/DebugSetting";
 	const string W = D + "/Window";
-	const string Overlay = "GameManager/DebugCanvas/DebugOverlay";
-
-	static void Do(GamePlayer player, string command)
-	{
-		Assert.Equal("", player.Execute(command));
-	}
 
 	/// <summary>A returning player (no first-round tutorial) in a running round.</summary>
 	static GamePlayer IntoRound()
 	{
-		var player = new GamePlayer();
-		player.Start(1, GamePlayer.NewDataDir());
-		Do(player, "wait 3.2");
-		Do(player, "tap Canvas/Disclaimer/Window/BtnAgree");
-		Do(player, "call GameManager SetGameState FREE_PLAY");
-		Do(player, "wait 4");
-		Do(player, "scene GAME_PLAY");
-		Do(player, "wait 4");
+		var player = NewInstall();
+		Ok(player, "wait 3.2");
+		Ok(player, Agree);
+		Ok(player, "call GameManager SetGameState FREE_PLAY");
+		Ok(player, "wait 4");
+		Ok(player, "scene GAME_PLAY");
+		Ok(player, "wait 4");
 		return player;
 	}
 
@@ -42,70 +36,70 @@ public class DebugWindowTests
 			var engine = CT_Controller.Instance.mMotor.car_engine;
 
 			// This build's cheat enabler stays closed; the overlay is shown as it would show it.
-			for (int i = 0; i < 8; i++) Do(player, "tap " + D + "/CheatEnabler");
+			for (int i = 0; i < 8; i++) Ok(player, "tap " + D + "/CheatEnabler");
 			Assert.False(EnginePlayer.Find(Overlay + "/layer_debug_settings").activeSelf);
-			Do(player, "call " + Overlay + " OnShowDebug");
-			Do(player, "tap " + Overlay + "/layer_debug_settings/btnShowAnalytic");
+			Ok(player, "call " + Overlay + " OnShowDebug");
+			Ok(player, "tap " + Overlay + "/layer_debug_settings/btnShowAnalytic");
 
 			// The button opens the window and stops time.
-			Do(player, "tap " + D + "/BtnDebug");
+			Ok(player, "tap " + D + "/BtnDebug");
 			Assert.Equal(0f, Time.timeScale);
-			Do(player, "wait 0.5");
+			Ok(player, "wait 0.5");
 
 			// Base car setting: one row per name; a typed value saved into the base setting.
-			Do(player, "tap " + D + "/Tabs/BtnBaseCarSetting");
-			Do(player, "wait 0.5");
+			Ok(player, "tap " + D + "/Tabs/BtnBaseCarSetting");
+			Ok(player, "wait 0.5");
 			Assert.Contains(W + "/BaseCarSetting/List/Value_003/Name: MaxSpeed", player.Execute("screen"));
 			Assert.Equal(14, EnginePlayer.Find(W + "/BaseCarSetting/List").transform.childCount);
-			Do(player, "call " + W + "/BaseCarSetting/List/Value_003/Input set_text 25");
-			Do(player, "tap " + W + "/BaseCarSetting/BtnSave");
+			Ok(player, "call " + W + "/BaseCarSetting/List/Value_003/Input set_text 25");
+			Ok(player, "tap " + W + "/BaseCarSetting/BtnSave");
 			Assert.Equal(25f, db.BaseSetting.MaxSpeed);
 
 			// Pressing again saves what is typed and resumes; opening again loads the data.
-			Do(player, "call " + W + "/BaseCarSetting/List/Value_002/Input set_text 6");
-			Do(player, "tap " + D + "/BtnDebug");
+			Ok(player, "call " + W + "/BaseCarSetting/List/Value_002/Input set_text 6");
+			Ok(player, "tap " + D + "/BtnDebug");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.Equal(6f, db.BaseSetting.MinSpeed);
-			Do(player, "wait 0.5");
+			Ok(player, "wait 0.5");
 			Assert.False(EnginePlayer.Find(W).activeSelf);
-			Do(player, "tap " + D + "/BtnDebug");
+			Ok(player, "tap " + D + "/BtnDebug");
 			Assert.Equal(0f, Time.timeScale);
-			Do(player, "wait 0.5");
+			Ok(player, "wait 0.5");
 
 			// Current car: Max_Speed one step up (3.1 points of 0..10 on 6..25 is 11.9), Set runs
 			// the car on it, Original and Last restore, Save puts the points in the car database.
 			string row = W + "/CurrentCarSetting/List/Slider_001";
-			Do(player, "tap " + D + "/Tabs/BtnCurrentCarSetting");
-			Do(player, "wait 0.5");
-			Do(player, "tap " + row + "/BtnSelect");
-			Do(player, "key RightArrow");
+			Ok(player, "tap " + D + "/Tabs/BtnCurrentCarSetting");
+			Ok(player, "wait 0.5");
+			Ok(player, "tap " + row + "/BtnSelect");
+			Ok(player, "key RightArrow");
 			string screen = player.Execute("screen");
 			Assert.Contains(row + "/Point: 3.1", screen);
 			Assert.Contains(row + "/Value: 11.9", screen);
-			Do(player, "tap " + W + "/CurrentCarSetting/BtnSet");
+			Ok(player, "tap " + W + "/CurrentCarSetting/BtnSet");
 			Assert.Equal(11.9f, engine.car_setting.Max_Speed);
-			Do(player, "tap " + W + "/CurrentCarSetting/BtnOriginal");
+			Ok(player, "tap " + W + "/CurrentCarSetting/BtnOriginal");
 			Assert.Contains(row + "/Point: 3.0", player.Execute("screen"));
-			Do(player, "tap " + W + "/CurrentCarSetting/BtnLast");
+			Ok(player, "tap " + W + "/CurrentCarSetting/BtnLast");
 			Assert.Contains(row + "/Point: 3.1", player.Execute("screen"));
-			Do(player, "tap " + W + "/CurrentCarSetting/BtnSave");
+			Ok(player, "tap " + W + "/CurrentCarSetting/BtnSave");
 			Assert.Equal(3.1f, db.GetCarData(progress.equiped_car_index).Max_Speed);
 
 			// Player data: each row adds what is typed; unlock all.
 			string p = W + "/PlayerProgress/";
-			Do(player, "tap " + D + "/Tabs/BtnPlayerProgress");
-			Do(player, "wait 0.5");
+			Ok(player, "tap " + D + "/Tabs/BtnPlayerProgress");
+			Ok(player, "wait 0.5");
 			float cash = progress.Player_Cash, gold = progress.Player_Gold, rep = progress.Player_Reputation;
 			int achievement = progress.Achievement_Progress[1], collection = progress.Collection_Progress[0];
-			Do(player, "call " + p + "Cash/Input set_text 5000");
-			Do(player, "tap " + p + "Cash/BtnAdd");
-			Do(player, "tap " + p + "Gold/BtnAdd");
-			Do(player, "tap " + p + "Reputation/BtnAdd");
-			Do(player, "call " + p + "Car/Input set_text 2");
-			Do(player, "tap " + p + "Car/BtnAdd");
-			Do(player, "call " + p + "Achievement/Input set_text 1");
-			Do(player, "tap " + p + "Achievement/BtnAdd");
-			Do(player, "tap " + p + "Collection/BtnAdd");
+			Ok(player, "call " + p + "Cash/Input set_text 5000");
+			Ok(player, "tap " + p + "Cash/BtnAdd");
+			Ok(player, "tap " + p + "Gold/BtnAdd");
+			Ok(player, "tap " + p + "Reputation/BtnAdd");
+			Ok(player, "call " + p + "Car/Input set_text 2");
+			Ok(player, "tap " + p + "Car/BtnAdd");
+			Ok(player, "call " + p + "Achievement/Input set_text 1");
+			Ok(player, "tap " + p + "Achievement/BtnAdd");
+			Ok(player, "tap " + p + "Collection/BtnAdd");
 			Assert.Equal(cash + 5000f, progress.Player_Cash);
 			Assert.Equal(gold + 100f, progress.Player_Gold);
 			Assert.Equal(rep + 1000f, progress.Player_Reputation);
@@ -113,36 +107,36 @@ public class DebugWindowTests
 			Assert.Equal(2, progress.equiped_car_index);
 			Assert.Equal(achievement + 1, progress.Achievement_Progress[1]);
 			Assert.Equal(collection + 1, progress.Collection_Progress[0]);
-			Do(player, "tap " + p + "BtnUnlockAllCars");
-			Do(player, "tap " + p + "BtnUnlockAllAchievements");
+			Ok(player, "tap " + p + "BtnUnlockAllCars");
+			Ok(player, "tap " + p + "BtnUnlockAllAchievements");
 			Assert.Equal(db.CarData.Count, progress.OwnedCarIndex.Distinct().Count());
 			Assert.All(progress.Achievement_Status, s => Assert.Equal(UNLOCK_STATUS.UNLOCKED, s));
 
 			// Mission setting: the tab takes the running leg; urgency 2 halves its time, a doubled
 			// time constant doubles it again.
-			Do(player, "tap " + D + "/Tabs/BtnMissionSetting");
-			Do(player, "wait 0.5");
+			Ok(player, "tap " + D + "/Tabs/BtnMissionSetting");
+			Ok(player, "wait 0.5");
 			var leg = CT_Controller.Instance.ControllerMission.current_mission;
 			float atUrgencyOne = leg.missionTime * leg.urgency_level;
-			Do(player, "call " + W + "/MissionSetting/Urgency/Slider set_value 2");
+			Ok(player, "call " + W + "/MissionSetting/Urgency/Slider set_value 2");
 			Assert.Equal(2f, leg.urgency_level);
 			Assert.Equal(atUrgencyOne / 2f, leg.missionTime, 3);
-			Do(player, "call " + W + "/MissionSetting/Time/Slider set_value " + (timeConstant * 2f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+			Ok(player, "call " + W + "/MissionSetting/Time/Slider set_value " + (timeConstant * 2f).ToString(System.Globalization.CultureInfo.InvariantCulture));
 			Assert.Equal(atUrgencyOne, leg.missionTime, 3);
 			Assert.Contains(W + "/MissionSetting/CurrentTime: " + leg.missionTime.ToString("F1"), player.Execute("screen"));
 
 			// Ads: the outcomes go to the game view's messages, which the overlay lists.
-			Do(player, "tap " + W + "/Ads/BtnVideo");
-			Do(player, "wait 0.5");
+			Ok(player, "tap " + W + "/Ads/BtnVideo");
+			Ok(player, "wait 0.5");
 			screen = player.Execute("screen");
 			Assert.Contains(Overlay + "/layer_debug_analytic/txt1: <color=cyan>VIDEO_SUCCESS</color>\\n", screen);
 			Assert.Contains(Overlay + "/layer_debug_analytic/txt2: <color=cyan>ON_VIDEO_CLOSED</color>\\n", screen);
-			Do(player, "tap " + W + "/Ads/BtnInterstitial");
-			Do(player, "wait 0.5");
+			Ok(player, "tap " + W + "/Ads/BtnInterstitial");
+			Ok(player, "wait 0.5");
 			Assert.Contains(Overlay + "/layer_debug_analytic/txt2: <color=cyan>ON_INTERSTITIAL_CLOSED</color>\\n", player.Execute("screen"));
 			Assert.Equal("ON_INTERSTITIAL_CLOSED", CT_UIM_PopWindow.Instance.txt_dialog.text);
 
-			Do(player, "tap " + D + "/BtnDebug");
+			Ok(player, "tap " + D + "/BtnDebug");
 			Assert.Equal(1f, Time.timeScale);
 		}
 		finally
@@ -157,9 +151,8 @@ public class DebugWindowTests
 	/// <summary>The game manager with its databases, no scene beyond the splash.</summary>
 	static DH_CarBaseSetting Databases()
 	{
-		var player = new GamePlayer();
-		player.Start(1, GamePlayer.NewDataDir());
-		Do(player, "wait 0.1");
+		var player = NewInstall();
+		Ok(player, "wait 0.1");
 		var baseSetting = CT_GameManager.Instance.CarSetting_Database.BaseSetting;
 		baseSetting.MinPoint = 2f;
 		baseSetting.MaxPoint = 12f;

@@ -3,6 +3,7 @@ using Fentaza.Analytics;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Steps;
 
 /// <summary>
 /// Jobs 12, 13, 14, 15 and 8 (in play), through the GAME_PLAY scene the player builds. A new
@@ -19,10 +20,9 @@ public class GamePlayTests
 	/// <summary>A new install: agree to the disclaimer and land in GAME_PLAY's first round.</summary>
 	static GamePlayer NewPlayer()
 	{
-		var player = new GamePlayer();
-		player.Start(1, GamePlayer.NewDataDir());
+		var player = NewInstall();
 		player.Execute("wait 3.2");
-		player.Execute("tap Canvas/Disclaimer/Window/BtnAgree");
+		player.Execute(Agree);
 		player.Execute("wait 4");
 		Assert.Equal("GAME_PLAY", SceneManager.GetActiveScene().name);
 		return player;

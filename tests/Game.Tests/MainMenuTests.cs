@@ -5,6 +5,7 @@ using KadoSaku.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Steps;
 
 /// <summary>
 /// The main menu's jobs (2-12, 17), each through the scenes the player builds: taps, the back key,
@@ -12,7 +13,6 @@ using Xunit;
 /// </summary>
 public class MainMenuTests
 {
-	const string Agree = "tap Canvas/Disclaimer/Window/BtnAgree";
 	const string Menu = "Canvas/MainMenu/";
 	const string Pop = "Canvas/PopWindow/Window/";
 
@@ -33,12 +33,6 @@ public class MainMenuTests
 		player.Execute("wait 4.5");
 		Assert.Equal("MAIN_MENU", SceneManager.GetActiveScene().name);
 		return player;
-	}
-
-	/// <summary>Runs a command that reports nothing (a tap, a key, a call without result).</summary>
-	static void Ok(GamePlayer player, string command)
-	{
-		Assert.Equal("", player.Execute(command));
 	}
 
 	/// <summary>Taps PATH, then waits out the menu's 0.4 s navigation lock and the animations.</summary>

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Steps;
 using Object = UnityEngine.Object;
 
 // Job 19: the map editor. The rule tests build a bare editor from the MC_* scripts themselves.
@@ -17,8 +18,7 @@ public class MapEditorTests
 	[Fact]
 	public void Job19_EditALayoutInTheScene_AndItsSaveLoadsBackTheSame()
 	{
-		var player = new GamePlayer();
-		player.Start(1, GamePlayer.NewDataDir());
+		var player = NewInstall();
 		player.Execute("scene MAP_EDITOR");
 		player.Execute("wait 0.1");
 		player.Execute("call Manager LoadFromJSON");

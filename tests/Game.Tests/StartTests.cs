@@ -3,13 +3,11 @@ using Fentaza.Analytics;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Steps;
 
 /// <summary>Jobs 1 and 16, through the scenes the player builds.</summary>
 public class StartTests
 {
-	const string Agree = "tap Canvas/Disclaimer/Window/BtnAgree";
-	const string Overlay = "GameManager/DebugCanvas/DebugOverlay";
-
 	[Fact]
 	public void Job01_NewPlayerAgreesAndLandsInGamePlay_ReturningPlayerLandsInMainMenu()
 	{
@@ -39,8 +37,7 @@ public class StartTests
 	[Fact]
 	public void Job16_EventsAfterATapReachTheAnalyticsServiceAndTheDebugOverlay()
 	{
-		var player = new GamePlayer();
-		player.Start(1, GamePlayer.NewDataDir());
+		var player = NewInstall();
 		player.Execute("wait 3.2");
 		var service = (AnalyticsServiceStandIn)Object.FindObjectOfType<CT_AnalyticsManager>().Service;
 
