@@ -10,15 +10,12 @@ public class BG_Mover : MonoBehaviour
     public Image[] BgImages;
     public Sprite[] CitySprites;
 
-    public int CurrentNumber;
-
     /// <summary>
     /// Puts the city's sprite on every background image. A number without a sprite keeps the
     /// current one.
     /// </summary>
     public void ChangeBgSprites(int map_number)
     {
-        CurrentNumber = map_number;
         if (map_number < 0 || map_number >= CitySprites.Length) return;
 
         for (int i = 0; i < BgImages.Length; i++)

@@ -9,7 +9,7 @@ namespace DG.Tweening
 	public delegate void DOSetter<in T>(T pNewValue);
 
 	public enum Ease { Unset, Linear, InSine, OutSine, OutBack }
-	public enum LoopType { Restart, Yoyo, Incremental }
+	public enum LoopType { Restart, Incremental }
 	public enum UpdateType { Normal, Fixed }
 	public enum RotateMode { Fast, FastBeyond360 }
 

@@ -22,7 +22,7 @@ namespace DG.Tweening
 				endValue, duration, Lerp.Vector3);
 		}
 
-		public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+		public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping)
 		{
 			return Make(target, () => target.localPosition.y, y => {
 				Vector3 p = target.localPosition;

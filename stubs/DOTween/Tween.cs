@@ -130,7 +130,6 @@ namespace DG.Tweening
 		internal override void Render(float from, float to)
 		{
 			float t = duration > 0f ? to / duration : 1f;
-			if (loopType == LoopType.Yoyo && completedLoops % 2 == 1) t = 1f - t;
 			float e = EaseCurve.Evaluate(ease, t);
 			if (loopType == LoopType.Incremental) e += completedLoops;
 			setter(lerp(start, end, e));

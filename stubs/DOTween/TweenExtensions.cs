@@ -16,7 +16,7 @@ namespace DG.Tweening
 		}
 
 		// -1 loops forever; 0 or 1 plays once.
-		public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
+		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
 		{
 			if (t != null && !t.started) { t.loops = loops < 0 ? -1 : System.Math.Max(1, loops); t.loopType = loopType; }
 			return t;

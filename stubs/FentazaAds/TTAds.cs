@@ -39,7 +39,7 @@ namespace Fentaza.Ads
 			/// Plays a cached video to its end: onRewarded (watched), then onClosed. Not cached:
 			/// onFailed only.
 			/// </summary>
-			public static void Show(Action onRewarded, Action onClosed, Action onFailed = null)
+			public static void Show(Action onRewarded, Action onClosed, Action onFailed)
 			{
 				if (!rewardedVideoCached)
 				{

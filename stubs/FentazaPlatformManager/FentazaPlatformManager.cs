@@ -1,6 +1,6 @@
 // Stand-in for the Fentaza platform manager (FentazaPlatformManager): the game's door to the
 // KadoSaku rewards platform (stand-in in stubs/KadoSaku). KSLogin signs in and raises the login
-// event; achievements are recorded on the platform; the rewards page and the achievement list open
+// event; achievements triggered on the platform are printed; the rewards page and the achievement list open
 // the platform's view, which (nobody being there to close it) closes by itself after ViewSeconds of
 // real time. Reached through Instance, which creates the manager (kept across scene loads) on first use.
 using System;

@@ -5,7 +5,6 @@
 // Credits are kept here, 0 until a test's own call sets them (KS.User.SetCreditsForTest).
 // EnginePlayer.Reset (a program restart) starts it afresh.
 using System;
-using System.Collections.Generic;
 
 namespace KadoSaku.Api
 {
@@ -46,16 +45,12 @@ namespace KadoSaku.Api
 			IsInitComplete = false;
 			Authentication.IsLoggedIn = false;
 			credits = 0;
-			TriggeredAchievements.Clear();
 		}
 
 		public static bool IsInitComplete { get; private set; }
 
 		/// <summary>Raised with true when a platform view opens and false when it closes.</summary>
 		public static event Action<bool> onViewStateChangedEvent;
-
-		/// <summary>Achievement ids triggered on the platform, in order.</summary>
-		internal static readonly List<string> TriggeredAchievements = new List<string>();
 
 		/// <summary>Platform start, then the auto-login answers: signed in only if this run already signed in.</summary>
 		internal static void CompleteInit()
@@ -74,7 +69,6 @@ namespace KadoSaku.Api
 
 		internal static void TriggerAchievement(string achievementId)
 		{
-			TriggeredAchievements.Add(achievementId);
 			Console.WriteLine("[KadoSaku] achievement triggered " + achievementId);
 		}
 

@@ -17,7 +17,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal sealed class InvokeEntry { internal MonoBehaviour owner; internal string method; internal double at; }
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
-		static readonly List<(Object obj, double at)> pendingDestroy = new List<(Object, double)>();
 		internal static int deferral;
 		internal static bool inFrame;
 
@@ -110,13 +109,6 @@ namespace UnityEngine
 			if (now) ActivateTree(go.m_Transform); else DeactivateTree(go.m_Transform);
 		}
 
-		internal static void EnabledChanged(Behaviour b)
-		{
-			if (!(b is MonoBehaviour mb) || mb.isDestroyed) return;
-			if (mb.m_Enabled) { if (mb.awoken && !mb.enabledCalled && CanRun(mb.m_GameObject)) { mb.enabledCalled = true; Send(mb, "OnEnable"); } }
-			else if (mb.enabledCalled) { mb.enabledCalled = false; Send(mb, "OnDisable"); }
-		}
-
 		internal static void ParentChanged(GameObject go, bool wasActive)
 		{
 			var p = go.m_Transform.m_Parent;
@@ -137,13 +129,6 @@ namespace UnityEngine
 		}
 
 		// ---- destruction -------------------------------------------------------------
-		internal static void Destroy(Object obj, float delay)
-		{
-			if (obj is null || obj.isDestroyed) return;
-			if (!inFrame && callDepth == 0 && delay <= 0f) { DestroyNow(obj); return; }   // a script's Destroy waits for the frame end
-			pendingDestroy.Add((obj, Time.timeD + delay));
-		}
-
 		internal static void DestroyNow(Object obj)
 		{
 			if (obj is null || obj.isDestroyed) return;
@@ -357,9 +342,6 @@ namespace UnityEngine
 				RunInvokes();
 				Guard(() => DG.Tweening.TweenEngine.Update(Time.deltaTime, Time.unscaledDeltaTime));
 				ForEachRunning("LateUpdate", true);
-				var due = pendingDestroy.FindAll(p => p.at <= Time.timeD + 1e-6);
-				pendingDestroy.RemoveAll(p => p.at <= Time.timeD + 1e-6);
-				foreach (var p in due) DestroyNow(p.obj);
 			}
 			finally { inFrame = false; }
 			SceneManager.RunPendingLoad();
@@ -371,7 +353,7 @@ namespace UnityEngine
 			foreach (var go in objects.ToArray())
 				if (!go.isDestroyed && go.m_Transform.m_Parent == null) DestroyNow(go);
 			objects.Clear(); behaviours.Clear(); colliders.Clear(); bodies.Clear(); cameras.Clear();
-			coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear();
+			coroutines.Clear(); invokes.Clear();
 			deferral = 0; inFrame = false; callDepth = 0;
 			PhysicsWorld.Clear();
 			Time.Reset();

@@ -14,7 +14,6 @@ namespace UnityEngine
 		string m_Tag = "Untagged";
 		internal int m_Layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null) { }
 		public GameObject(string name, params Type[] components)
 		{
@@ -86,30 +85,17 @@ namespace UnityEngine
 		internal GameObject m_GameObject;
 		public GameObject gameObject => m_GameObject;
 		public Transform transform => m_GameObject?.m_Transform;
-		public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
 		internal override string GetName() => m_GameObject != null ? m_GameObject.name : base.GetName();
 		internal override void SetName(string v) { if (m_GameObject != null) m_GameObject.name = v; else base.SetName(v); }
 		public bool CompareTag(string t) => m_GameObject.CompareTag(t);
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
 		public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
 	}
 
 	public class Behaviour : Component
 	{
 		[SerializeField] internal bool m_Enabled = true;
-		public bool enabled
-		{
-			get => m_Enabled;
-			set
-			{
-				if (m_Enabled == value) return;
-				m_Enabled = value;
-				Engine.EnabledChanged(this);
-			}
-		}
+		public bool enabled => m_Enabled;
 		public bool isActiveAndEnabled => m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy;
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly string m_Text;
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { m_Text = text ?? ""; }
 		public string text => m_Text;
 		public override string ToString() => m_Text;
@@ -60,10 +59,9 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		[SerializeField] internal bool m_Orthographic;
-		[SerializeField] internal float m_OrthographicSize = 5f, m_FieldOfView = 60f, m_NearClip = 0.3f, m_FarClip = 1000f;
+		[SerializeField] internal float m_OrthographicSize = 5f, m_FieldOfView = 60f, m_NearClip = 0.3f;
 		public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
 		public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
-		public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
 		internal float aspect => (float)Screen.width / Screen.height;
 		public static Camera main
 		{
@@ -97,7 +95,7 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object => Load(path) as T;
 	}
 
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+	public enum DeviceType { Desktop }
 
 	public static class SystemInfo
 	{

@@ -4,13 +4,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum ForceMode { Acceleration = 5, Impulse = 1 }
 
 	[Serializable]
 	public struct LayerMask
 	{
 		[SerializeField] int m_Mask;
-		public int value { get => m_Mask; set => m_Mask = value; }
+		public int value => m_Mask;
 		public static implicit operator int(LayerMask m) => m.m_Mask;
 		public static implicit operator LayerMask(int v) => new LayerMask { m_Mask = v };
 	}
@@ -19,9 +19,8 @@ namespace UnityEngine
 	{
 		Vector3 m_Origin, m_Direction;
 		public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
-		public Vector3 origin { get => m_Origin; set => m_Origin = value; }
-		public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
-		public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
+		public Vector3 origin => m_Origin;
+		public Vector3 direction => m_Direction;
 		public override string ToString() => "Origin: " + m_Origin + ", Dir: " + m_Direction;
 	}
 
@@ -31,7 +30,6 @@ namespace UnityEngine
 		public Vector3 point { get; set; }
 		public float distance { get; set; }
 		public Collider collider => m_Collider;
-		public Transform transform { get { var rb = m_Collider?.attachedRigidbody; return rb != null ? rb.transform : m_Collider?.transform; } }
 	}
 
 	public struct ContactPoint
@@ -53,37 +51,21 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		[SerializeField] internal Vector3 m_Velocity, m_AngularVelocity;
-		[SerializeField] internal float m_Mass = 1f, m_Drag = 0f, m_AngularDrag = 0.05f;
-		[SerializeField] internal bool m_UseGravity = true, m_IsKinematic;
+		[SerializeField] internal float m_Mass = 1f, m_AngularDrag = 0.05f;
 		internal Vector3? movePosition;
 		internal Quaternion? moveRotation;
 
 		public Vector3 velocity { get => m_Velocity; set => m_Velocity = value; }
-		public Vector3 angularVelocity { get => m_AngularVelocity; set => m_AngularVelocity = value; }
 		public float mass { get => m_Mass; set => m_Mass = Math.Max(value, 1e-7f); }
-		public bool useGravity { get => m_UseGravity; set => m_UseGravity = value; }
-		public bool isKinematic { get => m_IsKinematic; set => m_IsKinematic = value; }
-		public Vector3 position { get => movePosition ?? transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => moveRotation ?? transform.rotation; set => transform.rotation = value; }
+		public Vector3 position => movePosition ?? transform.position;
+		public Quaternion rotation => moveRotation ?? transform.rotation;
 		public void MovePosition(Vector3 p) { movePosition = p; }
 		public void MoveRotation(Quaternion q) { moveRotation = q.Normalized(); }
 
-		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-		public void AddForce(Vector3 force, ForceMode mode) { if (!m_IsKinematic) m_Velocity += Change(force, mode, m_Mass); }
-		public void AddTorque(Vector3 torque) => AddTorque(torque, ForceMode.Force);
+		public void AddForce(Vector3 force, ForceMode mode) { m_Velocity += Change(force, mode, m_Mass); }
 		// Inertia is taken as the mass (a unit-size body); enough for the spins the game gives on a hit.
-		public void AddTorque(Vector3 torque, ForceMode mode) { if (!m_IsKinematic) m_AngularVelocity += Change(torque, mode, m_Mass); }
-		static Vector3 Change(Vector3 v, ForceMode mode, float mass)
-		{
-			float dt = Time.fixedDeltaTime;
-			switch (mode)
-			{
-				case ForceMode.Force: return v * (dt / mass);
-				case ForceMode.Acceleration: return v * dt;
-				case ForceMode.Impulse: return v / mass;
-				default: return v;
-			}
-		}
+		public void AddTorque(Vector3 torque, ForceMode mode) { m_AngularVelocity += Change(torque, mode, m_Mass); }
+		static Vector3 Change(Vector3 v, ForceMode mode, float mass) => mode == ForceMode.Acceleration ? v * Time.fixedDeltaTime : v / mass;   // else Impulse
 	}
 
 	public class Collider : Component
@@ -115,15 +97,15 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~4;
 		internal static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask = DefaultRaycastLayers)
 		{
 			var hits = PhysicsWorld.Cast(origin, direction, maxDistance, layerMask);
 			hitInfo = hits.Count > 0 ? hits[0] : default;
 			return hits.Count > 0;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 			=> Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
 			=> PhysicsWorld.Cast(origin, direction, maxDistance, layerMask).ToArray();
 	}
 
@@ -201,9 +183,7 @@ namespace UnityEngine
 				if (rb.movePosition.HasValue) t.position = rb.movePosition.Value;
 				if (rb.moveRotation.HasValue) t.rotation = rb.moveRotation.Value;
 				rb.movePosition = null; rb.moveRotation = null;
-				if (rb.m_IsKinematic) continue;
-				if (rb.m_UseGravity) rb.m_Velocity += Physics.gravity * dt;
-				rb.m_Velocity *= Mathf.Clamp01(1f - rb.m_Drag * dt);
+				rb.m_Velocity += Physics.gravity * dt;
 				rb.m_AngularVelocity *= Mathf.Clamp01(1f - rb.m_AngularDrag * dt);
 				if (rb.m_AngularVelocity.magnitude > 7f) rb.m_AngularVelocity = rb.m_AngularVelocity.normalized * 7f;
 				t.position += rb.m_Velocity * dt;
@@ -242,8 +222,7 @@ namespace UnityEngine
 						continue;
 					}
 					Rigidbody ra = rbs[i], rb = rbs[j];
-					bool da = ra != null && !ra.m_IsKinematic, db = rb != null && !rb.m_IsKinematic;
-					if (!da && !db) continue;
+					bool da = ra != null, db = rb != null;
 					Resolve(ra, da, rb, db, n, depth);
 					nowCol.Add(key);
 					if (!collisionPairs.Contains(key)) enters.Add((cols[i], cols[j], false, point));

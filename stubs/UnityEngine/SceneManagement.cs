@@ -6,15 +6,14 @@ namespace UnityEngine.SceneManagement
 {
 	public struct Scene
 	{
-		internal int m_Index; internal string m_Name;
-		public int buildIndex => m_Index;
+		internal string m_Name;
 		public string name => m_Name;
 	}
 
 	public static class SceneManager
 	{
 		internal static readonly SortedDictionary<int, (string name, Action build)> scenes = new SortedDictionary<int, (string, Action)>();
-		static Scene active = new Scene { m_Index = -1, m_Name = "" };
+		static Scene active = new Scene { m_Name = "" };
 		static int? pending;
 
 		public static Scene GetActiveScene() => active;
@@ -48,13 +47,13 @@ namespace UnityEngine.SceneManagement
 				if (!go.isDestroyed && !go.isAsset && !go.dontDestroy && go.m_Transform.m_Parent == null) Engine.DestroyNow(go);
 			Engine.Compact();
 			var entry = scenes[index];
-			active = new Scene { m_Index = index, m_Name = entry.name };
+			active = new Scene { m_Name = entry.name };
 			Engine.deferral++;
 			try { entry.build(); }
 			finally { Engine.deferral--; }
 			if (Engine.deferral == 0) Engine.WakeAll();
 		}
 
-		internal static void Reset() { scenes.Clear(); pending = null; active = new Scene { m_Index = -1, m_Name = "" }; }
+		internal static void Reset() { scenes.Clear(); pending = null; active = new Scene { m_Name = "" }; }
 	}
 }

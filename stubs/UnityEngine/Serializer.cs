@@ -102,7 +102,8 @@ namespace UnityEngine
 
 	internal static class Cloner
 	{
-		internal static Object Instantiate(Object original, Transform parent, bool setPose, Vector3 pos, Quaternion rot, bool worldPositionStays)
+		// A copy of original placed at pos/rot as a scene root (a child's copy keeps its world scale).
+		internal static Object Instantiate(Object original, Vector3 pos, Quaternion rot)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -123,22 +124,8 @@ namespace UnityEngine
 				foreach (var (s, d) in pairs) { Serializer.CopyFields(s, d, map); Serializer.FillDefaults(d); }
 				root.name = srcGo.name + "(Clone)";
 				var rt = root.m_Transform;
-				if (parent != null)
-				{
-					rt.m_Parent = parent;
-					parent.children.Add(rt);
-					rt.Touch();
-					Engine.SetAsset(rt, parent.m_GameObject.isAsset);
-					if (worldPositionStays)
-					{
-						rt.position = srcGo.m_Transform.position; rt.rotation = srcGo.m_Transform.rotation;
-					}
-				}
-				else if (srcGo.m_Transform.m_Parent != null)
-				{
-					rt.localPosition = srcGo.m_Transform.position; rt.localRotation = srcGo.m_Transform.rotation; rt.localScale = srcGo.m_Transform.lossyScale;
-				}
-				if (setPose) { rt.position = pos; rt.rotation = rot; }
+				if (srcGo.m_Transform.m_Parent != null) rt.localScale = srcGo.m_Transform.lossyScale;
+				rt.position = pos; rt.rotation = rot;
 			}
 			finally { Engine.deferral--; }
 			Engine.ActivateTree(root.m_Transform);

@@ -7,7 +7,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		static float m_TimeScale = 1f;
-		internal static double timeD, unscaledTimeD, fixedTimeD, fixedAccumulator;
+		internal static double timeD, fixedAccumulator;
 		static float dt, udt;
 		static bool inFixed;
 		static int frames;
@@ -20,8 +20,6 @@ namespace UnityEngine
 		public static float deltaTime => inFixed ? fixedDeltaTime : dt;
 		public static float unscaledDeltaTime => udt;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float time => (float)(inFixed ? fixedTimeD : timeD);
-		public static float unscaledTime => (float)unscaledTimeD;
 		public static int frameCount => frames;
 
 		internal static void BeginFrame()
@@ -30,28 +28,25 @@ namespace UnityEngine
 			udt = EnginePlayer.FrameTime;
 			dt = udt * m_TimeScale;
 			timeD += dt;
-			unscaledTimeD += udt;
 			fixedAccumulator += dt;
 		}
-		internal static void BeginFixed() { fixedAccumulator -= fixedDeltaTime; fixedTimeD += fixedDeltaTime; inFixed = true; }
+		internal static void BeginFixed() { fixedAccumulator -= fixedDeltaTime; inFixed = true; }
 		internal static void EndFixed() { inFixed = false; }
 		internal static void Reset()
 		{
-			m_TimeScale = 1f; timeD = unscaledTimeD = fixedTimeD = fixedAccumulator = 0; dt = udt = 0; inFixed = false; frames = 0;
+			m_TimeScale = 1f; timeD = fixedAccumulator = 0; dt = udt = 0; inFixed = false; frames = 0;
 			fixedDeltaTime = 0.02f;
 		}
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Tab = 9, Escape = 27, Space = 32,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Delete = 127,
-		Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
-		KeypadPeriod, KeypadDivide, KeypadMultiply, KeypadMinus, KeypadPlus, KeypadEnter,
+		A = 97, D = 100, E, Q = 113, R, S, T, W = 119, X,
+		Keypad1 = 257, Keypad2, Keypad3, Keypad4, KeypadPlus = 270, KeypadEnter,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		RightShift = 303, LeftShift, RightControl, LeftControl,
+		RightShift = 303, LeftShift, LeftControl = 306,
 		Mouse0 = 323, Mouse1, Mouse2,
 	}
 

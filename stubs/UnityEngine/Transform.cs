@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => m_LocalPosition; set { m_LocalPosition = value; Touch(); } }
 		public Quaternion localRotation { get => m_LocalRotation; set { m_LocalRotation = value.Normalized(); Touch(); } }
 		public Vector3 localScale { get => m_LocalScale; set { m_LocalScale = value; Touch(); } }
-		public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
 		public Vector3 position
 		{
@@ -27,7 +26,7 @@ namespace UnityEngine
 			get { World(); return wRot; }
 			set => localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		internal Vector3 lossyScale { get { World(); return wScale; } }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 up => rotation * Vector3.up;
@@ -75,7 +74,7 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulers) { localRotation = m_LocalRotation * Quaternion.Euler(eulers); }
 
-		public Transform parent { get => m_Parent; set => SetParent(value, true); }
+		public Transform parent => m_Parent;
 		public Transform root { get { var t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
@@ -121,7 +120,6 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		internal Vector2 m_SizeDelta = new Vector2(100, 100);
-		internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f), m_Pivot = new Vector2(0.5f, 0.5f);
 		// Anchors at the parent's centre: the anchored position is the local x/y.
 		public Vector2 anchoredPosition
 		{
@@ -131,7 +129,7 @@ namespace UnityEngine
 		public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
 		internal void CopyRect(RectTransform from)
 		{
-			m_SizeDelta = from.m_SizeDelta; m_AnchorMin = from.m_AnchorMin; m_AnchorMax = from.m_AnchorMax; m_Pivot = from.m_Pivot;
+			m_SizeDelta = from.m_SizeDelta;
 		}
 	}
 }

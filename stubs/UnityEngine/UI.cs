@@ -24,7 +24,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { if (call != null) listeners.Add(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg0) { foreach (var l in listeners.ToArray()) l(arg0); }
 	}
 }
@@ -39,10 +38,9 @@ namespace UnityEngine.EventSystems
 	{
 		public Vector2 position { get; set; }
 	}
-	public interface IEventSystemHandler { }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+	// What the scripts implement to hear drags; nothing drags here, so no handler is called.
+	public interface IBeginDragHandler { }
+	public interface IEndDragHandler { }
 }
 
 namespace UnityEngine
@@ -50,10 +48,8 @@ namespace UnityEngine
 	public sealed class CanvasGroup : Behaviour
 	{
 		[SerializeField] internal float m_Alpha = 1f;
-		[SerializeField] internal bool m_Interactable = true, m_BlocksRaycasts = true;
+		[SerializeField] internal bool m_Interactable = true;
 		public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
-		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-		public bool blocksRaycasts { get => m_BlocksRaycasts; set => m_BlocksRaycasts = value; }
 	}
 	// The root of a UI tree (nothing renders here).
 	public sealed class Canvas : Behaviour { }
@@ -93,7 +89,6 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] internal bool m_Interactable = true;
 		[SerializeField] internal Graphic m_TargetGraphic;
-		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
 		public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
 		void Awake() { if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); }
 		// Interactable unless a CanvasGroup on it or above says otherwise.
@@ -109,11 +104,11 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Button : Selectable, IPointerClickHandler
+	public class Button : Selectable
 	{
 		[Serializable] public class ButtonClickedEvent : UnityEvent { }
 		[SerializeField] internal ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-		public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+		public ButtonClickedEvent onClick => m_OnClick;
 		// What the event system calls on a tap: nothing happens on an inactive or non-interactable button.
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
@@ -127,7 +122,7 @@ namespace UnityEngine.UI
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		[SerializeField] internal float m_MinValue, m_MaxValue = 1f, m_Value;
 		[SerializeField] internal SliderEvent m_OnValueChanged = new SliderEvent();
-		public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+		public SliderEvent onValueChanged => m_OnValueChanged;
 		public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
 		public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
 		public float value { get => m_Value; set => Set(value); }
