@@ -28,9 +28,6 @@ public class GamePlayer
 		(4, "MAP_EDITOR", Scene_MapEditor.Build),
 	};
 
-	public const string Usage =
-		"commands: wait S | tap PATH | key K | hold K | release K | mouse X Y | scroll V | call PATH Method [args] | screen | scene NAME|INDEX";
-
 	readonly TextWriter output;
 
 	/// <summary>The saved-progress folder of this run.</summary>
@@ -164,9 +161,6 @@ public class GamePlayer
 			case "scene":
 				Need(args, 2, "scene NAME|INDEX");
 				LoadScene(args[1]);
-				break;
-			case "help":
-				sb.AppendLine(Usage);
 				break;
 			default:
 				sb.AppendLine("error: unknown command: " + line.Trim());

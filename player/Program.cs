@@ -27,11 +27,6 @@ public static class Program
 					if (i + 1 >= args.Length) return Fail("--data needs a folder");
 					dataDir = args[++i];
 					break;
-				case "--help":
-				case "-h":
-					Console.WriteLine("usage: dotnet run --project player -- [--seed N] [--data DIR]   (or GAME_DATA_DIR=DIR)");
-					Console.WriteLine(GamePlayer.Usage);
-					return 0;
 				default:
 					return Fail("unknown option " + args[i]);
 			}

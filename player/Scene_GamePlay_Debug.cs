@@ -75,7 +75,7 @@ public static class Scene_GamePlay_Debug
 		return view;
 	}
 
-	static CT_DebugView_CurrentCarSetting CurrentCarSetting(GameObject root, GameObject panel)
+	public static CT_DebugView_CurrentCarSetting CurrentCarSetting(GameObject root, GameObject panel)
 	{
 		var view = root.AddComponent<CT_DebugView_CurrentCarSetting>();
 		view.DebugCarSettingSlider = DebugSliderPrefab();
@@ -118,7 +118,7 @@ public static class Scene_GamePlay_Debug
 	// ---- rows --------------------------------------------------------------------------------
 
 	/// <summary>A base setting row: its name and the field the value is typed in.</summary>
-	public static GameObject DebugValuePrefab()
+	static GameObject DebugValuePrefab()
 	{
 		var row = EnginePlayer.NewPrefab("DebugValue");
 		var value = row.AddComponent<CT_DebugValue>();
@@ -128,7 +128,7 @@ public static class Scene_GamePlay_Debug
 	}
 
 	/// <summary>A car setting row: the select button, its name, the point, the real value and the slider.</summary>
-	public static GameObject DebugSliderPrefab()
+	static GameObject DebugSliderPrefab()
 	{
 		var row = EnginePlayer.NewPrefab("DebugSlider");
 		var slider = row.AddComponent<CT_DebugSlider>();

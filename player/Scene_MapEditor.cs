@@ -135,7 +135,7 @@ public static class Scene_MapEditor
 	/// Blank stand-ins for the building art, one pair per BUILDIING_NAMES value: the holder that is
 	/// placed (its data names the id; a box collider on the building layer) and the mesh object.
 	/// </summary>
-	internal static void RegisterBuildingArt()
+	public static void RegisterBuildingArt()
 	{
 		if (Resources.Load("Buildings Holder/Pool_Holder_000_" + (BUILDIING_NAMES)0) != null) return;
 		foreach (BUILDIING_NAMES n in Enum.GetValues(typeof(BUILDIING_NAMES)))

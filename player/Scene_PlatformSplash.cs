@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Scene 1, the platform splash: CT_SplashScreen (MAIN_MENU) starts the platform with the maker's
 /// logo and sound, then sends a new player to GAME_PLAY and a returning one to MAIN_MENU.

@@ -23,22 +23,12 @@ public static class Scene_Splash
 
 		// The disclaimer starts hidden (inactive, scale and alpha 0); ShowThis brings it up.
 		var disclaimerGo = Wiring.UI("Disclaimer", canvas);
-		var disclaimer = disclaimerGo.AddComponent<UI_FadeAndScalle>();
 		var window = Wiring.UI("Window", disclaimerGo);
-		var group = window.AddComponent<CanvasGroup>();
-		group.alpha = 0f;
-		window.transform.localScale = Vector3.zero;
-		disclaimer.canvasToFade = group;
-		disclaimer.hideScale = 0f;
-		disclaimer.hideAlpha = 0f;
+		splash.disclaimer = Wiring.FadeScale(disclaimerGo, window);
 
 		Wiring.Label("Title", window, "Disclaimer");
 		Wiring.Label("Message", window, "This game is a work of fiction. Names, places and events in it are made up; drive safely in real life.");
-		var agree = Wiring.Btn("BtnAgree", window, "I Agree");
-		window.SetActive(false);
-
-		splash.disclaimer = disclaimer;
-		splash.btn_disclaimer = agree;
+		splash.btn_disclaimer = Wiring.Btn("BtnAgree", window, "I Agree");
 	}
 
 	/// <summary>The splash of scenes 0 and 1: a logo with its title, and CT_SplashScreen going on to redirect.</summary>

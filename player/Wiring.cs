@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -7,8 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// What a scene file and the inspector do for the scene builders: objects in a hierarchy, fields
-/// set by name (private [SerializeField] ones too), leaf UI references filled with children named
-/// after their fields, and the TextAssets of the game's Data folder.
+/// set by name (private [SerializeField] ones too) and the TextAssets of the game's Data folder.
 /// </summary>
 public static class Wiring
 {
@@ -182,12 +180,6 @@ public static class Wiring
 		Field(target.GetType(), field).SetValue(target, value);
 	}
 
-	/// <summary>Reads a field by name on target, private and base-class fields included.</summary>
-	public static T Get<T>(object target, string field)
-	{
-		return (T)Field(target.GetType(), field).GetValue(target);
-	}
-
 	static FieldInfo Field(Type type, string name)
 	{
 		for (var t = type; t != null; t = t.BaseType)
@@ -196,41 +188,6 @@ public static class Wiring
 			if (f != null) return f;
 		}
 		throw new MissingFieldException(type.Name, name);
-	}
-
-	static readonly Type[] LeafTypes = { typeof(Text), typeof(Button), typeof(Image), typeof(CanvasGroup), typeof(RectTransform) };
-
-	/// <summary>
-	/// Gives every serialized field of component whose type is Text, Button, Image, CanvasGroup or
-	/// RectTransform and which is still null a new child named after the field holding one. Fields
-	/// hidden from the inspector are left alone. Returns the component.
-	/// </summary>
-	public static T Fill<T>(T component) where T : Component
-	{
-		foreach (var f in SerializedFields(component.GetType()))
-		{
-			if (Array.IndexOf(LeafTypes, f.FieldType) < 0) continue;
-			if (f.GetValue(component) is UnityEngine.Object current && current != null) continue;
-			f.SetValue(component, NewLeaf(f.FieldType, f.Name, component.gameObject));
-		}
-		return component;
-	}
-
-	static object NewLeaf(Type type, string name, GameObject parent)
-	{
-		if (type == typeof(Button)) return Btn(name, parent);
-		if (type == typeof(RectTransform)) return UI(name, parent).transform;
-		var go = UI(name, parent);
-		return go.AddComponent(type);
-	}
-
-	static IEnumerable<FieldInfo> SerializedFields(Type type)
-	{
-		for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			foreach (var f in t.GetFields(InstanceFields))
-				if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsDefined(typeof(HideInInspector), false)
-					&& (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
-					yield return f;
 	}
 
 	// ---- data ------------------------------------------------------------------------

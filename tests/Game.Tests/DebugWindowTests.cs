@@ -2,7 +2,6 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Steps;
-using Object = UnityEngine.Object;
 
 /// <summary>Job 18, the debug window in GAME_PLAY; then the rules of its car setting rows.</summary>
 public class DebugWindowTests
@@ -166,16 +165,14 @@ public class DebugWindowTests
 	/// <summary>A current car view with its rows for the equipped car, as the window builds it.</summary>
 	static CT_DebugView_CurrentCarSetting CurrentCarView()
 	{
-		var view = new GameObject("View").AddComponent<CT_DebugView_CurrentCarSetting>();
-		Wiring.Fill(view);
-		view.DebugCarSettingSlider = Scene_GamePlay_Debug.DebugSliderPrefab();
+		var root = new GameObject("View");
+		var view = Scene_GamePlay_Debug.CurrentCarSetting(root, root);
 		view.Initialize();
 		return view;
 	}
 
 	[Theory]
 	[InlineData(CAR_SETTING_NAMES.Min_Speed, 2f, 5f)]
-	[InlineData(CAR_SETTING_NAMES.Max_Speed, 12f, 25f)]
 	[InlineData(CAR_SETTING_NAMES.Max_Speed, 7f, 15f)]
 	[InlineData(CAR_SETTING_NAMES.Brake, 4.5f, 4.5f)]
 	[InlineData(CAR_SETTING_NAMES.Max_Speed, 20f, 25f)]

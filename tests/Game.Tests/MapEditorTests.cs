@@ -246,16 +246,7 @@ public class MapEditorTests
 		EnginePlayer.Reset();
 		EnginePlayer.DataPath = Path.Combine(Path.GetTempPath(), "map-editor-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 		Directory.CreateDirectory(Path.Combine(EnginePlayer.DataPath, "_Crazy Taxi", "#Data", "Map Data"));
-		foreach (BUILDIING_NAMES n in Enum.GetValues(typeof(BUILDIING_NAMES)))
-		{
-			string id = ((int)n).ToString("D3") + "_" + n;
-			var prefab = EnginePlayer.NewPrefab("Pool_Holder_" + id);
-			prefab.layer = BuildingLayer;
-			prefab.AddComponent<BoxCollider>();
-			prefab.AddComponent<MC_BuildingData_Holder>().mData.building_id = (int)n;
-			EnginePlayer.RegisterAsset("Buildings Holder/Pool_Holder_" + id, prefab);
-			EnginePlayer.RegisterAsset("Buildings Object/MP_" + id, EnginePlayer.NewPrefab("MP_" + id));
-		}
+		Scene_MapEditor.RegisterBuildingArt();
 		var poolPrefab = EnginePlayer.NewPrefab("Pool");
 		poolPrefab.AddComponent<MC_Object_Pool>();
 		var pools = new GameObject("Pools").AddComponent<MC_Object_Pool_Manager>();
