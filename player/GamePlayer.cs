@@ -40,9 +40,10 @@ public class GamePlayer
 
 	/// <summary>
 	/// A program start: the engine is reset, saved progress lives in dataDir (a new temp folder
-	/// when null), Random is seeded when a seed is given, and scene 0 is loaded.
+	/// when null), Random is seeded when a seed is given, and scene 0 is loaded, its game manager
+	/// with the inspector flag isFreshData set when freshData is.
 	/// </summary>
-	public void Start(int? seed, string dataDir)
+	public void Start(int? seed, string dataDir, bool freshData = false)
 	{
 		EnginePlayer.Reset();
 		DataDir = string.IsNullOrEmpty(dataDir) ? NewDataDir() : Path.GetFullPath(dataDir);
@@ -53,6 +54,7 @@ public class GamePlayer
 		foreach (var scene in Scenes) EnginePlayer.RegisterScene(scene.index, scene.name, scene.build);
 		RegisterAssets();
 
+		Scene_Splash.FreshData = freshData;
 		SceneManager.LoadScene(0);
 	}
 
@@ -180,9 +182,10 @@ public class GamePlayer
 	}
 
 	/// <summary>
-	/// Invokes a method by name, public or private, on the first component at path that has one
-	/// taking as many arguments; arguments are converted to the parameter types (numbers, bools,
-	/// strings, enum names). A returned value is reported.
+	/// Invokes a public method (or property accessor) by name on the first component at path that
+	/// has one taking as many arguments, as an event trigger or an inspector-wired button can;
+	/// arguments are converted to the parameter types (numbers, bools, strings, enum names). A
+	/// returned value is reported.
 	/// </summary>
 	void Call(string path, string method, List<string> callArgs, StringBuilder sb)
 	{
@@ -203,7 +206,7 @@ public class GamePlayer
 
 	static MethodInfo FindMethod(Type type, string name, int argCount)
 	{
-		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly;
 		for (var t = type; t != null; t = t.BaseType)
 			foreach (var m in t.GetMethods(flags))
 				if (m.Name == name && !m.ContainsGenericParameters && m.GetParameters().Length == argCount) return m;

@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// The start: `dotnet run --project player -- [--seed N] [--data DIR]`. Builds scene 0 and reads
+/// The start: `dotnet run --project player -- [--seed N] [--data DIR] [--fresh-data]`. Builds scene 0 and reads
 /// commands from standard input, one a line, until its end or until the game quits.
 /// </summary>
 public static class Program
@@ -11,6 +11,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		int? seed = null;
+		bool freshData = false;
 		string dataDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
 
 		for (int i = 0; i < args.Length; i++)
@@ -27,13 +28,16 @@ public static class Program
 					if (i + 1 >= args.Length) return Fail("--data needs a folder");
 					dataDir = args[++i];
 					break;
+				case "--fresh-data":
+					freshData = true;
+					break;
 				default:
 					return Fail("unknown option " + args[i]);
 			}
 		}
 
 		var player = new GamePlayer(Console.Out);
-		player.Start(seed, dataDir);
+		player.Start(seed, dataDir, freshData);
 		Console.Error.WriteLine("[player] saved progress in " + player.DataDir);
 
 		string line;

@@ -11,6 +11,9 @@ public static class Scene_Splash
 {
 	public const string KeptObjectName = "GameManager";
 
+	/// <summary>The game manager's inspector flag isFreshData (the start's --fresh-data).</summary>
+	public static bool FreshData;
+
 	public static void Build()
 	{
 		Wiring.MainCamera();
@@ -49,6 +52,7 @@ public static class Scene_Splash
 		Object.DontDestroyOnLoad(kept);
 
 		var manager = kept.AddComponent<CT_GameManager>();
+		manager.isFreshData = FreshData;
 		kept.AddComponent<CT_AnalyticsManager>();
 		kept.AddComponent<CT_SceneLoader>();
 		kept.AddComponent<CT_AdsManager>();

@@ -34,10 +34,10 @@ public class DebugWindowTests
 			var progress = CT_GameManager.Instance.PlayerProgress;
 			var engine = CT_Controller.Instance.mMotor.car_engine;
 
-			// This build's cheat enabler stays closed; the overlay is shown as it would show it.
+			// This build's cheat enabler stays closed; the test's own call shows the overlay as it would.
 			for (int i = 0; i < 8; i++) Ok(player, "tap " + D + "/CheatEnabler");
 			Assert.False(EnginePlayer.Find(Overlay + "/layer_debug_settings").activeSelf);
-			Ok(player, "call " + Overlay + " OnShowDebug");
+			CT_Event.ShowDebugView();
 			Ok(player, "tap " + Overlay + "/layer_debug_settings/btnShowAnalytic");
 
 			// The button opens the window and stops time.

@@ -343,10 +343,9 @@ public class MainMenuTests
 		Tap(player, Menu + "btnAchievement");
 		Assert.Contains(Hunter + "btnClaim/txtClaim: Claimed", Screen(player));
 
-		// The same start with the manager's fresh-data switch on wipes the saved progress.
+		// The same start with the manager's fresh-data switch on (--fresh-data) wipes the saved progress.
 		player = new GamePlayer();
-		player.Start(1, data);
-		UnityEngine.Object.FindObjectOfType<CT_GameManager>().isFreshData = true;
+		player.Start(1, data, freshData: true);
 		player.Execute("wait 3.2");
 		Assert.Contains("Canvas/Disclaimer/Window/Title: Disclaimer", Screen(player));
 		Assert.Equal(0f, Progress.Player_Cash);
@@ -420,6 +419,9 @@ public class MainMenuTests
 		Assert.Equal(0f, Progress.Player_Gold);
 		Assert.Equal(10000f, Progress.Player_Cash);
 		Assert.False(Progress.is_restored_purchase);
+		// The shop's billing callback is private: no event trigger or `call` reaches it.
+		Assert.StartsWith("error:", player.Execute("call Canvas/Shop IAPCallback IAP_SUCCESS"));
+		Assert.Equal(0f, Progress.Player_Gold);
 
 		// Only a test's own call marks a product paid; then billing's success gives the contents.
 		IAPManager.SetPaidForTest("com.madtaxi.gold001");

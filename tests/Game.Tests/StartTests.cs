@@ -41,8 +41,9 @@ public class StartTests
 		player.Execute("wait 3.2");
 		var service = (AnalyticsServiceStandIn)Object.FindObjectOfType<CT_AnalyticsManager>().Service;
 
-		// What the cheat enabler raises in a development build, then the overlay's list button.
-		Assert.Equal("", player.Execute("call " + Overlay + " OnShowDebug"));
+		// The test's own call: what the cheat enabler raises in a development build only; then the
+		// overlay's list button.
+		CT_Event.ShowDebugView();
 		Assert.Equal("", player.Execute("tap " + Overlay + "/layer_debug_settings/btnShowAnalytic"));
 
 		// Agreeing leads the platform splash to push two events without data.
