@@ -1,3 +1,4 @@
+using Fentaza;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using KadoSaku.Api;
+using Fentaza;
 
 public class CT_EditorDebugKeys : MonoBehaviour {
 

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace Fentaza.Analytics
@@ -18,8 +17,6 @@ namespace Fentaza.Analytics
 		/// <param name="service">Analytics service.</param>
 		public Analytics (IAnalyticsService service)
 		{
-			if (service == null)
-				throw new ArgumentNullException ("service");
 			this.service = service;
 		}
 
@@ -30,8 +27,6 @@ namespace Fentaza.Analytics
 
 		public void SendCustomEvent (string customEventName, Dictionary<string, object> eventData)
 		{
-			if (string.IsNullOrEmpty (customEventName))
-				throw new ArgumentException ("An event needs a name.", "customEventName");
 			service.SendCustomEvent (customEventName, eventData ?? new Dictionary<string, object> ());
 		}
 

@@ -1,5 +1,3 @@
-using System;
-
 namespace Fentaza.Analytics
 {
 	/// <summary>
@@ -16,8 +14,6 @@ namespace Fentaza.Analytics
 		/// <param name="service">Bug tracking service.</param>
 		public BugTracking (IBugTrackingService service)
 		{
-			if (service == null)
-				throw new ArgumentNullException ("service");
 			this.service = service;
 		}
 

@@ -14,8 +14,6 @@ namespace Fentaza.NativeNotification
 
 		public NativeNotificationService(INativeNotification platform)
 		{
-			if (platform == null)
-				throw new ArgumentNullException("platform");
 			this.platform = platform;
 		}
 

@@ -8,8 +8,10 @@ namespace DG.Tweening
 	public delegate T DOGetter<out T>();
 	public delegate void DOSetter<in T>(T pNewValue);
 
-	public enum Ease { Unset, Linear, InSine, OutSine, OutBack }
-	public enum LoopType { Restart, Incremental }
+	// 0, no ease set, is DOTween's default (out-quad).
+	public enum Ease { Linear = 1, InSine, OutSine, OutBack }
+	// 0, no loop type set, restarts each loop.
+	public enum LoopType { Incremental = 1 }
 	public enum UpdateType { Normal, Fixed }
 	public enum RotateMode { Fast, FastBeyond360 }
 

@@ -1,21 +1,10 @@
-// Stands in for ProCamera2D's camera shake effect: nothing renders here, so a shake is only counted.
+// Stands in for ProCamera2D's camera shake effect: nothing renders here, so a shake is only printed.
 namespace Com.LuisPedroFonseca.ProCamera2D
 {
 	public class ProCamera2DShake
 	{
-		static ProCamera2DShake instance;
+		public static ProCamera2DShake Instance { get; } = new ProCamera2DShake();
 
-		// A program restart starts counting again.
-		static ProCamera2DShake() { UnityEngine.EnginePlayer.Resetting += () => instance = null; }
-
-		public static ProCamera2DShake Instance
-		{
-			get { return instance ?? (instance = new ProCamera2DShake()); }
-		}
-
-		// Shakes asked for since the program started.
-		public int ShakeCount { get; private set; }
-
-		public void Shake() { ShakeCount++; }
+		public void Shake() { System.Console.WriteLine("[ProCamera2D] shake"); }
 	}
 }
