@@ -35,6 +35,8 @@ public class CT_Controller : MonoBehaviour {
 
     Vector3 carStartPost;
     Quaternion carStartRot;
+    // The passenger of the current leg, as the mission controller announces it.
+    DH_PassangerData currentPassenger;
 
     /// <summary>
     /// Set in Awake so the camera, traffic and triggers can use Instance from their first frame.
@@ -48,6 +50,7 @@ public class CT_Controller : MonoBehaviour {
         CT_Event.OnGameStartedE += OnGameStarted;
         CT_Event.OnGameEndedE += OnGameEnded;
         CT_Event.OnAchillesBridgeE += OnAchillesBridge;
+        CT_Event.OnInitPassengerE += OnInitPassenger;
     }
 
     void OnDisable() {
@@ -55,6 +58,11 @@ public class CT_Controller : MonoBehaviour {
         CT_Event.OnGameStartedE -= OnGameStarted;
         CT_Event.OnGameEndedE -= OnGameEnded;
         CT_Event.OnAchillesBridgeE -= OnAchillesBridge;
+        CT_Event.OnInitPassengerE -= OnInitPassenger;
+    }
+
+    void OnInitPassenger(DH_PassangerData passanger_data, float mission_fare, MISSION_TYPE mission_type) {
+        currentPassenger = passanger_data;
     }
 
     void Start() {
@@ -157,13 +165,14 @@ public class CT_Controller : MonoBehaviour {
     /// Finishes the leg whose spot was reached (if any) and makes the next one. A pickup leg
     /// (RECEIVE_CUSTOMER, the spot showing PICK_UP) goes to a random spawn area; a drop-off leg goes
     /// to a drop area within range of the car. The combo is the number of passengers delivered this
-    /// round, which raises the urgency.
+    /// round, which raises the urgency. A finished pickup adds the passenger to the collection.
     /// </summary>
     public void GenerateGameMission() {
         MISSION_TYPE next_type = MISSION_TYPE.RECEIVE_CUSTOMER;
         if (ControllerMission.current_mission != null) {
             if (ControllerMission.current_mission._mission_type != MISSION_TYPE.DROP_OFF) {
                 next_type = MISSION_TYPE.DROP_OFF;
+                CT_GameManager.Instance.PlayerProgress.AddCollections(currentPassenger.ID);
             }
             ControllerMission.FinishMission();
         }

@@ -14,14 +14,14 @@ public class CT_UIM_Child_Collection : MonoBehaviour
     public void SetData(CT_UIM_Achievement_PasasangerCollection parent, DH_PassangerData data)
     {
         // index holds the passenger ID, not the row position, and is the key into
-        // Achievement_Progress.
+        // Collection_Progress.
         index = data.ID;
         this.parent = parent;
         // Each SetData call adds another listener, so call it once per row.
         btnDetails.onClick.AddListener(OnShowDetails);
 
         txtName.text = data.Name;
-        int pickedUp = CT_GameManager.Instance.PlayerProgress.Achievement_Progress[index];
+        int pickedUp = CT_GameManager.Instance.PlayerProgress.Collection_Progress[index];
         txtCount.text = pickedUp + " Pick Up";
     }
 

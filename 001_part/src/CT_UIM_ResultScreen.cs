@@ -377,6 +377,7 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 		
 		isCanPressButton = false;
 		
+		CT_GameManager.Instance.GiveGold(goldCollected);
 		CT_GameManager.Instance.AddGameResult(repGained,totalKado,totalCash);
 		
 		CT_Event.PlayGameAudio(GameAudioTypes.SFX_BUTTON_01);
@@ -387,6 +388,7 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 		if(!isCanPressButton) return;
 		isCanPressButton = false;
 		
+		CT_GameManager.Instance.GiveGold(goldCollected);
 		CT_GameManager.Instance.AddGameResult(repGained,totalKado,totalCash);
 		
 		ReplaySpree++;

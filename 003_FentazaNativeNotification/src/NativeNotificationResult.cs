@@ -54,12 +54,13 @@ namespace Fentaza.NativeNotification
 
 		/// <summary>
 		/// Seconds from now until the notification is shown: DelaySeconds, or the time left until
-		/// Time. A time already past (or a negative delay) dispatches at once: 0.
+		/// Time, both taken in UTC whatever Time's Kind (an unspecified Kind counts as local). A
+		/// time already past (or a negative delay) dispatches at once: 0.
 		/// </summary>
 		public float GetDispatchDelay()
 		{
 			double seconds = DelayType == NotificationDelayType.ON_TIME
-				? (Time - DateTime.Now).TotalSeconds
+				? (Time.ToUniversalTime() - DateTime.UtcNow).TotalSeconds
 				: DelaySeconds;
 			return (float)Math.Max(0d, seconds);
 		}

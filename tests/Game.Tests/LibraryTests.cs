@@ -9,7 +9,7 @@ using Xunit;
 public class LibraryTests
 {
 	[Fact]
-	public void Analytics_EventSentThroughAnalytics_ReachesTheService()
+	public void Analytics_EventSentThroughAnalytics_ReachesTheService_AndABugReportReachesItsService()
 	{
 		var service = new AnalyticsServiceStandIn();
 		IAnalytics analytics = new Analytics(service);
@@ -23,6 +23,13 @@ public class LibraryTests
 		var received = Assert.Single(service.Events);
 		Assert.Equal("T03_START_PLAY", received.Name);
 		Assert.Equal("FREE_CASH", received.Data["source"]);
+
+		var bugService = new BugTrackingServiceStandIn();
+		IBugTracking bugs = new BugTracking(bugService);
+		bugs.Init();
+		bugs.SubmitCustomEvent("car fell through the road");
+		Assert.True(bugService.IsInitialized);
+		Assert.Equal(new[] { "car fell through the road" }, bugService.Reports);
 	}
 
 	[Fact]
@@ -36,6 +43,19 @@ public class LibraryTests
 		Assert.Equal(NotificationDelayType.ON_TIME, onTime.DelayType);
 		Assert.InRange(onTime.GetDispatchDelay(), 595f, 600f);
 		Assert.Equal(0f, notifications.CreateNotification(4, "Late", "Past", DateTime.Now.AddMinutes(-1)).GetDispatchDelay());
+		// A time given in UTC is an hour away whatever the machine's zone (here one seven hours ahead).
+		string zone = Environment.GetEnvironmentVariable("TZ");
+		try
+		{
+			Environment.SetEnvironmentVariable("TZ", "Asia/Jakarta");
+			TimeZoneInfo.ClearCachedData();
+			Assert.InRange(notifications.CreateNotification(5, "Rush", "Hour", DateTime.UtcNow.AddHours(1)).GetDispatchDelay(), 3599f, 3600f);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("TZ", zone);
+			TimeZoneInfo.ClearCachedData();
+		}
 
 		notifications.Dispatch(new List<INativeNotificationResult> {
 			onTime,
