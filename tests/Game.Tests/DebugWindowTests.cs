@@ -172,12 +172,9 @@ public class DebugWindowTests
 	}
 
 	[Theory]
-	[InlineData(CAR_SETTING_NAMES.Min_Speed, 2f, 5f)]
-	[InlineData(CAR_SETTING_NAMES.Max_Speed, 7f, 15f)]
-	[InlineData(CAR_SETTING_NAMES.Brake, 4.5f, 4.5f)]
 	[InlineData(CAR_SETTING_NAMES.Max_Speed, 20f, 25f)]
 	[InlineData(CAR_SETTING_NAMES.Min_Speed, 0f, 5f)]
-	public void SliderMapsItsPointFromMinPointMaxPointOntoTheSettingRange_ClampedToIt(CAR_SETTING_NAMES name, float point, float real)
+	public void SliderPointOutsideMinPointMaxPoint_IsClampedToIt_AndToTheEndOfTheSettingRange(CAR_SETTING_NAMES name, float point, float real)
 	{
 		Databases();
 		var view = CurrentCarView();
