@@ -53,6 +53,7 @@ public class GamePlayer
 
 		foreach (var scene in Scenes) EnginePlayer.RegisterScene(scene.index, scene.name, scene.build);
 		RegisterAssets();
+		ConfigureRewardsPlatform();
 
 		Scene_Splash.FreshData = freshData;
 		SceneManager.LoadScene(0);
@@ -80,6 +81,16 @@ public class GamePlayer
 				RegisterClip(cast.Key, VO_GAME_STATE.MAD, vo.Mad);
 				RegisterClip(cast.Key, VO_GAME_STATE.ON_ARRIVED, vo.Arrived);
 			}
+	}
+
+	/// <summary>
+	/// The rewards platform's configuration, as its server holds it: the points each reward
+	/// achievement pays, under the id that GameParam names for that value.
+	/// </summary>
+	static void ConfigureRewardsPlatform()
+	{
+		foreach (int points in new[] { 10, 15, 20, 25, 35, 50, 75, 100, 150, 200, 250, 500 })
+			KadoSaku.Api.KS.ConfigureAchievement(GameParam.GetKadoPoinAchievementID(points), points);
 	}
 
 	static void RegisterClip(VO_CAST cast, VO_GAME_STATE state, string line)

@@ -25,6 +25,7 @@ public static partial class Scene_GamePlay
 		RegisterCarModels();
 
 		var camera = Wiring.MainCamera();
+		Wiring.DirectionalLight();
 
 		var ground = Place("Ground", null, new Vector3(20f, -0.5f, 200f));
 		ground.layer = GroundLayer;

@@ -13,6 +13,7 @@ public static partial class Scene_MainMenu
 	public static void Build()
 	{
 		Wiring.MainCamera();
+		Wiring.DirectionalLight();
 		Scene_GamePlay.RegisterCarModels();
 		RegisterStorePrices();
 

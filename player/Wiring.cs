@@ -65,6 +65,15 @@ public static class Wiring
 		return go.AddComponent<Camera>();
 	}
 
+	/// <summary>The scene's directional light, with soft shadows, and the script that follows the Shadow setting.</summary>
+	public static Light DirectionalLight()
+	{
+		var light = Obj("Directional Light").AddComponent<Light>();
+		light.shadows = LightShadows.Soft;
+		light.gameObject.AddComponent<CT_ShadowLight>().mLight = light;
+		return light;
+	}
+
 	/// <summary>A new UI object holding a Canvas, under parent when one is given.</summary>
 	public static GameObject Canvas(string name, GameObject parent = null)
 	{

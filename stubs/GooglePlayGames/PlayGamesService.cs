@@ -1,7 +1,8 @@
 // Stand-in for the Google Play games services client that the game's GPGManager signs in through:
 // sign-in, sign-out, achievement unlocks, the achievements view and a cloud save. No network: one
-// instance is one device session; it starts signed out, sign-in succeeds at once, and it keeps the
-// unlocked achievement ids and the last saved game. Each call is printed.
+// instance is one device session; it starts signed out, and it keeps the unlocked achievement ids and
+// the last saved game. Sign-in, unlock and cloud save answer on the next frame, as the service answers
+// later; sign-in then succeeds. Each answer is printed.
 using System;
 using System.Collections.Generic;
 
@@ -16,10 +17,12 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool> callback)
 		{
-			IsAuthenticated = true;
-			Console.WriteLine("[PlayGames] signed in");
-			if (callback != null)
-				callback(true);
+			UnityEngine.Engine.Later(() => {
+				IsAuthenticated = true;
+				Console.WriteLine("[PlayGames] signed in");
+				if (callback != null)
+					callback(true);
+			});
 		}
 
 		public void SignOut()
@@ -31,12 +34,14 @@ namespace GooglePlayGames
 		/// <summary>Unlocks an achievement for the signed-in player; signed out, it fails.</summary>
 		public void UnlockAchievement(string achievementId, Action<bool> callback)
 		{
-			bool ok = IsAuthenticated && !string.IsNullOrEmpty(achievementId);
-			if (ok && !unlockedAchievements.Contains(achievementId))
-				unlockedAchievements.Add(achievementId);
-			Console.WriteLine("[PlayGames] unlock " + achievementId + (ok ? "" : " failed"));
-			if (callback != null)
-				callback(ok);
+			UnityEngine.Engine.Later(() => {
+				bool ok = IsAuthenticated && !string.IsNullOrEmpty(achievementId);
+				if (ok && !unlockedAchievements.Contains(achievementId))
+					unlockedAchievements.Add(achievementId);
+				Console.WriteLine("[PlayGames] unlock " + achievementId + (ok ? "" : " failed"));
+				if (callback != null)
+					callback(ok);
+			});
 		}
 
 		/// <summary>The achievements view: prints the unlocked ids (signed out, it does not open).</summary>
@@ -53,12 +58,14 @@ namespace GooglePlayGames
 		/// <summary>Keeps the saved game for the signed-in player; signed out, it fails.</summary>
 		public void SaveGame(string data, Action<bool> callback)
 		{
-			bool ok = IsAuthenticated;
-			if (ok)
-				savedGame = data;
-			Console.WriteLine("[PlayGames] cloud save " + (ok ? (savedGame ?? "").Length + " chars" : "failed: signed out"));
-			if (callback != null)
-				callback(ok);
+			UnityEngine.Engine.Later(() => {
+				bool ok = IsAuthenticated;
+				if (ok)
+					savedGame = data;
+				Console.WriteLine("[PlayGames] cloud save " + (ok ? (savedGame ?? "").Length + " chars" : "failed: signed out"));
+				if (callback != null)
+					callback(ok);
+			});
 		}
 	}
 }

@@ -2,9 +2,12 @@
 // profile with its credits (reward points) and the platform's own views. No network: the session
 // lives in this process and nothing is saved: a program starts signed out, so the auto-login after
 // the platform start (Fentaza.Core.TTCore.Init) finds no session; FentazaPlatformManager.KSLogin signs in.
-// Credits are kept here, 0 until a test's own call sets them (KS.User.SetCreditsForTest).
-// EnginePlayer.Reset (a program restart) starts it afresh.
+// Credits are kept here: 0 at the start, and each reward achievement triggered by a signed-in player
+// adds the points that the platform's configuration gives its id (ConfigureAchievement, registered by
+// the player at start as the platform's server is set up). EnginePlayer.Reset (a program restart)
+// starts the session and credits afresh.
 using System;
+using System.Collections.Generic;
 
 namespace KadoSaku.Api
 {
@@ -33,6 +36,7 @@ namespace KadoSaku.Api
 
 		private static bool loggedIn;
 		private static int credits;
+		private static readonly Dictionary<string, int> achievementCredits = new Dictionary<string, int>();
 
 		static KS()
 		{
@@ -67,9 +71,20 @@ namespace KadoSaku.Api
 				onViewStateChangedEvent(isViewShown);
 		}
 
+		/// <summary>The platform's configuration: the credits that a reward achievement pays.</summary>
+		public static void ConfigureAchievement(string achievementId, int achievementCreditsPaid)
+		{
+			achievementCredits[achievementId] = achievementCreditsPaid;
+		}
+
+		/// <summary>Credits the signed-in player with the achievement's points; an unknown id, or a signed-out player, gets nothing.</summary>
 		internal static void TriggerAchievement(string achievementId)
 		{
-			Console.WriteLine("[KadoSaku] achievement triggered " + achievementId);
+			int paid;
+			if (!Authentication.IsLoggedIn || !achievementCredits.TryGetValue(achievementId ?? "", out paid))
+				paid = 0;
+			credits += paid;
+			Console.WriteLine("[KadoSaku] achievement triggered " + achievementId + " (+" + paid + " credits)");
 		}
 
 		public static class Authentication
@@ -109,12 +124,6 @@ namespace KadoSaku.Api
 				Console.WriteLine("[KadoSaku] profile " + (signedIn ? "credits " + credits : "failed: signed out"));
 				if (callback != null)
 					callback(result);
-			}
-
-			/// <summary>For tests only: the credits the platform holds for the player.</summary>
-			public static void SetCreditsForTest(int value)
-			{
-				credits = value;
 			}
 		}
 	}

@@ -17,6 +17,9 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal sealed class InvokeEntry { internal MonoBehaviour owner; internal string method; internal double at; }
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
+		// What a service stand-in answers on the next frame, as a platform's callbacks arrive later.
+		internal static readonly List<Action> nextFrame = new List<Action>();
+		internal static void Later(Action answer) { nextFrame.Add(answer); }
 		internal static int deferral;
 		internal static bool inFrame;
 
@@ -327,6 +330,9 @@ namespace UnityEngine
 				Time.BeginFrame();
 				Input.BeginFrame();
 				Debug.lines.Clear();
+				var answers = nextFrame.ToArray();
+				nextFrame.Clear();
+				foreach (var answer in answers) Guard(answer);
 				while (Time.fixedAccumulator >= Time.fixedDeltaTime - 1e-7)
 				{
 					Time.BeginFixed();
@@ -353,7 +359,7 @@ namespace UnityEngine
 			foreach (var go in objects.ToArray())
 				if (!go.isDestroyed && go.m_Transform.m_Parent == null) DestroyNow(go);
 			objects.Clear(); behaviours.Clear(); colliders.Clear(); bodies.Clear(); cameras.Clear();
-			coroutines.Clear(); invokes.Clear();
+			coroutines.Clear(); invokes.Clear(); nextFrame.Clear();
 			deferral = 0; inFrame = false; callDepth = 0;
 			PhysicsWorld.Clear();
 			Time.Reset();

@@ -1,4 +1,4 @@
-// Engine stand-in (UnityEngine): assets as plain holders, renderers, audio, Camera, Screen, Resources,
+// Engine stand-in (UnityEngine): assets as plain holders, renderers, lights, audio, Camera, Screen, Resources,
 // Application, SystemInfo and WWW.
 using System;
 using System.Collections.Generic;
@@ -38,6 +38,14 @@ namespace UnityEngine
 		}
 	}
 	public class MeshRenderer : Renderer { }
+
+	public enum LightShadows { None, Hard, Soft }
+	// A light keeps its shadow type; nothing renders.
+	public class Light : Behaviour
+	{
+		[SerializeField] LightShadows m_Shadows;
+		public LightShadows shadows { get => m_Shadows; set => m_Shadows = value; }
+	}
 	// Audio output can't be had: the source keeps its clip and whether it was last played or stopped.
 	public class AudioSource : Behaviour
 	{

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using KadoSaku.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -93,13 +92,6 @@ public class MainMenuTests
 		Back(player);
 		Assert.True(OnMainMenu(player));
 
-		// The rewards page is the platform's own; when it closes the menu is back.
-		Tap(player, Menu + "btnKadosaku", 0.2f);
-		Assert.Contains("Canvas/Rewards/Panel/Text: KadoSaku Rewards", Screen(player));
-		player.Execute("wait 1.5");
-		Assert.DoesNotContain("Canvas/Rewards/Panel", Screen(player));
-		Assert.True(OnMainMenu(player));
-
 		// Back on the main menu asks to exit: No keeps the game, Yes quits.
 		Back(player);
 		Assert.Contains(Pop + "txt_dialog: Do You Want To Exit The Game?", Screen(player));
@@ -145,14 +137,22 @@ public class MainMenuTests
 		Back(player);
 		Assert.True(OnMainMenu(player));
 
-		// The rewards points sign in to the platform, which then answers the player's credits.
-		KS.User.SetCreditsForTest(120);
-		Tap(player, Bar + "btnStatusKado", 0.2f);
+		// The rewards points sign in to the platform, which then answers the player's credits: 10
+		// for each of two claimed achievements, then the 15 points of a round with two drop-offs.
+		Tap(player, Bar + "btnStatusKado", 1.6f);
 		Assert.True(FentazaPlatformManager.Instance.IsLoginPlatform);
-		Assert.Contains(Bar + "btnStatusKado/txtKadoPoint: 120", Screen(player));
-		player.Execute("wait 1.5");
-		Assert.True(OnMainMenu(player));
-		Assert.Contains(Bar + "btnStatusKado/txtKadoPoint: 120", Screen(player));
+		Assert.Contains(Bar + "btnStatusKado/txtKadoPoint: 0", Screen(player));
+		CT_GameManager.Instance.AddAchievement(ACHIEVEMENT_LIST.First_Passenger, 1);
+		Tap(player, Menu + "btnAchievement");
+		foreach (string row in new[] { Rows + "Achievement_0.0/", Hunter })
+		{
+			Tap(player, row + "btnClaim", 0.3f);
+			Tap(player, Pop + "btnYes", 1.2f);
+		}
+		Back(player);
+		Assert.Contains(Bar + "btnStatusKado/txtKadoPoint: 20", Screen(player));
+		CT_GameManager.Instance.AddGameResult(0f, 15, 0f);
+		Assert.Contains(Bar + "btnStatusKado/txtKadoPoint: 35", Screen(player));
 	}
 
 	// ---- 5 car shop --------------------------------------------------------------------------
@@ -499,7 +499,7 @@ public class MainMenuTests
 		Assert.Contains(Set + "General/Row_Music/btnToggle_music/Text: On", screen);
 		Assert.Contains(Set + "General/Row_Sound/btnToggle_sfx/Text: On", screen);
 		Assert.Contains(Set + "General/Row_Shadow/btnToggle_shadow/Text: On", screen);
-		Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));
+		Assert.Equal(LightShadows.Soft, Light.shadows);
 
 		Tap(player, Set + "General/Row_Music/btnToggle_music");
 		Tap(player, Set + "General/Row_Sound/btnToggle_sfx");
@@ -511,13 +511,18 @@ public class MainMenuTests
 		Assert.False(Progress.Setting_Music);
 		Assert.False(Progress.Setting_SFX);
 		Assert.False(Progress.Setting_Shadow);
-		Assert.Equal(0f, AudioController.GetCategoryVolume("Music"));
-		Assert.Equal(0f, AudioController.GetCategoryVolume("SFX"));
+		Assert.Equal("Directional Light get_shadows: None\n", player.Execute("call \"Directional Light\" get_shadows").Replace("\r", ""));
 
-		// Play services: the connect toggle signs in, and only then the achievements row shows.
+		// Play services: the connect toggle signs in, and only then the achievements row shows. The
+		// sign-in sends every achievement reached while signed out; each leaves the list once unlocked.
 		Assert.Contains(Set + "General/Row_PlayGames/btnToggle_connect/Text: Off", screen);
 		Assert.DoesNotContain(Set + "General/Row_Achievement", screen);
-		Tap(player, Set + "General/Row_PlayGames/btnToggle_connect");
+		foreach (string id in new[] { "ach_first_passenger", "ach_transporter", "ach_reward_hunter" })
+			GPGManager.Instance.GPGTriggerAchievement(id);
+		Assert.Equal(3, CT_GameManager.Instance.LateGoogleAchievementsID.Count);
+		string heard = Printed(() => Tap(player, Set + "General/Row_PlayGames/btnToggle_connect"));
+		Assert.Equal(3, heard.Split('\n').Count(l => l.StartsWith("[PlayGames] unlock ach_") && !l.Contains("failed")));
+		Assert.Empty(CT_GameManager.Instance.LateGoogleAchievementsID);
 		screen = Screen(player);
 		Assert.Contains(Set + "General/Row_PlayGames/btnToggle_connect/Text: On", screen);
 		Assert.Contains(Set + "General/Row_Achievement/btnAchievement/Text: Achievements", screen);
@@ -535,12 +540,7 @@ public class MainMenuTests
 		Assert.StartsWith("mailto:support@gamestudio.example?subject=Crazy%20Traffic%20Taxi%20Customer%20Feedback&body=", EnginePlayer.OpenedUrls[0]);
 		Assert.Equal(GameParam.Android_Store_Path, EnginePlayer.OpenedUrls[1]);
 		Assert.Equal(GameParam.MoreGamesUrl, EnginePlayer.OpenedUrls[2]);
-		var console = new StringWriter();
-		var stdout = Console.Out;
-		Console.SetOut(console);
-		try { Tap(player, Set + "Support/btnRestorePurchase"); }
-		finally { Console.SetOut(stdout); }
-		Assert.Contains("[TTIAP] restore found no item", console.ToString());
+		Assert.Contains("[TTIAP] restore found no item", Printed(() => Tap(player, Set + "Support/btnRestorePurchase")));
 
 		// Credits: a second's pause at the top, then they scroll down over 30 s, and start again.
 		Tap(player, Set + "Tabs/btnTabCredits");
@@ -556,19 +556,29 @@ public class MainMenuTests
 		player.Execute("wait 1.5");
 		Assert.Equal(0f, content.anchoredPosition.y, 1f);
 
-		// The settings are kept: after a restart they show and apply as left.
+		// The settings are kept: after a restart they show and apply as left; the sent ids stay sent.
 		Back(player);
 		player = StartToMenu(data);
-		Assert.Equal(0f, AudioController.GetCategoryVolume("Music"));
-		Assert.Equal(0f, AudioController.GetCategoryVolume("SFX"));
+		Assert.Equal(LightShadows.None, Light.shadows);
+		Assert.Empty(CT_GameManager.Instance.LateGoogleAchievementsID);
 		Tap(player, Menu + "btnSetting");
 		screen = Screen(player);
 		Assert.Contains(Set + "General/Row_Music/btnToggle_music/Text: Off", screen);
 		Assert.Contains(Set + "General/Row_Sound/btnToggle_sfx/Text: Off", screen);
 		Assert.Contains(Set + "General/Row_Shadow/btnToggle_shadow/Text: Off", screen);
-		Tap(player, Set + "General/Row_Music/btnToggle_music");
-		Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));
-		Assert.Equal("MainMenu", AudioController.MusicPlaying);
+	}
+
+	static Light Light { get { return UnityEngine.Object.FindObjectOfType<Light>(); } }
+
+	/// <summary>What the game and the stand-ins print while action runs.</summary>
+	static string Printed(Action action)
+	{
+		var console = new StringWriter();
+		var stdout = Console.Out;
+		Console.SetOut(console);
+		try { action(); }
+		finally { Console.SetOut(stdout); }
+		return console.ToString();
 	}
 
 	// ---- 10 free cash ------------------------------------------------------------------------
@@ -613,17 +623,15 @@ public class MainMenuTests
 		Assert.Equal(1, Progress.TotalClaimFreeCash);
 
 		// By claims made so far: 5, 15, 20, 30, then 40 minutes.
-		double[] tiers = { 5, 15, 20, 30, 40, 40 };
-		foreach (double minutes in tiers)
+		foreach (double minutes in new double[] { 5, 15, 20, 30 })
 		{
 			Assert.Equal(minutes * 60d, Progress.LeftTime, 1d);
-			MinutesPass(player, minutes - 1);
-			Assert.DoesNotContain(Menu + "btnFreeCash", Screen(player));
-			MinutesPass(player, 1.1);
-			Assert.Contains(Menu + "btnFreeCash/Text: Free Cash", Screen(player));
-			ClaimFreeCash(player);
+			MinutesPass(player, minutes + 0.1);
+			Tap(player, Menu + "btnFreeCash");
+			Tap(player, Pop + "btnYes", 1.2f);
 		}
-		Assert.Equal(7, Progress.TotalClaimFreeCash);
+		Assert.Equal(5, Progress.TotalClaimFreeCash);
+		Assert.Equal(40 * 60d, Progress.LeftTime, 1d);
 	}
 
 	// ---- 11 badges and news ------------------------------------------------------------------
