@@ -78,7 +78,6 @@ public class CT_UIM_GameView : MonoBehaviour {
 	void Start(){
 		
 		btnNos.onClick.AddListener(()=>{        
-			if(imgNosCd.gameObject.activeSelf) return; // still cooling down
 			CT_Event.OnInput_NosBooster();
 		});
 		

@@ -2,6 +2,7 @@ using System.Linq;
 using Fentaza.Analytics;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using static Steps;
 
@@ -85,14 +86,9 @@ public class GamePlayTests
 		var city = CT_GameManager.Instance.GetCurrentMapData;
 		int Progressed(ACHIEVEMENT_LIST a) => Progress.Achievement_Progress[(int)a];
 
-		// NOS is cooling down from the round's start.
-		Assert.Equal("", player.Execute("tap " + View + "/Boost/BtnNos"));
-		player.Execute("wait 0.1");
-		Assert.False(Round.IS_NOS);
-
 		// Straight ahead: road cash and gold, an oncoming car brushing past, a slow car rear-ended,
 		// the passenger picked up at the base fare.
-		player.Execute("wait 4.5");
+		player.Execute("wait 4.6");
 		Assert.Equal(MISSION_TYPE.RECEIVE_CUSTOMER, mission.CompletedMission[0]._mission_type);
 		Assert.Equal(city.Base_Cash, mission.CompletedMission[0].missionFare);
 		Assert.Equal(1f, mission.Collected_Gold);
@@ -119,16 +115,16 @@ public class GamePlayTests
 		float heading = Car.eulerAngles.y;
 		Assert.InRange(heading, 10f, 90f);
 
-		// Fifteen seconds after the start NOS is ready again: it boosts and cools down anew.
-		player.Execute("wait 6");
-		Assert.False(Round.IS_NOS);
+		// NOS still cools down from the round's start; a boost now boosts and restarts it from full.
+		var cooldown = EnginePlayer.Find(View + "/Boost/BtnNos/Cooldown").GetComponent<Image>();
+		Assert.True(cooldown.gameObject.activeSelf);
 		player.Execute("tap " + View + "/Boost/BtnNos");
 		player.Execute("wait 0.1");
 		Assert.True(Round.IS_NOS);
-		Assert.True(EnginePlayer.Find(View + "/Boost/BtnNos/Cooldown").activeSelf);
+		Assert.InRange(cooldown.fillAmount, 0.95f, 1f);
 
 		// The pickup leg behind the car runs out of time: game over and the result.
-		player.Execute("wait 10");
+		player.Execute("wait 16");
 		Assert.False(Round.isGameStarted);
 		Assert.Equal(GAME_UI_STATE.GAME_RESULT, Object.FindObjectOfType<CT_UI_Game_Controller>().CurrentView);
 		player.Execute("wait 2.5");
