@@ -5,10 +5,20 @@ using UnityEngine;
 /// The GAME_PLAY scene: a round of taxi driving. The course is a straight avenue along +z at x 40,
 /// beside the city layout around the origin: the car starts at z 0, its first passenger waits at
 /// z 30 and the one drop area in range of that pickup is at z 70, so a pickup and a drop-off leg are
-/// driven without steering. Road cash and gold lie before the pickup; a slow car ahead in the taxi's
-/// lane and oncoming cars in the lane beside it (close enough to brush the near-miss wings) come
-/// from the traffic pool; the Achilles bridge, a tree and a jump pad lie past the drop area, a dead
-/// end at the avenue's far end. The game UI is built in Scene_GamePlayUI.cs.
+/// driven without steering. Road cash and gold lie before the pickup (and cash beside the lane that
+/// the car passes by); the Achilles bridge, a tree and a jump pad lie past the drop area, a dead end
+/// at the avenue's far end.
+/// The map is streamed as in the game: the taxi carries the map scanner, a trigger from 20 units
+/// behind it to 8 ahead and 6 to each side. The avenue's map pieces are added to the city's layout:
+/// a building beside it (x 35) every 10 units, and a straight road piece every 60 from z 10. The
+/// scanner brings a piece's mesh in from the pools when it reaches the piece and pools it when it
+/// leaves; a road piece's mesh carries a traffic spawn point with a spot in each lane, so each road
+/// piece brought in during a round puts a slow car ahead in the taxi's lane and one in the oncoming
+/// lane (close enough to brush the near-miss wings). It comes in nearer than the 10 units from which
+/// the spawn point's timed loop spawns, so the loop adds cars only behind the taxi, until the scanner
+/// leaves the piece. Road items and traffic cars that the scanner leaves behind are dropped. In play
+/// the pieces' holders are triggers off the building layer, so neither the cars' bodies nor their
+/// front rays meet them. The game UI is built in Scene_GamePlayUI.cs.
 /// </summary>
 public static partial class Scene_GamePlay
 {
@@ -18,7 +28,6 @@ public static partial class Scene_GamePlay
 	public const int TrafficLayer = 10;
 
 	public const float Avenue = 40f;
-	const float OncomingLane = Avenue + 1.6f;
 
 	public static void Build()
 	{
@@ -30,7 +39,6 @@ public static partial class Scene_GamePlay
 		ground.layer = GroundLayer;
 		Box(ground, new Vector3(120f, 1f, 700f), Vector3.zero, false);
 
-		// Before the traffic: its spawn points ask CT_Controller.Instance whether a round runs.
 		var controller = BuildController();
 		controller.mMotor = BuildCar(camera);
 		BuildLocations();
@@ -100,6 +108,10 @@ public static partial class Scene_GamePlay
 		var backBox = Box(back, new Vector3(1f, 0.3f, 0.4f), Vector3.zero, true);
 		motor.bemper_back = back.AddComponent<CarMotoric_Bemper_Back>();
 
+		var scanner = Wiring.Obj("Map Scanner", car);
+		scanner.tag = GameParam.TAG_MAP_SCANNER;
+		Box(scanner, new Vector3(12f, 2f, 28f), new Vector3(0f, 1f, -6f), true);
+
 		var resizer = car.AddComponent<CarMotoric_ColliderResizer>();
 		resizer.col_body = body;
 		resizer.col_bemper_front = frontBox;
@@ -165,12 +177,16 @@ public static partial class Scene_GamePlay
 		return spot;
 	}
 
-	/// <summary>Cash and gold before the pickup; the bridge, a tree and a jump pad after the drop area.</summary>
+	/// <summary>
+	/// Cash and gold before the pickup, and cash beside the lane; the bridge, a tree and a jump pad
+	/// after the drop area.
+	/// </summary>
 	static void BuildRoad()
 	{
 		var road = Wiring.Obj("Road");
 		RoadItem("Cash", road, CURRENCY.SOFT_CURRENCY, 12f);
 		RoadItem("Gold", road, CURRENCY.HARD_CURRENCY, 18f);
+		RoadItem("Cash Aside", road, CURRENCY.SOFT_CURRENCY, 6f, -3f);
 
 		var bridge = Place("Achilles Bridge", road, new Vector3(Avenue, 0f, 85f));
 		Box(bridge, new Vector3(4f, 2f, 2f), new Vector3(0f, 1f, 0f), true);
@@ -190,36 +206,19 @@ public static partial class Scene_GamePlay
 		deadEnd.AddComponent<Trigger_DeadEnd>();
 	}
 
-	static void RoadItem(string name, GameObject road, CURRENCY currency, float z)
+	static void RoadItem(string name, GameObject road, CURRENCY currency, float z, float side = 0f)
 	{
-		var item = Place(name, road, new Vector3(Avenue, 0f, z));
+		var item = Place(name, road, new Vector3(Avenue + side, 0f, z));
 		Box(item, new Vector3(1.5f, 1f, 1.5f), new Vector3(0f, 0.5f, 0f), true);
 		item.AddComponent<Trigger_Item>().ItemCurrency = currency;
 	}
 
-	/// <summary>
-	/// The pool (before the spawn points, which take cars from it as they are enabled) and two
-	/// spawn points: one slow car ahead in the taxi's lane, and oncoming cars in the next lane.
-	/// </summary>
+	/// <summary>The traffic pool; its cars are spawned by the road pieces' spawn points (BuildCity).</summary>
 	static void BuildTraffic()
 	{
 		var traffic = Wiring.Obj("Traffic");
 		var pool = Wiring.Obj("TrafficPool", traffic).AddComponent<CT_TrafficCarPool>();
 		pool.PoolPrefabs = new List<GameObject> { TrafficCarPrefab() };
-
-		var lane = Wiring.Obj("TrafficSpawn_Lane", traffic).AddComponent<CT_TrafficSpawnPoint>();
-		lane.spawnSpots = new[] { Place("Spot_01", lane.gameObject, new Vector3(Avenue, 0.05f, 9f)).transform };
-
-		var oncoming = Wiring.Obj("TrafficSpawn_Oncoming", traffic).AddComponent<CT_TrafficSpawnPoint>();
-		var spots = new List<Transform>();
-		// The first car is already close when the round starts; the others come as the taxi nears.
-		for (int i = 0; i < 8; i++)
-		{
-			var spot = Place("Spot_0" + (i + 1), oncoming.gameObject, new Vector3(OncomingLane, 0.05f, i == 0 ? 28f : 30f + 30f * i));
-			spot.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
-			spots.Add(spot.transform);
-		}
-		oncoming.spawnSpots = spots.ToArray();
 	}
 
 	/// <summary>
@@ -261,7 +260,10 @@ public static partial class Scene_GamePlay
 		}
 	}
 
-	/// <summary>The current city's layout, placed by MC_BuildingObjectHolder from its map file.</summary>
+	/// <summary>
+	/// The current city's layout, placed by MC_BuildingObjectHolder from its map file, and the
+	/// avenue's pieces with it (ids that every city's layout uses, so their holders and pools exist).
+	/// </summary>
 	static void BuildCity()
 	{
 		var city = Wiring.Obj("City");
@@ -274,11 +276,38 @@ public static partial class Scene_GamePlay
 		holder.pool_manager.PoolPrefab = poolPrefab;
 		holder.pool_manager.environment_material = new[] { new Material { name = "City" } };
 
-		// The blank building art is the map editor scene's registration, so both scenes place the same holders.
-		Scene_MapEditor.RegisterBuildingArt();
+		RegisterCityArt();
 		string layout = CT_GameManager.Instance.GetCurrentMapData.Map_Layout;
 		holder.Load_MapData = Wiring.Data(layout + ".txt");
 		holder.LoadMap(holder.Load_MapData.text);
+
+		var avenue = new List<DH_BuildingData>();
+		for (int i = 0; i < 54; i++)
+			avenue.Add(new DH_BuildingData { building_id = (int)BUILDIING_NAMES.BUILDING_SMALL + i % 3, building_post = new Vector3(Avenue - 5f, 0f, 10f * i) });
+		for (float z = 10f; z < 540f; z += 60f)
+			avenue.Add(new DH_BuildingData { building_id = (int)BUILDIING_NAMES.ROAD_STRAIGHT, building_post = new Vector3(Avenue, 0f, z) });
+		holder.GenerateMap(avenue);
+	}
+
+	/// <summary>
+	/// The map editor scene's blank building art, registered afresh and made the art of play: each
+	/// holder a trigger on the default layer, and the straight road's mesh with a traffic spawn point,
+	/// a spot in the taxi's lane and one in the oncoming lane, 1.6 to its right.
+	/// </summary>
+	static void RegisterCityArt()
+	{
+		Scene_MapEditor.RegisterBuildingArt();
+		foreach (BUILDIING_NAMES n in System.Enum.GetValues(typeof(BUILDIING_NAMES)))
+		{
+			var piece = (GameObject)Resources.Load("Buildings Holder/Pool_Holder_" + ((int)n).ToString("D3") + "_" + n);
+			piece.layer = 0;
+			piece.GetComponent<BoxCollider>().isTrigger = true;
+		}
+		var road = (GameObject)Resources.Load("Buildings Object/MP_000_" + BUILDIING_NAMES.ROAD_STRAIGHT);
+		var spawn = road.AddComponent<CT_TrafficSpawnPoint>();
+		var oncoming = Place("Spot_Oncoming", road, new Vector3(1.6f, 0.05f, 0f));
+		oncoming.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+		spawn.spawnSpots = new[] { Place("Spot_Lane", road, new Vector3(0f, 0.05f, 0f)).transform, oncoming.transform };
 	}
 
 	// ---- helpers ---------------------------------------------------------------------------

@@ -134,10 +134,10 @@ public static class Scene_MapEditor
 	/// <summary>
 	/// Blank stand-ins for the building art, one pair per BUILDIING_NAMES value: the holder that is
 	/// placed (its data names the id; a box collider on the building layer) and the mesh object.
+	/// Registered afresh by each build, over the art of play that GAME_PLAY registers.
 	/// </summary>
 	public static void RegisterBuildingArt()
 	{
-		if (Resources.Load("Buildings Holder/Pool_Holder_000_" + (BUILDIING_NAMES)0) != null) return;
 		foreach (BUILDIING_NAMES n in Enum.GetValues(typeof(BUILDIING_NAMES)))
 		{
 			string id = ((int)n).ToString("D3") + "_" + n;

@@ -32,14 +32,12 @@ public class CT_TrafficSpawnPoint : MonoBehaviour {
 		// Reset so the first pick after re-enabling has no excluded spot.
 		lastIndex = -1;
 		CT_Event.OnGameEndedE += OnGameEnd;
-		CT_Event.OnGameStartedE += StartSpawning;
 		this.StartSpawning ();
 	}
 		
 	void OnDisable()
 	{
 		CT_Event.OnGameEndedE -= OnGameEnd;
-		CT_Event.OnGameStartedE -= StartSpawning;
 	}
 
 	void StartSpawning()

@@ -85,10 +85,26 @@ public class GamePlayTests
 		var mission = Round.ControllerMission;
 		var city = CT_GameManager.Instance.GetCurrentMapData;
 		int Progressed(ACHIEVEMENT_LIST a) => Progress.Achievement_Progress[(int)a];
+		int Meshes(float z) => Object.FindObjectOfType<MC_BuildingObjectHolder>().BuildingsOnMap
+			.Single(b => b.transform.position == new Vector3(Scene_GamePlay.Avenue - 5f, 0f, z)).transform.childCount;
 
-		// Straight ahead: road cash and gold, an oncoming car brushing past, a slow car rear-ended,
-		// the passenger picked up at the base fare.
-		player.Execute("wait 4.6");
+		// The car's map scanner has brought in the building beside it (not the one at z 30) and the
+		// first road piece, whose spawn point put a car in its lane and one in the oncoming lane.
+		player.Execute("wait 0.1");
+		Assert.Equal((1, 0), (Meshes(0f), Meshes(30f)));
+		var traffic = Object.FindObjectOfType<CT_TrafficSpawnPoint>().TrafficCarList;
+		Assert.Equal(2, traffic.Count);
+		var oncoming = traffic[1].gameObject;
+		Assert.Equal(Scene_GamePlay.Avenue + 1.6f, oncoming.transform.position.x, 3);
+
+		// Straight ahead: road cash and gold, the oncoming car brushing past and dropped once the
+		// scanner has left it behind, the slow car rear-ended, the passenger picked up at the base
+		// fare; the building at the start is pooled, the one at z 30 brought in, the cash aside dropped.
+		player.Execute("wait 2.3");
+		Assert.False(oncoming.activeSelf);
+		player.Execute("wait 2.2");
+		Assert.Equal((0, 1), (Meshes(0f), Meshes(30f)));
+		Assert.False(EnginePlayer.Find("Road/Cash Aside").activeSelf);
 		Assert.Equal(MISSION_TYPE.RECEIVE_CUSTOMER, mission.CompletedMission[0]._mission_type);
 		Assert.Equal(city.Base_Cash, mission.CompletedMission[0].missionFare);
 		Assert.Equal(1f, mission.Collected_Gold);
