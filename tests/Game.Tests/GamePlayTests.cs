@@ -112,14 +112,16 @@ public class GamePlayTests
 		Assert.Equal(1, Progressed(ACHIEVEMENT_LIST.Adrenaline_Pump));
 		Assert.Equal(1, Progressed(ACHIEVEMENT_LIST.Reckless_Driver));
 
-		// The drop-off leg pays the city's fare for its distance and passenger at urgency 1 (no
-		// combo yet); the next pickup leg runs at combo 1.
+		// The drop-off leg pays the city's fare at urgency 1 (no combo yet): the car took the passenger
+		// at z 26.954 (its front met the pickup spot's box at z 28), 43.046 from the drop area at z 70,
+		// and seed 1 drew an EMPLOYEE (fare 1.2): 43.046 × FARE_CONSTANT 0.1 × Jakarta's Base_Cash 20
+		// × 1.2 × 1 = 103.31. The next pickup leg runs at combo 1.
 		player.Execute("wait 5");
 		Assert.Equal(2, mission.CompletedMission.Count);
 		var drop = mission.CompletedMission[1];
 		Assert.Equal(MISSION_TYPE.DROP_OFF, drop._mission_type);
 		Assert.Equal(1f, drop.urgency_level);
-		Assert.Equal(city.GetDesignatedFare(drop._passenger_type, drop.missionDistance), drop.missionFare, 3);
+		Assert.Equal(103.31, drop.missionFare, 2);
 		Assert.Equal(1.2f, mission.current_mission.urgency_level, 3);
 		Assert.Equal((mission.GetTotalMissionReward + mission.Collected_Cash + mission.GetTotalBonus_RemainingTime).ToString("F0"),
 			Line(player.Execute("screen"), View + "/Fare/Total"));
