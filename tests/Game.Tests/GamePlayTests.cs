@@ -2,6 +2,7 @@ using System.Linq;
 using Fentaza.Analytics;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using static Steps;
 
@@ -84,15 +85,26 @@ public class GamePlayTests
 		var mission = Round.ControllerMission;
 		var city = CT_GameManager.Instance.GetCurrentMapData;
 		int Progressed(ACHIEVEMENT_LIST a) => Progress.Achievement_Progress[(int)a];
+		int Meshes(float z) => Object.FindObjectOfType<MC_BuildingObjectHolder>().BuildingsOnMap
+			.Single(b => b.transform.position == new Vector3(Scene_GamePlay.Avenue - 5f, 0f, z)).transform.childCount;
 
-		// NOS is cooling down from the round's start.
-		Assert.Equal("", player.Execute("tap " + View + "/Boost/BtnNos"));
+		// The car's map scanner has brought in the building beside it (not the one at z 30) and the
+		// first road piece, whose spawn point put a car in its lane and one in the oncoming lane.
 		player.Execute("wait 0.1");
-		Assert.False(Round.IS_NOS);
+		Assert.Equal((1, 0), (Meshes(0f), Meshes(30f)));
+		var traffic = Object.FindObjectOfType<CT_TrafficSpawnPoint>().TrafficCarList;
+		Assert.Equal(2, traffic.Count);
+		var oncoming = traffic[1].gameObject;
+		Assert.Equal(Scene_GamePlay.Avenue + 1.6f, oncoming.transform.position.x, 3);
 
-		// Straight ahead: road cash and gold, an oncoming car brushing past, a slow car rear-ended,
-		// the passenger picked up at the base fare.
-		player.Execute("wait 4.5");
+		// Straight ahead: road cash and gold, the oncoming car brushing past and dropped once the
+		// scanner has left it behind, the slow car rear-ended, the passenger picked up at the base
+		// fare; the building at the start is pooled, the one at z 30 brought in, the cash aside dropped.
+		player.Execute("wait 2.3");
+		Assert.False(oncoming.activeSelf);
+		player.Execute("wait 2.2");
+		Assert.Equal((0, 1), (Meshes(0f), Meshes(30f)));
+		Assert.False(EnginePlayer.Find("Road/Cash Aside").activeSelf);
 		Assert.Equal(MISSION_TYPE.RECEIVE_CUSTOMER, mission.CompletedMission[0]._mission_type);
 		Assert.Equal(city.Base_Cash, mission.CompletedMission[0].missionFare);
 		Assert.Equal(1f, mission.Collected_Gold);
@@ -100,14 +112,16 @@ public class GamePlayTests
 		Assert.Equal(1, Progressed(ACHIEVEMENT_LIST.Adrenaline_Pump));
 		Assert.Equal(1, Progressed(ACHIEVEMENT_LIST.Reckless_Driver));
 
-		// The drop-off leg pays the city's fare for its distance and passenger at urgency 1 (no
-		// combo yet); the next pickup leg runs at combo 1.
+		// The drop-off leg pays the city's fare at urgency 1 (no combo yet): the car took the passenger
+		// at z 26.954 (its front met the pickup spot's box at z 28), 43.046 from the drop area at z 70,
+		// and seed 1 drew an EMPLOYEE (fare 1.2): 43.046 × FARE_CONSTANT 0.1 × Jakarta's Base_Cash 20
+		// × 1.2 × 1 = 103.31. The next pickup leg runs at combo 1.
 		player.Execute("wait 5");
 		Assert.Equal(2, mission.CompletedMission.Count);
 		var drop = mission.CompletedMission[1];
 		Assert.Equal(MISSION_TYPE.DROP_OFF, drop._mission_type);
 		Assert.Equal(1f, drop.urgency_level);
-		Assert.Equal(city.GetDesignatedFare(drop._passenger_type, drop.missionDistance), drop.missionFare, 3);
+		Assert.Equal(103.31, drop.missionFare, 2);
 		Assert.Equal(1.2f, mission.current_mission.urgency_level, 3);
 		Assert.Equal((mission.GetTotalMissionReward + mission.Collected_Cash + mission.GetTotalBonus_RemainingTime).ToString("F0"),
 			Line(player.Execute("screen"), View + "/Fare/Total"));
@@ -119,16 +133,16 @@ public class GamePlayTests
 		float heading = Car.eulerAngles.y;
 		Assert.InRange(heading, 10f, 90f);
 
-		// Fifteen seconds after the start NOS is ready again: it boosts and cools down anew.
-		player.Execute("wait 6");
-		Assert.False(Round.IS_NOS);
+		// NOS still cools down from the round's start; a boost now boosts and restarts it from full.
+		var cooldown = EnginePlayer.Find(View + "/Boost/BtnNos/Cooldown").GetComponent<Image>();
+		Assert.True(cooldown.gameObject.activeSelf);
 		player.Execute("tap " + View + "/Boost/BtnNos");
 		player.Execute("wait 0.1");
 		Assert.True(Round.IS_NOS);
-		Assert.True(EnginePlayer.Find(View + "/Boost/BtnNos/Cooldown").activeSelf);
+		Assert.InRange(cooldown.fillAmount, 0.95f, 1f);
 
 		// The pickup leg behind the car runs out of time: game over and the result.
-		player.Execute("wait 10");
+		player.Execute("wait 16");
 		Assert.False(Round.isGameStarted);
 		Assert.Equal(GAME_UI_STATE.GAME_RESULT, Object.FindObjectOfType<CT_UI_Game_Controller>().CurrentView);
 		player.Execute("wait 2.5");
