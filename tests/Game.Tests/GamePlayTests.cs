@@ -167,6 +167,9 @@ public class GamePlayTests
 		player.Execute("tap " + Pause + "/Window/Music/Toggle");
 		Assert.Equal("Off", Line(player.Execute("screen"), Pause + "/Window/Music/Toggle/State"));
 		Assert.False(Progress.Setting_Music);
+		// The Shadow toggle reaches the round's light.
+		player.Execute("tap " + Pause + "/Window/Shadow/Toggle");
+		Assert.Equal(LightShadows.None, Object.FindObjectOfType<Light>().shadows);
 		player.Execute("wait 1");
 		Assert.Equal(z, Car.position.z);
 
@@ -246,11 +249,13 @@ public class GamePlayTests
 		Assert.Equal("FB", Analytics.Events.Last(e => e.Name == "T08_SHARE").Data["type"]);
 		player.Execute("tap Canvas/PopWindow/Window/BtnYes");
 
-		// Retry commits the doubled result once, however often it is tapped, and starts a round.
+		// Retry commits the doubled result and the round's road gold once, however often it is
+		// tapped, and starts a round.
 		player.Execute("tap " + Result + "/RetryButton/BtnRetry");
 		player.Execute("tap " + Result + "/RetryButton/BtnRetry");
 		Assert.Equal(cash * 2, Progress.Player_Cash);
 		Assert.Equal(rep * 2, Progress.Player_Reputation);
+		Assert.Equal(1f, Progress.Player_Gold);
 		player.Execute("wait 3.5");
 		Assert.True(Round.isGameStarted);
 		Assert.Equal(1f, Time.timeScale);
@@ -264,8 +269,8 @@ public class GamePlayTests
 		player.Execute("wait 3.5");
 		Assert.True(Round.isGameStarted);
 
-		// Home commits once too and goes to the main menu.
-		player.Execute("wait 1");
+		// Home commits once too, after a round with a pickup, and goes to the main menu.
+		player.Execute("wait 5");
 		QuitToResult(player);
 		float before = Progress.Player_Cash;
 		int total = int.Parse(Line(player.Execute("screen"), Result + "/Missions/Cash/Value"));
@@ -274,6 +279,19 @@ public class GamePlayTests
 		Assert.Equal(before + total, Progress.Player_Cash);
 		player.Execute("wait 1");
 		Assert.Equal("MAIN_MENU", SceneManager.GetActiveScene().name);
+
+		// A restart keeps the gold; the collection counts the two passengers picked up, once each.
+		player.Start(1, player.DataDir);
+		player.Execute("wait 7.2");
+		Assert.Equal("1", Line(player.Execute("screen"), "Canvas/Profile/StatusBar/btnStatusGold/txtGold"));
+		for (int i = 0; i < 3; i++) { player.Execute("tap Canvas/Tutorial/Dialog/btnNext"); player.Execute("wait 0.6"); }
+		player.Execute("tap Canvas/MainMenu/btnAchievement");
+		player.Execute("wait 0.6");
+		player.Execute("tap Canvas/Achievement/Window/Tabs/btnCollection");
+		player.Execute("wait 0.6");
+		var counts = player.Execute("screen").Split('\n').Where(l => l.Contains("/txtCount: ")).Select(l => l.Trim().Split(": ")[1]).ToList();
+		Assert.Equal(new[] { "0 Pick Up", "1 Pick Up" }, counts.Distinct().OrderBy(c => c));
+		Assert.Equal((8, 2), (counts.Count(c => c == "0 Pick Up"), counts.Count(c => c == "1 Pick Up")));
 	}
 
 	[Fact]
