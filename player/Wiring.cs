@@ -66,12 +66,11 @@ public static class Wiring
 	}
 
 	/// <summary>The scene's directional light, with soft shadows, and the script that follows the Shadow setting.</summary>
-	public static Light DirectionalLight()
+	public static void DirectionalLight()
 	{
 		var light = Obj("Directional Light").AddComponent<Light>();
 		light.shadows = LightShadows.Soft;
 		light.gameObject.AddComponent<CT_ShadowLight>().mLight = light;
-		return light;
 	}
 
 	/// <summary>A new UI object holding a Canvas, under parent when one is given.</summary>

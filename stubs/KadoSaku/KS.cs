@@ -72,9 +72,9 @@ namespace KadoSaku.Api
 		}
 
 		/// <summary>The platform's configuration: the credits that a reward achievement pays.</summary>
-		public static void ConfigureAchievement(string achievementId, int achievementCreditsPaid)
+		public static void ConfigureAchievement(string achievementId, int points)
 		{
-			achievementCredits[achievementId] = achievementCreditsPaid;
+			achievementCredits[achievementId] = points;
 		}
 
 		/// <summary>Credits the signed-in player with the achievement's points; an unknown id, or a signed-out player, gets nothing.</summary>

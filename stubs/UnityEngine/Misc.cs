@@ -46,6 +46,7 @@ namespace UnityEngine
 		[SerializeField] LightShadows m_Shadows;
 		public LightShadows shadows { get => m_Shadows; set => m_Shadows = value; }
 	}
+
 	// Audio output can't be had: the source keeps its clip and whether it was last played or stopped.
 	public class AudioSource : Behaviour
 	{

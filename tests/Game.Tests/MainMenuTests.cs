@@ -396,10 +396,7 @@ public class MainMenuTests
 		Assert.Equal(UNLOCK_STATUS.CLAIMED, Progress.CarProgress_Status[3]);
 
 		// Real money goes to billing, which answers unpaid.
-		var console = new StringWriter();
-		var stdout = Console.Out;
-		Console.SetOut(console);
-		try
+		string printed = Printed(() =>
 		{
 			Purchase(player, 0, "Pile Of Gold");
 			Assert.Contains(Pop + "txt_dialog: Purchase Failed", Screen(player));
@@ -408,14 +405,10 @@ public class MainMenuTests
 			// The starter bundle tries a restore instead, which finds nothing and says nothing.
 			Purchase(player, 8, "Gold License");
 			Assert.DoesNotContain(Pop, Screen(player));
-		}
-		finally
-		{
-			Console.SetOut(stdout);
-		}
-		Assert.Contains("[IAPManager] purchase com.madtaxi.gold001: IAP_FAILED", console.ToString());
-		Assert.Contains("[IAPManager] purchase com.madtaxi.starter001: IAP_FAILED", console.ToString());
-		Assert.Contains("[TTIAP] restore found no item", console.ToString());
+		});
+		Assert.Contains("[IAPManager] purchase com.madtaxi.gold001: IAP_FAILED", printed);
+		Assert.Contains("[IAPManager] purchase com.madtaxi.starter001: IAP_FAILED", printed);
+		Assert.Contains("[TTIAP] restore found no item", printed);
 		Assert.Equal(0f, Progress.Player_Gold);
 		Assert.Equal(10000f, Progress.Player_Cash);
 		Assert.False(Progress.is_restored_purchase);
@@ -750,12 +743,7 @@ public class MainMenuTests
 	/// <summary>What the audio output gets while command runs.</summary>
 	static string Heard(GamePlayer player, string command, float wait = 0.6f)
 	{
-		var console = new StringWriter();
-		var stdout = Console.Out;
-		Console.SetOut(console);
-		try { Tap(player, command, wait); }
-		finally { Console.SetOut(stdout); }
-		return string.Join("\n", console.ToString().Split('\n').Where(l => l.StartsWith("[Audio]")));
+		return string.Join("\n", Printed(() => Tap(player, command, wait)).Split('\n').Where(l => l.StartsWith("[Audio]")));
 	}
 
 	[Fact]
@@ -778,12 +766,7 @@ public class MainMenuTests
 		Assert.Contains("[Audio] play ButtonClick01 (SFX volume 0)", Heard(player, "Canvas/BackButton/btnBack"));
 
 		// After a restart the menu music starts at the kept volume.
-		var console = new StringWriter();
-		var stdout = Console.Out;
-		Console.SetOut(console);
-		try { player = StartToMenu(data); }
-		finally { Console.SetOut(stdout); }
-		Assert.Contains("[Audio] music MainMenu (Music volume 0)", console.ToString());
+		Assert.Contains("[Audio] music MainMenu (Music volume 0)", Printed(() => player = StartToMenu(data)));
 		Assert.Contains("[Audio] play ButtonClick01 (SFX volume 0)", Heard(player, Menu + "btnSetting"));
 
 		// Both back on.
