@@ -17,19 +17,20 @@ public class CT_DebugValue : MonoBehaviour {
 		current_value = debug_setting.GetBaseSettingValue (current_setting_name);
 
 		txtName.text = base_setting_name.ToString ();
-		// The first fill shows no decimals. Later refreshes show one.
-		inputVal.text = current_value.ToString ("F0");
+		// The whole value is shown here and on refresh, so saving it unchanged keeps a fractional
+		// setting.
+		inputVal.text = current_value.ToString ();
 	}
 
 	public void UpdateDebugValue(DH_CarBaseSetting debug_setting){
 		current_value = debug_setting.GetBaseSettingValue (current_setting_name);
-		inputVal.text = current_value.ToString ("F1");
+		inputVal.text = current_value.ToString ();
 	}
 
 	public float GetValue{
 		get{
-			// Empty or unparsable text yields 0, and saving writes that 0 into the base setting.
-			float val = 0f;
+			// Empty or unparsable text yields the value loaded into the row, so saving keeps it.
+			float val = current_value;
 			try{
 				val = float.Parse(inputVal.text);
 			}catch(Exception){

@@ -25,6 +25,11 @@ public class CT_GAME_DEBUG_CONTROLLER : MonoBehaviour {
 	void OnDisable(){
 		CT_Event.ShowDebugViewE -= OnShowDebug;
 	}
+	void OnDestroy(){
+		// A layer shown when the overlay goes leaves no handler behind.
+		CT_Event.OnDebugAnalyticE -= OnDebugAnalytic;
+		CT_Event.OnDebugOnGameViewE -= CT_Event_OnDebugOnGameViewE;
+	}
 
 	void Start(){
 		isDebugShowed = false;

@@ -66,8 +66,13 @@ public class CT_Locations : MonoBehaviour {
 
     public Vector3 GetRandomDropAreaPostInRange(Vector3 carPost, float minRange, float maxRange)
     {
-        // Each miss redraws by recursing. It returns only once a drawn point's distance lies
-        // within both bounds, inclusive.
+        // Each miss redraws by recursing until a drawn point's distance lies within both bounds,
+        // inclusive. With no point in range at all, any drop-off point is taken instead.
+        if (!DropOffLocations.Exists(d => Vector3.Distance(carPost, d.position) >= minRange
+            && Vector3.Distance(carPost, d.position) <= maxRange))
+        {
+            return GetRandomDropAreaPost();
+        }
         int rndNum = Random.Range(0, DropOffLocations.Count);
         float distance = Vector3.Distance(carPost, DropOffLocations[rndNum].position);
 

@@ -33,7 +33,7 @@ public class CT_MapDatabase : MonoBehaviour
 
     /// <summary>
     /// Only checks the city after LastCityIndex; on the last city it checks that city itself. Once
-    /// the reputation is reached, a LOCKED or CLAIMED city becomes UNLOCKED and an analytics event
+    /// the reputation is reached, a LOCKED city becomes UNLOCKED and an analytics event
     /// is sent.
     /// </summary>
     public void CheckMapStatus()
@@ -44,7 +44,7 @@ public class CT_MapDatabase : MonoBehaviour
 
         if (CT_GameManager.Instance.PlayerProgress.Player_Reputation >= CityData[index_after].Unlock_REP)
         {
-            if (CityData[index_after].Unlock_Status == UNLOCK_STATUS.LOCKED || CityData[index_after].Unlock_Status == UNLOCK_STATUS.CLAIMED)
+            if (CityData[index_after].Unlock_Status == UNLOCK_STATUS.LOCKED)
             {
                 CityData[index_after].Unlock_Status = UNLOCK_STATUS.UNLOCKED;
 

@@ -60,8 +60,8 @@ public class CT_TrafficCarMotor : MonoBehaviour {
 		yield return new WaitForSeconds (1f);
 		while (isCanCheckDistanceToPlayer) {
 			// A Unity object tests false once destroyed, so this skips the check when the player's
-			// transform is gone.
-			if (CT_Controller.Instance.mMotor.transform) {
+			// motor is gone.
+			if (CT_Controller.Instance.mMotor) {
 				var distanceToPlayer = Vector3.Distance (this.transform.position, CT_Controller.Instance.mMotor.transform.position);
 				if (distanceToPlayer > 30f) {
 					Repool ();
@@ -128,7 +128,7 @@ public class CT_TrafficCarMotor : MonoBehaviour {
 	{
 		bool checking = true;
 		while (checking) {
-			if (CT_Controller.Instance.mMotor.transform) {
+			if (CT_Controller.Instance.mMotor) {
 				var distanceToPlayer = Vector3.Distance (this.transform.position, CT_Controller.Instance.mMotor.transform.position);
 				if (distanceToPlayer > 15f) {
 					this.gameObject.SetActive (false);

@@ -38,8 +38,8 @@ public class CT_TrafficMeshGenerator : MonoBehaviour {
 	public void GeneratePrev()
 	{
 		Car_ID --;
-		if (Car_ID <= 0) {
-			Car_ID = 32;
+		if (Car_ID < 0) {
+			Car_ID = 31;
 		}
 		GenerateMesh ();
 	}

@@ -64,6 +64,8 @@ public class CT_Tutorial_Step_01 : CT_Tutorial_Step {
             currentStep++;
 
             if (currentStep >= DialogMessages.Length) {
+                // Ended: neither the button nor Escape advances again until the next start.
+                isCanNextStep = false;
 
 
                 mParent.ShowFader(false);

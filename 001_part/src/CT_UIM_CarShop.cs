@@ -200,6 +200,8 @@ public class CT_UIM_CarShop : MonoBehaviour
     {
         isWaitChildClick = true;
         Sequence sq = DOTween.Sequence();
+        // Unscaled, like the list scroll, so the wait ends while Time.timeScale is 0.
+        sq.SetUpdate(true);
 
         sq.InsertCallback(.5f, () => isWaitChildClick = false);
     }

@@ -72,7 +72,7 @@ public class CT_UIM_Child_List : MonoBehaviour
         if (!FentazaPlatformManager.Instance.IsLoginPlatform)
         {
             FentazaPlatformManager.Instance.KSLogin();
-            GAME_ANALYTIC evt = GAME_ANALYTIC.NewPlay;
+            GAME_ANALYTIC evt = GAME_ANALYTIC.KADO_LOGIN_REQUESTED;
             Dictionary<string, object> args = new Dictionary<string, object>();
             args.Add("source", KADOSAKU_BUTTONS.Achievement_Claim.ToString());
             CT_Event.PushAnalytic(evt, args);

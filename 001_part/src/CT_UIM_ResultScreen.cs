@@ -226,7 +226,8 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 	// button functions
 	//------------------------------------------------------------------
 	void OnDoubleCash(){
-		// Hardware back stays blocked until the player confirms the doubled-reward dialog.
+		// Hardware back stays blocked until the player confirms the doubled-reward dialog, or the
+		// video is not shown.
 		SetBackButton(false);
 		CT_Event.PlayGameAudio(GameAudioTypes.SFX_BUTTON_01);
 		
@@ -252,6 +253,7 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 				
 				CT_UIM_PopWindow.Instance.Show_Ok_Dialog("Video not available, please try again later", 0f, null, "Ok");
 				TTAds.RewardedVideo.Cache();
+				SetBackButton(true);
 				break;
 				
 			case ADS_RESULT.VIDEO_FAILED:
@@ -259,6 +261,7 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 				
 				CT_UIM_PopWindow.Instance.Show_Ok_Dialog("Please Check Your Internet Connection", 0f, null, "Ok");
 				TTAds.RewardedVideo.Cache();
+				SetBackButton(true);
 				break;
 				
 			case ADS_RESULT.VIDEO_SUCCESS:
@@ -305,12 +308,15 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 
 	// for sns sharing
 	void OnShare_FB(){
-		// Home and Retry stay blocked until ShareCallback runs.
+		// Home and Retry stay blocked until ShareCallback runs; without a share manager they stay
+		// open.
 		isCanPressButton = false;
 		CT_Event.PlayGameAudio(GameAudioTypes.SFX_BUTTON_01);
 		share_target = SNS_SHARE_TARGET.FB;
 		if(SocialShareManager.Instance)
 			SocialShareManager.Instance.ShareFacebook(ShareCallback);
+		else
+			isCanPressButton = true;
 	}
 	void OnShare_TW(){
 		isCanPressButton = false;
@@ -318,6 +324,8 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 		share_target = SNS_SHARE_TARGET.TW;
 		if(SocialShareManager.Instance)
 			SocialShareManager.Instance.ShareTwitter(ShareCallback);
+		else
+			isCanPressButton = true;
 	}
 	void OnShare_IG(){
 		isCanPressButton = false;
@@ -325,6 +333,8 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 		share_target = SNS_SHARE_TARGET.IG;
 		if(SocialShareManager.Instance)
 			SocialShareManager.Instance.ShareInstagram(ShareCallback);
+		else
+			isCanPressButton = true;
 	}
 	void ShareCallback(SHARE_RESULT result)
 	{

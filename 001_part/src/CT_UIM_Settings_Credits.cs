@@ -60,6 +60,11 @@ public class CT_UIM_Settings_Credits : MonoBehaviour, IBeginDragHandler, IEndDra
         if (ScrollingTween != null && ScrollingTween.IsActive()) {
             ScrollingTween.Kill(false);
         }
+
+        // A restart still waiting would snap the credits back during the drag.
+        if (waitAndMoveCredits != null && waitAndMoveCredits.IsActive()) {
+            waitAndMoveCredits.Kill(false);
+        }
     }
 
     public void OnEndDrag(PointerEventData data) {

@@ -113,6 +113,7 @@ public class CT_UI_Animator_GameResult : UI_Animator
 		btn_1.InstantHide ();
 		btn_2.InstantHide ();
 		btn_4.InstantHide ();
+		btn_5.InstantHide ();
 
 		race_line.InstantHide ();
 	}

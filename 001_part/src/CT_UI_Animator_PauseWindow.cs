@@ -46,6 +46,9 @@ public class CT_UI_Animator_PauseWindow : UI_Animator {
 
     public override void HideThis() {
         InitAnimator();
+        // The show's SFX restore may have been killed with its sequence, so the setting is applied
+        // here.
+        CT_Event.SetSfx(CT_GameManager.Instance.PlayerProgress.Setting_SFX);
         fade_scale_window.HideThis();
 
         txtCountDown.gameObject.SetActive(true);

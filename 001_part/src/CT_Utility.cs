@@ -11,7 +11,7 @@ public class CT_Utility : MonoBehaviour
 		"Coming Soon..."
 	};
 
-	public string RandomMsg { get { return RandomMessages [UnityEngine.Random.Range (0, RandomMessages.Length - 1)]; } }
+	public string RandomMsg { get { return RandomMessages [UnityEngine.Random.Range (0, RandomMessages.Length)]; } }
 
 	/// <summary>
 	/// Enum.Parse is case-sensitive and throws ArgumentException when the name is not a CURRENCY

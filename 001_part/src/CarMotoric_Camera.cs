@@ -49,7 +49,9 @@ public class CarMotoric_Camera : MonoBehaviour
         targetZ -= HitOffset;
         CameraOffset.z = targetZ;
         CameraFollowPoint.localPosition = CameraOffset;
-        // Invoke runs on scaled time, so at 0.8 an AnimTime of 1 lasts 1.25 real seconds.
+        // Invoke runs on scaled time, so at 0.8 an AnimTime of 1 lasts 1.25 real seconds. A later hit
+        // restarts the wait.
+        CancelInvoke("ResetCalc");
         Invoke("ResetCalc", AnimTime);
     }
     void ResetCalc()

@@ -111,8 +111,8 @@ public class CarMotoric_System : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clears the steering, blockage and button state and leaves the engine off. StartEngine turns
-    /// it on only after this call.
+    /// Clears the steering, blockage, hit effect and button state, drops a pending reposition and
+    /// leaves the engine off. StartEngine turns it on only after this call.
     /// </summary>
     public void InitEngine() {
         car_engine.CurrentSteerDirection = 0;
@@ -120,6 +120,10 @@ public class CarMotoric_System : MonoBehaviour {
         isSteering = false;
         isHaveObjectInFront = false;
         isAfterHitSomething = false;
+        isHitEffect = false;
+        if (WaitAndResetPostSeq != null && WaitAndResetPostSeq.IsActive()) {
+            WaitAndResetPostSeq.Kill();
+        }
         isLeftPressed = false;
         isRightPressed = false;
 
@@ -257,15 +261,17 @@ public class CarMotoric_System : MonoBehaviour {
         DebugLog("OnBemperHit " + hitTag);
         isHaveObjectInFront = true;
 
-        CancelInvoke();
+        CancelInvoke("CheckAndDoBackward");
         Invoke("CheckAndDoBackward", 0.6f);
     }
 
     void OnBackwardHitSomething(string hitTag) {
         DebugLog("OnBackwardHitSomething " + hitTag);
 
-        // isCanBack is false while reversing, so a hit behind the car ends the reversal early.
+        // isCanBack is false while reversing, so a hit behind the car ends the reversal early; the
+        // reversal's coroutine stops with it.
         if (!isCanBack) {
+            StopAllCoroutines();
             MoveForwardAgain();
         }
     }
@@ -443,11 +449,18 @@ public class CarMotoric_System : MonoBehaviour {
         }
     }
 
+    Sequence WaitHitSeq;
+    /// <summary>
+    /// Each contact restarts the 1 second window.
+    /// </summary>
     void WaitCanHitAgain() {
         isAfterHitSomething = true;
 
-        Sequence seq = DOTween.Sequence();
-        seq.InsertCallback(1f, () => {
+        if (WaitHitSeq != null && WaitHitSeq.IsActive()) {
+            WaitHitSeq.Kill();
+        }
+        WaitHitSeq = DOTween.Sequence();
+        WaitHitSeq.InsertCallback(1f, () => {
             isAfterHitSomething = false;
         });
     }

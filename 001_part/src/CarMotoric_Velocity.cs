@@ -138,6 +138,9 @@ public class CarMotoric_Velocity : MonoBehaviour {
     void DecideCurrentDirection() {
         if (!isLeftPressed && !isRightPressed) {
             SetTurnSteerTo (0);
+        } else {
+            // The side still held steers.
+            SetTurnSteerTo (isRightPressed ? 1 : -1);
         }
     }
 

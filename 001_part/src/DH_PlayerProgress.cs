@@ -71,6 +71,8 @@ public class DH_PlayerProgress
         DateTime timeNow = DateTime.Now;
         double deltaTime = (timeNow - lastTime).TotalSeconds;
         LeftTime -= deltaTime;
+        // Restamped, so the next check counts only the time since this one.
+        LastTimeAppsOpen = timeNow.ToString();
 
         // Clamped at zero and restamped so the next countdown starts from now.
         if (LeftTime <= 0)
@@ -91,7 +93,7 @@ public class DH_PlayerProgress
         else
         {
             DateTime expTime = DateTime.Parse(ExpectedNotifTime);
-            if (DateTime.Compare(expTime, DateTime.Now) >= 0)
+            if (DateTime.Compare(expTime, DateTime.Now) <= 0)
             {
                 isHaveFreeCash = true;
             }

@@ -94,10 +94,9 @@ public class MC_BuildingPlacement : MonoBehaviour
         get {
             int checkingIndex = UniqueRandomIndex;
             BUILDIING_NAMES convertedIndex = RandomSpawnList[checkingIndex];
-            // The enum value is used directly as the list index. This matches only when
-            // BuildingHolderList holds every id in enum order, as GenerateAllBuildingList builds
-            // it.
-            return ObjectHolders.BuildingHolderList[(int)convertedIndex];
+            // Holder i belongs to MapLegends[i]; an id the loaded map has no holder for gives none.
+            int holderIndex = ObjectHolders.MapLegends.IndexOf((int)convertedIndex);
+            return holderIndex < 0 ? null : ObjectHolders.BuildingHolderList[holderIndex];
         }
     }
     /// <summary>
@@ -192,6 +191,7 @@ public class MC_BuildingPlacement : MonoBehaviour
             newObj.name = ObjectToSpawn.name;
 
             SelectedBuilding = newObj.transform;
+            lastSelectedData = newObj.GetComponent<MC_BuildingData_Holder>();
             lastRotation = SelectedBuilding.localRotation;
             MC_Manager.Instance.AddNewBuilding(newObj.GetComponent<MC_BuildingData_Holder>());
 

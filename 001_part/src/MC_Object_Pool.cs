@@ -53,8 +53,8 @@ public class MC_Object_Pool : MonoBehaviour
     }
 
     /// <summary>
-    /// Reuses the first inactive item: it is reparented under origin, its local pose is zeroed and
-    /// it is activated. Only when none is free is a new one created.
+    /// Reuses the first inactive item: it is reparented under origin, placed at SpawnOffset from it
+    /// with no local rotation and activated. Only when none is free is a new one created.
     /// </summary>
     public GameObject GetItem(Transform origin, Vector3 SpawnOffset)
     {
@@ -65,14 +65,16 @@ public class MC_Object_Pool : MonoBehaviour
                 if (!PoolList[i].gameObject.activeInHierarchy)
                 {
                     PoolList[i].transform.SetParent(origin);
-                    PoolList[i].transform.localPosition = Vector3.zero;
+                    PoolList[i].transform.localPosition = SpawnOffset;
                     PoolList[i].transform.localRotation = Quaternion.identity;
                     PoolList[i].gameObject.SetActive(true);
                     return PoolList[i];
                 }
             }
         }
-        return SpawnNewItem(origin);
+        GameObject spawned = SpawnNewItem(origin);
+        spawned.transform.position += SpawnOffset;
+        return spawned;
     }
     /// <summary>
     /// A new item stays parented under the pool, placed at origin's world position with the fixed

@@ -162,6 +162,8 @@ public class MC_UI : MonoBehaviour
         string json_text = Newtonsoft.Json.JsonConvert.SerializeObject(shortcutFunctions);
         // WriteAllText overwrites the whole file, and it throws if the folder does not exist.
         System.IO.File.WriteAllText(filePath, json_text);
+        // The next opening reloads what was saved, not the text the scene started with.
+        shortcutData = new TextAsset(json_text);
     }
     public void DeleteShortcuts()
     {

@@ -38,7 +38,7 @@ public class Object_Scaller : MonoBehaviour {
 		scroll_tween = objectToScale.DOScale(showScale, animTime)
 			.SetEase(animEase).SetUpdate(true);
 		
-		// Set at once on show, but on hide it is cleared only in onHideComplete.
+		// Set at once on show, and cleared at once on hide.
 		isWindowShowed = true;
 	}
 	
@@ -58,6 +58,8 @@ public class Object_Scaller : MonoBehaviour {
 		}
 		scroll_tween = objectToScale.DOScale(hideScale, animTime)
 			.SetEase(animEase).SetUpdate(true).OnComplete(onHideComplete);
+		// Cleared at once, so a ShowThis during the hide kills it and shows again.
+		isWindowShowed = false;
 	}
 
 	void onHideComplete()

@@ -36,8 +36,10 @@ public class UI_CanvasFader : MonoBehaviour
         {
             fader_tween.Kill();
         }
-        // The object stays active until the fade ends, so the fade stays visible.
+        // The object stays active until the fade ends, so the fade stays visible. The flag is
+        // cleared at once, so a ShowThis during the fade kills it and shows again.
         fader_tween = canvasToFade.DOFade(hideAlpha, animTime).SetEase(animEase).SetUpdate(true).OnComplete(onHideComplete);
+        isWindowShowed = false;
     }
     private void onHideComplete()
     {

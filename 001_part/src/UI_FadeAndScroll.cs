@@ -60,8 +60,8 @@ public class UI_FadeAndScroll : MonoBehaviour
         fadeScroll.Insert(0, imgToFade.rectTransform.DOAnchorPos(hidePost, animTime).SetEase(animEase).SetUpdate(true));
         fadeScroll.Insert(0, imgToFade.DOFade(hideAlpha, animTime).SetEase(animEase).SetUpdate(true));
         // The Image stays active until the slide and fade finish. isWindowShowed stays true until
-        // then.
-        fadeScroll.OnComplete(this.onHideComplete);
+        // then, and the callback runs after it.
+        fadeScroll.OnComplete(() => { onHideComplete(); if (callback != null) callback(); });
     }
     private void onHideComplete()
     {

@@ -43,7 +43,7 @@ public class UI_NotifLine : MonoBehaviour
 		// Both tweens start at delayTime, e.g. 0.5 with animTime 0.3 makes the banner finish at
 		// 0.8 seconds.
 		animSequence.Insert(delayTime, mLine.DOScaleY(1, animTime) );
-		animSequence.Insert(delayTime, mText.rectTransform.DOAnchorPosX(0, animTime) );
+		animSequence.Insert(delayTime, mText.rectTransform.DOAnchorPosX(textShowPost.x, animTime) );
 		// The flag flips at once, not when the tween ends, so a second ShowThis during the delay
 		// or animation returns early.
 		isWindowShowed = true;

@@ -69,6 +69,8 @@ public class UI_Showing_Card : MonoBehaviour
         my_rect.gameObject.SetActive(true);
 
         InitSequence();
+        // Unscaled like the hide, so the card shows while the time scale is 0.
+        animation_sequence.SetUpdate(true);
 
         animation_sequence.Insert(0, my_rect.DOAnchorPos(showPost, animTime).SetEase(animEase));
         // Scale starts 0.1 s after position and fade, so with animTime 0.2 the show ends at 0.3 s.

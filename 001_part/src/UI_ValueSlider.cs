@@ -11,13 +11,14 @@ public class UI_ValueSlider : MonoBehaviour
     Action<float> current_callback;
 
     /// <summary>
-    /// The callback is replaced on every call, and a new slider listener is added on every call.
+    /// The callback is replaced on every call, and the slider keeps one listener.
     /// </summary>
     public void Initialize(float min = 0, float max = 3, Action<float> callback = null)
     {
         current_callback = callback;
         sliderBar.minValue = min;
         sliderBar.maxValue = max;
+        sliderBar.onValueChanged.RemoveListener(OnSliderValueChange);
         sliderBar.onValueChanged.AddListener(OnSliderValueChange);
     }
 

@@ -12,6 +12,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, at = Time.timeD + time });
 		public void CancelInvoke() => Engine.invokes.RemoveAll(e => e.owner == this);
+		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(e => e.owner == this && e.method == methodName);
 	}
 
 	public class YieldInstruction { }

@@ -53,6 +53,8 @@ public class DebugWindowTests
 			Ok(player, "call " + W + "/BaseCarSetting/List/Value_003/Input set_text 25");
 			Ok(player, "tap " + W + "/BaseCarSetting/BtnSave");
 			Assert.Equal(25f, db.BaseSetting.MaxSpeed);
+			// The rows show the values whole, so a fractional one is saved as it was.
+			Assert.Equal(1.5f, db.BaseSetting.MaxBonusTime);
 
 			// Pressing again saves what is typed and resumes; opening again loads the data.
 			Ok(player, "call " + W + "/BaseCarSetting/List/Value_002/Input set_text 6");

@@ -76,6 +76,22 @@ public class GamePlayTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Car.position.z > 1f);
 		Assert.Null(Line(player.Execute("screen"), "Canvas/Tutorial/Dialog/Message"));
+
+		// Ended, the tutorial leaves Escape alone: pressed again as the pause opens, play stays frozen.
+		player.Execute("tap " + View + "/Pause/BtnPause");
+		player.Execute("wait 0.1");
+		player.Execute("key Escape");
+		player.Execute("wait 0.5");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("PAUSED", Line(player.Execute("screen"), Pause + "/Window/Title"));
+
+		// A fader shown again while it fades out stays shown.
+		player.Execute("call Canvas/Tutorial/Bg ShowThis");
+		player.Execute("wait 0.5");
+		player.Execute("call Canvas/Tutorial/Bg HideThis");
+		player.Execute("call Canvas/Tutorial/Bg ShowThis");
+		player.Execute("wait 0.5");
+		Assert.True(EnginePlayer.Find("Canvas/Tutorial/Bg").activeSelf);
 	}
 
 	[Fact]
@@ -123,6 +139,9 @@ public class GamePlayTests
 		Assert.Equal(1f, drop.urgency_level);
 		Assert.Equal(103.31, drop.missionFare, 2);
 		Assert.Equal(1.2f, mission.current_mission.urgency_level, 3);
+		// With no drop area in range, the locations take any of them.
+		var locations = Object.FindObjectOfType<CT_Locations>();
+		Assert.Contains(locations.GetRandomDropAreaPostInRange(Car.position, 1000f, 2000f), locations.DropOffLocations.Select(d => d.position));
 		Assert.Equal((mission.GetTotalMissionReward + mission.Collected_Cash + mission.GetTotalBonus_RemainingTime).ToString("F0"),
 			Line(player.Execute("screen"), View + "/Fare/Total"));
 
@@ -199,6 +218,11 @@ public class GamePlayTests
 		Assert.Equal(GAME_UI_STATE.GAME_RESULT, Object.FindObjectOfType<CT_UI_Game_Controller>().CurrentView);
 		Assert.Null(Line(player.Execute("screen"), Pause + "/Window/Title"));
 		Assert.Equal("QUIT", Analytics.Events.Last(e => e.Name == "T02_END_PLAY").Data["type"]);
+
+		// The empty view hides the result at once, the double button with the rest.
+		Assert.True(EnginePlayer.Find(Result + "/DoubleButton").activeSelf);
+		player.Execute("call Canvas/GameUI OnGoToView GAME_EMPTY");
+		Assert.False(EnginePlayer.Find(Result + "/DoubleButton").activeSelf);
 	}
 
 	static void QuitToResult(GamePlayer player)

@@ -242,7 +242,11 @@ public class MainMenuTests
 		Assert.Contains(Shop + "Footer/btnBuy/imgCurrency_Gold/Text: Gold", screen);
 		BuyAndConfirm(player);
 		Assert.Contains(Pop + "txt_dialog: Not Enough Gold", Screen(player));
-		Tap(player, Pop + "btnYes", 1.2f);
+		// In the second the closing dialog keeps time stopped, the list takes one pick after another.
+		Tap(player, Pop + "btnYes", 0.1f);
+		Tap(player, Bajaj);
+		Tap(player, Blue);
+		Assert.Equal("TAXI_BLUE", CarOnShow);
 		CT_GameManager.Instance.GiveGold(30f);
 		BuyAndConfirm(player);
 		Assert.Contains("Canvas/Profile/StatusBar/btnStatusGold/txtGold: 5", Screen(player));
@@ -444,6 +448,8 @@ public class MainMenuTests
 		Assert.Contains(Details + "Population/Population_0/txtDetailValue: 40%", screen);
 		Assert.Contains(Details + "PlayButton/btnPlay/Text: Play", screen);
 		Assert.DoesNotContain(Details + "unlock_rep", screen);
+		Ok(player, "call Canvas/MapSelection/Details GenerateSpecialPassenger");
+		Assert.Contains(Details + "PSG_000/txtDetailValue: Diva Ayu", Screen(player));
 
 		// A locked city shows what it takes, and no play button.
 		Tap(player, Maps + "Map_001/btnMap");
@@ -548,6 +554,15 @@ public class MainMenuTests
 		Assert.Equal(1500f, content.anchoredPosition.y, 1f);
 		player.Execute("wait 1.5");
 		Assert.Equal(0f, content.anchoredPosition.y, 1f);
+		// A drag in the second's pause at the top holds them where it leaves them.
+		var credits = UnityEngine.Object.FindObjectOfType<CT_UIM_Settings_Credits>();
+		Tap(player, Set + "Tabs/btnTab_Support");
+		Tap(player, Set + "Tabs/btnTabCredits", 0.5f);
+		credits.OnBeginDrag(null);
+		content.anchoredPosition = new Vector2(0f, 300f);
+		player.Execute("wait 1");
+		Assert.Equal(300f, content.anchoredPosition.y);
+		credits.OnEndDrag(null);
 
 		// The settings are kept: after a restart they show and apply as left; the sent ids stay sent.
 		Back(player);
@@ -605,8 +620,11 @@ public class MainMenuTests
 		Assert.DoesNotContain(Menu + "btnFreeCash", Screen(player));
 		Assert.Equal(300d, Progress.LeftTime, 1d);
 
-		// Four minutes are not enough, five are.
-		MinutesPass(player, 4);
+		// Four minutes are not enough, however often the menu counts them, nor is a notification
+		// still to come; five are.
+		Ok(player, "call GameManager SaveNotifTime \"" + DateTime.Now.AddHours(1) + "\"");
+		MinutesPass(player, 2);
+		MinutesPass(player, 2);
 		Assert.DoesNotContain(Menu + "btnFreeCash", Screen(player));
 		MinutesPass(player, 1.1);
 		Assert.Contains(Menu + "btnFreeCash/Text: Free Cash", Screen(player));
@@ -729,7 +747,15 @@ public class MainMenuTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(OnMainMenu(player));
 
-		// The menu works as usual, and the tutorial does not come back.
+		// The menu works as usual, and the tutorial does not come back: the back key asks to exit
+		// and closes the dialog again, which resumes time once it has gone.
+		Back(player);
+		Assert.Contains(Pop + "txt_dialog: Do You Want To Exit The Game?", Screen(player));
+		Ok(player, "key Escape");
+		Ok(player, "wait 0.5");
+		Assert.Equal(0f, Time.timeScale);
+		Ok(player, "wait 0.7");
+		Assert.Equal(1f, Time.timeScale);
 		Tap(player, Menu + "btnShop_Car");
 		Back(player);
 		Assert.True(OnMainMenu(player));

@@ -32,6 +32,14 @@ public class MapEditorTests
 		Assert.DoesNotContain("Canvas/Window", player.Execute("screen"));
 		Assert.Contains("{\"number\":1,\"building_name\":\"007_BUILDING_SMALL\",\"building_index\":7}",
 			File.ReadAllText(Path.Combine(Scene_MapEditor.EditorData, "ShortcutData.txt")));
+		// Opened again, the window shows the shortcut kept, and closing writes it again.
+		player.Execute("key Space");
+		player.Execute("wait 0.3");
+		Assert.Contains("Canvas/Window/Shortcuts/Shortcut_0/Content: 007_BUILDING_SMALL", player.Execute("screen"));
+		player.Execute("key Space");
+		player.Execute("wait 0.3");
+		Assert.Contains("\"building_name\":\"007_BUILDING_SMALL\"",
+			File.ReadAllText(Path.Combine(Scene_MapEditor.EditorData, "ShortcutData.txt")));
 
 		// Key 1 and a left click place it snapped where the pointer meets the ground; Q turns it.
 		player.Execute("key Alpha1");
@@ -60,6 +68,17 @@ public class MapEditorTests
 		Assert.Contains(IdOf(holder.BuildingsOnMap[17].name), new[] { 7, 8, 9, 10, 11 });
 		player.Execute("key X");
 		Assert.Equal(17, holder.BuildingsOnMap.Count);
+		// A right drag that starts on bare ground takes the piece just placed, and its data alone.
+		player.Execute(Mouse(-10f, 10f));
+		player.Execute("key Mouse0");
+		var last = holder.BuildingsOnMap[17];
+		player.Execute(Mouse(-12.5f, 12.5f));
+		player.Execute("hold Mouse1");
+		player.Execute(Mouse(-15f, 15f));
+		player.Execute("wait 0.05");
+		player.Execute("release Mouse1");
+		Assert.True(last.transform.position == new Vector3(-15f, 0f, 15f) && last.mData.building_post == last.transform.position);
+		Assert.True(placed.mData.building_post == new Vector3(7.5f, 0f, 7.5f), placed.mData.building_post.ToString());
 		// An arrow moves every building by 2.5.
 		player.Execute("key RightArrow");
 		Assert.True(holder.BuildingsOnMap[0].transform.position == new Vector3(2.5f, 0f, 0f));
@@ -109,6 +128,19 @@ public class MapEditorTests
 		temp.debugBuildingID = 5;
 		player.Execute("key LeftControl");
 		Assert.Equal(-1, temp.debugPoolIndex);
+
+		// A layout loaded as a round loads it holds only its own pieces; a random pick places the one picked.
+		player.Execute("scene MAP_EDITOR");
+		player.Execute("wait 0.1");
+		holder = Object.FindObjectOfType<MC_BuildingObjectHolder>();
+		holder.LoadMap(holder.Load_MapData.text);
+		var placement = Object.FindObjectOfType<MC_BuildingPlacement>();
+		int pieces = holder.BuildingsOnMap.Count;
+		player.Execute("key R");
+		player.Execute(Mouse(-7.5f, 7.5f));
+		player.Execute("key Mouse0");
+		Assert.Equal(pieces + 1, holder.BuildingsOnMap.Count);
+		Assert.Equal((int)placement.RandomSpawnList[placement.lastIndex], IdOf(holder.BuildingsOnMap.Last().name));
 	}
 
 	// Screen pixel where the scene's isometric camera meets the ground at (x, 0, z): 18 pixels a unit.
