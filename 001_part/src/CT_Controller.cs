@@ -164,8 +164,9 @@ public class CT_Controller : MonoBehaviour {
     /// <summary>
     /// Finishes the leg whose spot was reached (if any) and makes the next one. A pickup leg
     /// (RECEIVE_CUSTOMER, the spot showing PICK_UP) goes to a random spawn area; a drop-off leg goes
-    /// to a drop area within range of the car. The combo is the number of passengers delivered this
-    /// round, which raises the urgency. A finished pickup adds the passenger to the collection.
+    /// to a drop area within range of the car (any one when none is). The combo is the number of
+    /// passengers delivered this round, which raises the urgency. A finished pickup adds the
+    /// passenger to the collection.
     /// </summary>
     public void GenerateGameMission() {
         MISSION_TYPE next_type = MISSION_TYPE.RECEIVE_CUSTOMER;
@@ -180,7 +181,7 @@ public class CT_Controller : MonoBehaviour {
         Vector3 car_post = mMotor.transform.position;
         Vector3 target_post;
         if (next_type == MISSION_TYPE.DROP_OFF) {
-            target_post = GetDropPost(car_post);
+            target_post = Locations.GetRandomDropAreaPostInRange(car_post, MinDropRange, MaxDropRange);
             DropSpot.SetParticle(MISSION_TYPE.DROP_OFF);
         } else {
             target_post = Locations.GetRandomSpawnPost().position;
@@ -197,20 +198,6 @@ public class CT_Controller : MonoBehaviour {
         // Each new leg arms the bridges again.
         isCanBoostOnAchilles = true;
         CT_Event.SetAchillesBridge(true);
-    }
-
-    /// <summary>
-    /// CT_Locations redraws until it finds an area in range, so it is asked only when one exists;
-    /// otherwise any drop area is taken.
-    /// </summary>
-    Vector3 GetDropPost(Vector3 car_post) {
-        for (int i = 0; i < Locations.DropOffLocations.Count; i++) {
-            float distance = Vector3.Distance(car_post, Locations.DropOffLocations[i].position);
-            if (distance >= MinDropRange && distance <= MaxDropRange) {
-                return Locations.GetRandomDropAreaPostInRange(car_post, MinDropRange, MaxDropRange);
-            }
-        }
-        return Locations.GetRandomDropAreaPost();
     }
 
     void OnAchillesBridge() {
