@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Issue 10's debug window in the GAME_PLAY scene (job 18), built under the game canvas:
+/// The debug window in the GAME_PLAY scene, built under the game canvas:
 ///
 ///   DebugSetting            CT_UI_Animator_DebugSetting, CT_DebugManager, the four views, CT_DebugAds
 ///     BtnDebug              opens the window (loads the debug data, stops time); again saves and resumes

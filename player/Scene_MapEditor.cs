@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The map editor scene (MAP_EDITOR, loaded with `scene MAP_EDITOR`), job 19. The camera looks at
+/// The map editor scene (MAP_EDITOR, loaded with `scene MAP_EDITOR`). The camera looks at
 /// the ground origin from the isometric (45, 45) view, orthographic size 20: the screen centre
 /// (640, 360) meets the ground at (0, 0, 0) and 18 pixels are one unit, so screen point
 /// (640 + 18k, 360 + 18m) meets the ground at x = 0.7071k + m, z = -0.7071k + m.

@@ -3,7 +3,7 @@ using Xunit;
 using static Steps;
 
 /// <summary>
-/// The car unlock rules that the shop in MainMenuTests.Job05 does not reach: a map reached unlocks
+/// The car unlock rules that the car shop test in MainMenuTests does not reach: a map reached unlocks
 /// its car, too few cars owned do not; and what each rule says it takes.
 /// </summary>
 public class DatabaseTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Steps;
 
-/// <summary>Job 18, the debug window in GAME_PLAY; then the rules of its car setting rows.</summary>
+/// <summary>The debug window in GAME_PLAY; then the rules of its car setting rows.</summary>
 public class DebugWindowTests
 {
 	const string D = "Canvas/DebugSetting";
@@ -23,7 +23,7 @@ public class DebugWindowTests
 	}
 
 	[Fact]
-	public void Job18_TheDebugWindowEditsCarsPlayerDataAndTheRunningLeg_AndTestsAds()
+	public void TheDebugWindowEditsCarsPlayerDataAndTheRunningLeg_AndTestsAds()
 	{
 		float timeConstant = GameParam.TIME_CONSTANT, fareConstant = GameParam.FARE_CONSTANT;
 		try

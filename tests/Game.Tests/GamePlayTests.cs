@@ -7,9 +7,9 @@ using Xunit;
 using static Steps;
 
 /// <summary>
-/// Jobs 12, 13, 14, 15 and 8 (in play), through the GAME_PLAY scene the player builds. A new
-/// player lands there from the splash; the course (Scene_GamePlay) has the pickup 30 units ahead
-/// of the car and the drop area 40 beyond it.
+/// The first-round tutorial, a round, pause, result and achievements in play, through the
+/// GAME_PLAY scene the player builds. A new player lands there from the splash; the course
+/// (Scene_GamePlay) has the pickup 30 units ahead of the car and the drop area 40 beyond it.
 /// </summary>
 public class GamePlayTests
 {
@@ -48,7 +48,7 @@ public class GamePlayTests
 		screen.Split('\n').Select(l => l.TrimEnd('\r')).FirstOrDefault(l => l.StartsWith(path + ": "))?.Substring(path.Length + 2);
 
 	[Fact]
-	public void Job12_NewPlayerGetsTheFirstInstallTutorialWhichFreezesPlayUntilItsLastPage()
+	public void NewPlayerGetsTheFirstInstallTutorialWhichFreezesPlayUntilItsLastPage()
 	{
 		var player = NewPlayer();
 		Assert.Equal(GAME_PROGRESS_STATE.FIRST_INSTALL, Progress.Game_State);
@@ -95,7 +95,7 @@ public class GamePlayTests
 	}
 
 	[Fact]
-	public void Job13_ARoundDrivesAPickupAndADropOffLegThenTheTimerEndsIt()
+	public void ARoundDrivesAPickupAndADropOffLegThenTheTimerEndsIt()
 	{
 		var player = Driving();
 		var mission = Round.ControllerMission;
@@ -170,7 +170,7 @@ public class GamePlayTests
 	}
 
 	[Fact]
-	public void Job14_PauseTogglesSettingsResumesAfterA321CountAndQuitEndsTheRoundAsQuit()
+	public void PauseTogglesSettingsResumesAfterA321CountAndQuitEndsTheRoundAsQuit()
 	{
 		var player = Driving();
 		player.Execute("wait 1");
@@ -237,7 +237,7 @@ public class GamePlayTests
 		&& (string)e.Data["source"] == "REPLAY_INTERSTITIAL" && (string)e.Data["state"] == "COMPLETE");
 
 	[Fact]
-	public void Job15_ResultShowsTheTotals_DoublesOnce_Shares_CommitsOnce_AndShowsAnInterstitialOnReplay()
+	public void ResultShowsTheTotals_DoublesOnce_Shares_CommitsOnce_AndShowsAnInterstitialOnReplay()
 	{
 		var player = Driving();
 		player.Execute("wait 9.5");
@@ -319,7 +319,7 @@ public class GamePlayTests
 	}
 
 	[Fact]
-	public void Job08_PlayAdvancesAchievementsAndAnUnlockPopsUp()
+	public void PlayAdvancesAchievementsAndAnUnlockPopsUp()
 	{
 		var player = Driving();
 		int Progressed(ACHIEVEMENT_LIST a) => Progress.Achievement_Progress[(int)a];

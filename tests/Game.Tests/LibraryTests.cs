@@ -5,7 +5,7 @@ using Fentaza.NativeNotification;
 using Fentaza.NativeNotification.Core;
 using Xunit;
 
-// Jobs 20 and 21: the two libraries over their stand-in services.
+// The two libraries over their stand-in services.
 public class LibraryTests
 {
 	[Fact]

@@ -7,7 +7,7 @@ using Xunit;
 using static Steps;
 
 /// <summary>
-/// The main menu's jobs (2-12, 17), each through the scenes the player builds: taps, the back key,
+/// The main menu's features, each through the scenes the player builds: taps, the back key,
 /// waits, and `screen` to read what the menu shows.
 /// </summary>
 public class MainMenuTests
@@ -58,10 +58,10 @@ public class MainMenuTests
 			&& !screen.Contains("Canvas/BackButton/btnBack");
 	}
 
-	// ---- 3 navigation ------------------------------------------------------------------------
+	// ---- navigation ------------------------------------------------------------------------
 
 	[Fact]
-	public void Job03_EachMenuButtonOpensItsView_BackAndEscapeReturn_BackOnTheMenuAsksToExit()
+	public void EachMenuButtonOpensItsView_BackAndEscapeReturn_BackOnTheMenuAsksToExit()
 	{
 		var player = StartToMenu();
 		Assert.True(OnMainMenu(player));
@@ -110,10 +110,10 @@ public class MainMenuTests
 		Assert.Equal(1, EnginePlayer.QuitCount);
 	}
 
-	// ---- 4 status bar ------------------------------------------------------------------------
+	// ---- status bar ------------------------------------------------------------------------
 
 	[Fact]
-	public void Job04_StatusBarShowsCashGoldReputation_RewardsPointsShowLoginUntilSignedIn()
+	public void StatusBarShowsCashGoldReputation_RewardsPointsShowLoginUntilSignedIn()
 	{
 		var player = StartToMenu();
 		const string Bar = "Canvas/Profile/StatusBar/";
@@ -155,7 +155,7 @@ public class MainMenuTests
 		Assert.Contains(Bar + "btnStatusKado/txtKadoPoint: 35", Screen(player));
 	}
 
-	// ---- 5 car shop --------------------------------------------------------------------------
+	// ---- car shop --------------------------------------------------------------------------
 
 	const string Shop = "Canvas/CarShop/";
 	const string Bajaj = Shop + "CarList/Scroll/Content/CarItem_BAJAJ";
@@ -171,7 +171,7 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void Job05_CarShopListsPreviewsEquipsAndBuysWithCashOrGold()
+	public void CarShopListsPreviewsEquipsAndBuysWithCashOrGold()
 	{
 		var player = StartToMenu();
 		Assert.Equal("ANGKOT_OREN", CarOnShow);
@@ -256,7 +256,7 @@ public class MainMenuTests
 		Assert.False(EnginePlayer.Find(Shop + "CarList/Scroll/Content/CarItem_RX7").activeSelf);
 	}
 
-	// ---- 8 achievements ----------------------------------------------------------------------
+	// ---- achievements ----------------------------------------------------------------------
 
 	const string Rows = "Canvas/Achievement/Window/ListScroll/Content/";
 	const string Hunter = Rows + "Achievement_16.0/";
@@ -277,7 +277,7 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void Job08_AchievementRowsShowProgress_ClaimNeedsThePlatformLoginAndPaysOnce_CollectionTab()
+	public void AchievementRowsShowProgress_ClaimNeedsThePlatformLoginAndPaysOnce_CollectionTab()
 	{
 		var player = StartToMenu();
 		Tap(player, Menu + "btnAchievement");
@@ -316,10 +316,10 @@ public class MainMenuTests
 		Assert.DoesNotContain("COLLECTION_0.0", Screen(player));
 	}
 
-	// ---- 2 progress --------------------------------------------------------------------------
+	// ---- progress --------------------------------------------------------------------------
 
 	[Fact]
-	public void Job02_MenuChangesAreThereAfterARestart_FreshDataWipesThem_PendingAchievementIdsKept()
+	public void MenuChangesAreThereAfterARestart_FreshDataWipesThem_PendingAchievementIdsKept()
 	{
 		string data = GamePlayer.NewDataDir();
 		var player = StartToMenu(data);
@@ -357,7 +357,7 @@ public class MainMenuTests
 		Assert.Empty(CT_GameManager.Instance.LateGoogleAchievementsID);
 	}
 
-	// ---- 6 shop ------------------------------------------------------------------------------
+	// ---- shop ------------------------------------------------------------------------------
 
 	const string Items = "Canvas/Shop/ShopWindow/Content/";
 
@@ -370,7 +370,7 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void Job06_GoldPurchasesGiveTheirContents_RealMoneyIsAnsweredUnpaid_StarterRestoreFindsNothing()
+	public void GoldPurchasesGiveTheirContents_RealMoneyIsAnsweredUnpaid_StarterRestoreFindsNothing()
 	{
 		var player = StartToMenu();
 		Tap(player, Menu + "btnShop_IAP");
@@ -426,13 +426,13 @@ public class MainMenuTests
 		Assert.Equal(50f, Progress.Player_Gold);
 	}
 
-	// ---- 7 map selection ---------------------------------------------------------------------
+	// ---- map selection ---------------------------------------------------------------------
 
 	const string Maps = "Canvas/MapSelection/ListWindow/Content/";
 	const string Details = "Canvas/MapSelection/Details/";
 
 	[Fact]
-	public void Job07_MapSelectionMarksLockedAndSelectedCities_ReputationUnlocksTheNext_PlayLoadsGamePlay()
+	public void MapSelectionMarksLockedAndSelectedCities_ReputationUnlocksTheNext_PlayLoadsGamePlay()
 	{
 		var player = StartToMenu();
 		Tap(player, Menu + "btnPlayToMap");
@@ -483,12 +483,12 @@ public class MainMenuTests
 		Assert.Equal(1, Progress.LastCityIndex);
 	}
 
-	// ---- 9 settings --------------------------------------------------------------------------
+	// ---- settings --------------------------------------------------------------------------
 
 	const string Set = "Canvas/Setting/";
 
 	[Fact]
-	public void Job09_SettingsTogglesAreKeptAndApplied_SupportLinks_RestorePurchase_CreditsScroll()
+	public void SettingsTogglesAreKeptAndApplied_SupportLinks_RestorePurchase_CreditsScroll()
 	{
 		string data = GamePlayer.NewDataDir();
 		var player = StartToMenu(data);
@@ -589,7 +589,7 @@ public class MainMenuTests
 		return console.ToString();
 	}
 
-	// ---- 10 free cash ------------------------------------------------------------------------
+	// ---- free cash ------------------------------------------------------------------------
 
 	/// <summary>Minutes of the clock pass while the menu is open; the menu counts them when it shows again.</summary>
 	static void MinutesPass(GamePlayer player, double minutes)
@@ -614,7 +614,7 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void Job10_FreeCashShowsAfterItsCooldown_TheVideoPays5000To9900_CooldownsFollowTheTiers()
+	public void FreeCashShowsAfterItsCooldown_TheVideoPays5000To9900_CooldownsFollowTheTiers()
 	{
 		var player = StartToMenu();
 		Assert.DoesNotContain(Menu + "btnFreeCash", Screen(player));
@@ -645,10 +645,10 @@ public class MainMenuTests
 		Assert.Equal(40 * 60d, Progress.LeftTime, 1d);
 	}
 
-	// ---- 11 badges and news ------------------------------------------------------------------
+	// ---- badges and news ------------------------------------------------------------------
 
 	[Fact]
-	public void Job11_MenuBadgesShowWhatIsNew_TheNewsTickerSlidesWrapsAndPausesWhileHidden()
+	public void MenuBadgesShowWhatIsNew_TheNewsTickerSlidesWrapsAndPausesWhileHidden()
 	{
 		var player = StartToMenu();
 		string screen = Screen(player);
@@ -711,10 +711,10 @@ public class MainMenuTests
 		Assert.Contains(news.NewsList, tip => screen.Contains(Ticker + "News_" + wrapped + "/txtNews: " + tip));
 	}
 
-	// ---- 12 tutorial -------------------------------------------------------------------------
+	// ---- tutorial -------------------------------------------------------------------------
 
 	[Fact]
-	public void Job12_TheRewardsTutorialRunsInTheMenuAfterTheFirstRound_AndMovesTheStateToFreePlay()
+	public void TheRewardsTutorialRunsInTheMenuAfterTheFirstRound_AndMovesTheStateToFreePlay()
 	{
 		string data = GamePlayer.NewDataDir();
 		const string Tut = "Canvas/Tutorial/";
@@ -764,7 +764,7 @@ public class MainMenuTests
 		Assert.Equal(GAME_PROGRESS_STATE.FREE_PLAY, Progress.Game_State);
 	}
 
-	// ---- 17 audio ----------------------------------------------------------------------------
+	// ---- audio ----------------------------------------------------------------------------
 
 	/// <summary>What the audio output gets while command runs.</summary>
 	static string Heard(GamePlayer player, string command, float wait = 0.6f)
@@ -773,7 +773,7 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void Job17_MenuMusicAndButtonSoundsHonourTheSettings()
+	public void MenuMusicAndButtonSoundsHonourTheSettings()
 	{
 		string data = GamePlayer.NewDataDir();
 		var player = StartToMenu(data);

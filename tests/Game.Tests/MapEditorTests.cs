@@ -6,11 +6,11 @@ using Xunit;
 using static Steps;
 using Object = UnityEngine.Object;
 
-// Job 19: the map editor, through the scene the player builds.
+// The map editor, through the scene the player builds.
 public class MapEditorTests
 {
 	[Fact]
-	public void Job19_EditALayoutInTheScene_AndItsSaveLoadsBackTheSame()
+	public void EditALayoutInTheScene_AndItsSaveLoadsBackTheSame()
 	{
 		var player = NewInstall();
 		player.Execute("scene MAP_EDITOR");

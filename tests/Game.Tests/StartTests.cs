@@ -5,11 +5,11 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Steps;
 
-/// <summary>Jobs 1 and 16, through the scenes the player builds.</summary>
+/// <summary>A first and a returning start, and analytics events, through the scenes the player builds.</summary>
 public class StartTests
 {
 	[Fact]
-	public void Job01_NewPlayerAgreesAndLandsInGamePlay_ReturningPlayerLandsInMainMenu()
+	public void NewPlayerAgreesAndLandsInGamePlay_ReturningPlayerLandsInMainMenu()
 	{
 		string data = GamePlayer.NewDataDir();
 		var player = new GamePlayer();
@@ -35,7 +35,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void Job16_EventsAfterATapReachTheAnalyticsServiceAndTheDebugOverlay()
+	public void EventsAfterATapReachTheAnalyticsServiceAndTheDebugOverlay()
 	{
 		var player = NewInstall();
 		player.Execute("wait 3.2");
