@@ -1,4 +1,4 @@
-// Stand-in for the analytics server behind library 002 (Fentaza.Analytics.IAnalyticsService).
+// Stand-in for the analytics server behind the Fentaza.Analytics library (Fentaza.Analytics.IAnalyticsService).
 // No network: it keeps every call it receives, in order, and prints each one.
 using System;
 using System.Collections.Generic;

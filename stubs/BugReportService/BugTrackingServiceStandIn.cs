@@ -1,4 +1,4 @@
-// Stand-in for the crash/bug-report server behind library 002 (Fentaza.Analytics.IBugTrackingService).
+// Stand-in for the crash/bug-report server behind the Fentaza.Analytics library (Fentaza.Analytics.IBugTrackingService).
 // No network: it keeps the reports it receives and prints each one.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the device's local-notification scheduler behind library 003
+// Stand-in for the device's local-notification scheduler behind the Fentaza.NativeNotification library
 // (Fentaza.NativeNotification.Core.INativeNotification). Nothing is shown: it keeps what is
 // scheduled (one notification per id; dispatching an id again replaces it), honours cancelling
 // one id or all, and prints each change.
