@@ -76,7 +76,7 @@ public class CT_DebugView_BaseCarSetting : MonoBehaviour {
 	/// </summary>
 	/// <param name="index">Index by BASE_CAR_SETTING_NAMES</param>
 	void CreateDebugValue(int index){
-		GameObject w_Slider = Instantiate (DebugValuePrefab, this.transform.position, Quaternion.identity)as GameObject;
+		GameObject w_Slider = Instantiate (DebugValuePrefab, this.transform.position, Quaternion.identity);
 		w_Slider.transform.SetParent (ListParent);
 		// SetParent keeps the world transform, so scale and rotation are reset to fit the list.
 		w_Slider.transform.localScale = Vector3.one;

@@ -136,7 +136,7 @@ public class CT_DebugView_CurrentCarSetting : MonoBehaviour {
 	}
 
 	void CreateDebugValue(int index){
-		GameObject w_Slider = Instantiate (DebugCarSettingSlider, this.transform.position, Quaternion.identity)as GameObject;
+		GameObject w_Slider = Instantiate (DebugCarSettingSlider, this.transform.position, Quaternion.identity);
 		w_Slider.transform.SetParent (ListParent);
 		w_Slider.transform.localScale = Vector3.one;
 		w_Slider.transform.localRotation = Quaternion.identity;

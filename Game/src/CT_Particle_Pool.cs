@@ -84,7 +84,7 @@ public class CT_Particle_Pool : MonoBehaviour {
 		int random_index = UnityEngine.Random.Range (0, PoolPrefabs.Count);
 		GameObject poolPrefab = PoolPrefabs [random_index];
 
-		GameObject newPoolItem = Instantiate (poolPrefab, spawn_post, Quaternion.identity) as GameObject;
+		GameObject newPoolItem = Instantiate (poolPrefab, spawn_post, Quaternion.identity);
 		newPoolItem.transform.SetParent (this.transform);
 		newPoolItem.transform.position = spawn_post;
 		newPoolItem.transform.rotation = Quaternion.identity;

@@ -70,9 +70,9 @@ public class CT_TrafficCarPool : MonoBehaviour {
 		poolCount ++;
 		// The integer max is exclusive, so any index is valid. PoolPrefabs must not be empty.
 		var randomPrefab = Random.Range( 00 , PoolPrefabs.Count);
-		var prefab = PoolPrefabs [randomPrefab] as GameObject;
+		var prefab = PoolPrefabs [randomPrefab];
 
-		var spawn = Instantiate ( prefab , origin.position , Quaternion.identity) as GameObject;
+		var spawn = Instantiate ( prefab , origin.position , Quaternion.identity);
 		spawn.transform.SetParent (this.transform);
 		spawn.transform.position = origin.position;
 		spawn.transform.rotation = origin.rotation;

@@ -52,7 +52,7 @@ public class CT_TrafficMeshGenerator : MonoBehaviour {
 			DestroyImmediate (currentMesh);
 		}
 
-		currentMesh = Instantiate (newMeshPrefab, transform.position, Quaternion.identity) as GameObject;
+		currentMesh = Instantiate (newMeshPrefab, transform.position, Quaternion.identity);
 		currentMesh.transform.SetParent (meshParent);
 		currentMesh.transform.localPosition = Vector3.zero;
 		currentMesh.transform.localScale = Vector3.one;

@@ -49,7 +49,7 @@ public class CT_UIM_Achievement_List : MonoBehaviour
 
     void CreateAchivementItem(int index)
     {
-        GameObject ach = Instantiate(ChildPrefab, transform.position, Quaternion.identity) as GameObject;
+        GameObject ach = Instantiate(ChildPrefab, transform.position, Quaternion.identity);
         ach.transform.SetParent(ListParent);
         ach.transform.localPosition = Vector3.zero;
         ach.transform.localScale = Vector3.one;

@@ -44,7 +44,7 @@ public class CT_UIM_Achievement_PasasangerCollection : MonoBehaviour
 
     void CreateCOLLECTIONItem(int index)
     {
-        GameObject ach = Instantiate(ChildPrefab, transform.position, Quaternion.identity) as GameObject;
+        GameObject ach = Instantiate(ChildPrefab, transform.position, Quaternion.identity);
         ach.transform.SetParent(ListParent);
         ach.transform.localPosition = Vector3.zero;
         ach.transform.localScale = Vector3.one;

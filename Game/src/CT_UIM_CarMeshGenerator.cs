@@ -105,7 +105,7 @@ public class CT_UIM_CarMeshGenerator : MonoBehaviour
             DestroyImmediate(currentMesh);
 
         //clear and generate mesh
-        currentMesh = (GameObject)Instantiate(newMeshPrefab, transform.position, Quaternion.identity);
+        currentMesh = Instantiate(newMeshPrefab, transform.position, Quaternion.identity);
 
         //clean up mesh object
         currentMesh.transform.SetParent(this.transform);

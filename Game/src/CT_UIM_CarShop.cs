@@ -130,7 +130,7 @@ public class CT_UIM_CarShop : MonoBehaviour
 
     private void CreateShopItem(int index)
     {
-        GameObject item = Instantiate(CarItemPrefab, transform.position, Quaternion.identity) as GameObject;
+        GameObject item = Instantiate(CarItemPrefab, transform.position, Quaternion.identity);
 
         item.transform.SetParent(CarShopListParent);
         item.transform.localPosition = Vector3.zero;

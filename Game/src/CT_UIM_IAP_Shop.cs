@@ -45,11 +45,11 @@ public class CT_UIM_IAP_Shop : MonoBehaviour {
 	}
 	
 	private void CreateMapItem(int index){
-		GameObject itemObj = Instantiate(map_item_prefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject itemObj = Instantiate(map_item_prefab, transform.position, Quaternion.identity);
 		
 		itemObj.transform.SetParent(ListParent);
 		
-		float y = (float)index * x_spacing;
+		float y = index * x_spacing;
 		Vector3 pos = new Vector3(y,0,0);
 		
 		itemObj.transform.localPosition = pos;

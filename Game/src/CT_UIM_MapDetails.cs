@@ -78,10 +78,10 @@ public class CT_UIM_MapDetails : MonoBehaviour {
 	}
 	
 	private void Create_SpecialPassangerItem(int index, string value){
-		GameObject itemObj = Instantiate(ItemDetailPrefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject itemObj = Instantiate(ItemDetailPrefab, transform.position, Quaternion.identity);
 		itemObj.transform.SetParent(transform);
 		
-		float y = (float)index * 22f;
+		float y = index * 22f;
 		Vector3 pos = new Vector3(0,-y,0);
 		
 		itemObj.GetComponent<RectTransform>().anchoredPosition = pos;

@@ -46,11 +46,11 @@ public class CT_UIM_MapSelection : MonoBehaviour {
 	}
 
 	private void CreateMapItem(int index){
-		GameObject itemObj = Instantiate(map_item_prefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject itemObj = Instantiate(map_item_prefab, transform.position, Quaternion.identity);
 		
 		itemObj.transform.SetParent(ListParent);
 
-		float y = (float)index * y_spacing;
+		float y = index * y_spacing;
 		Vector3 pos = new Vector3(0,-y,0);
 
 		itemObj.GetComponent<RectTransform>().anchoredPosition = pos;

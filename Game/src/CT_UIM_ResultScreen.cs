@@ -163,15 +163,13 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 	}
 	
 	public void ResultPushAnalytic(){
-		int markerId = (int)GAME_ANALYTIC.T02_END_PLAY;
-
 		Dictionary<string, object> props = new Dictionary<string, object>();
 		props.Add("earnedCash", totalCash);
 		props.Add("completedMission", missionCount);
 		props.Add("type", game_end_type.ToString());
 		props.Add("earnedEXP", repGained);
 		
-		CT_Event.PushAnalytic((GAME_ANALYTIC)markerId, props);
+		CT_Event.PushAnalytic(GAME_ANALYTIC.T02_END_PLAY, props);
 	}
 	
 	// determain rank
@@ -231,14 +229,13 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 		SetBackButton(false);
 		CT_Event.PlayGameAudio(GameAudioTypes.SFX_BUTTON_01);
 		
-		int markerId = (int)GAME_ANALYTIC.T07_VIDEO_ADS;
 		VIDEO_ADS_SOURCE video_source = VIDEO_ADS_SOURCE.DOUBLE_CASH;
 		VIDEO_ADS_STATE video_state = VIDEO_ADS_STATE.REQUEST;
 		
 		Dictionary<string, object> props = new Dictionary<string, object>();
 		props.Add("source", video_source.ToString());
 		props.Add("state", video_state.ToString());
-		CT_Event.PushAnalytic((GAME_ANALYTIC)markerId, props);
+		CT_Event.PushAnalytic(GAME_ANALYTIC.T07_VIDEO_ADS, props);
 		
 		CT_Event.ShowVideoAds(DoubleRewardVideoAdsCallback, OnDoubleRewardComplete);
 	}
@@ -265,28 +262,26 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 				break;
 				
 			case ADS_RESULT.VIDEO_SUCCESS:
-				int markerId = (int)GAME_ANALYTIC.T07_VIDEO_ADS;
 				VIDEO_ADS_SOURCE video_source = VIDEO_ADS_SOURCE.DOUBLE_CASH;
 				VIDEO_ADS_STATE video_state = VIDEO_ADS_STATE.VIEW;
 				
 				Dictionary<string, object> props = new Dictionary<string, object>();
 				props.Add("source", video_source.ToString());
 				props.Add("state", video_state.ToString());
-				CT_Event.PushAnalytic((GAME_ANALYTIC)markerId, props);
+				CT_Event.PushAnalytic(GAME_ANALYTIC.T07_VIDEO_ADS, props);
 				
 				break;
 		}
 	}
 	void OnDoubleRewardComplete(){
 		
-		int markerId = (int)GAME_ANALYTIC.T07_VIDEO_ADS;
 		VIDEO_ADS_SOURCE video_source = VIDEO_ADS_SOURCE.DOUBLE_CASH;
 		VIDEO_ADS_STATE video_state = VIDEO_ADS_STATE.COMPLETE;
 		
 		Dictionary<string, object> props = new Dictionary<string, object>();
 		props.Add("source", video_source.ToString());
 		props.Add("state", video_state.ToString());
-		CT_Event.PushAnalytic((GAME_ANALYTIC)markerId, props);
+		CT_Event.PushAnalytic(GAME_ANALYTIC.T07_VIDEO_ADS, props);
 		
 		// Hidden so the rewards can be doubled at most once per round. Only cash and reputation
 		// double; gold and Kado points stay as earned, and the doubled values are what Home or
@@ -360,22 +355,19 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 		switch(share_target)
 		{
 			case SNS_SHARE_TARGET.FB:
-				int markerId = (int)GAME_ANALYTIC.T08_SHARE;
 				Dictionary<string, object> props = new Dictionary<string, object>();
 				props.Add("type", "FB");
-				CT_Event.PushAnalytic((GAME_ANALYTIC)markerId, props);
+				CT_Event.PushAnalytic(GAME_ANALYTIC.T08_SHARE, props);
 				break;
 			case SNS_SHARE_TARGET.TW:
-				int markerId_2 = (int)GAME_ANALYTIC.T08_SHARE;
 				props = new Dictionary<string, object>();
 				props.Add("type", "TW");
-				CT_Event.PushAnalytic((GAME_ANALYTIC)markerId_2, props);
+				CT_Event.PushAnalytic(GAME_ANALYTIC.T08_SHARE, props);
 				break;
 			case SNS_SHARE_TARGET.IG:
-				int markerId_3 = (int)GAME_ANALYTIC.T08_SHARE;
 				props = new Dictionary<string, object>();
 				props.Add("type", "IG");
-				CT_Event.PushAnalytic((GAME_ANALYTIC)markerId_3, props);
+				CT_Event.PushAnalytic(GAME_ANALYTIC.T08_SHARE, props);
 				break;
 		}
 	}
@@ -404,14 +396,13 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 		ReplaySpree++;
 		if(ReplaySpree>=3){
 			ReplaySpree = 0;
-			int markerId = (int)GAME_ANALYTIC.T07_VIDEO_ADS;
 			VIDEO_ADS_SOURCE video_source = VIDEO_ADS_SOURCE.REPLAY_INTERSTITIAL;
 			VIDEO_ADS_STATE video_state = VIDEO_ADS_STATE.REQUEST;
 			
 			Dictionary<string, object> props = new Dictionary<string, object>();
 			props.Add("source", video_source.ToString());
 			props.Add("state", video_state.ToString());
-			CT_Event.PushAnalytic((GAME_ANALYTIC)markerId, props);
+			CT_Event.PushAnalytic(GAME_ANALYTIC.T07_VIDEO_ADS, props);
 			
 			SetBackButton(false);
 			// The game restarts only from the close callback, so the replay waits for the ad to
@@ -423,14 +414,13 @@ public class CT_UIM_ResultScreen : MonoBehaviour {
 	}
 	
 	void OnInterstitialAdsClosed(){
-		int markerId = (int)GAME_ANALYTIC.T07_VIDEO_ADS;
 		VIDEO_ADS_SOURCE video_source = VIDEO_ADS_SOURCE.REPLAY_INTERSTITIAL;
 		VIDEO_ADS_STATE video_state = VIDEO_ADS_STATE.COMPLETE;
 		
 		Dictionary<string, object> props = new Dictionary<string, object>();
 		props.Add("source", video_source.ToString());
 		props.Add("state", video_state.ToString());
-		CT_Event.PushAnalytic((GAME_ANALYTIC)markerId, props);
+		CT_Event.PushAnalytic(GAME_ANALYTIC.T07_VIDEO_ADS, props);
 		
 		// Cached again so the next third replay has an ad ready.
 		TTAds.Interstitial.Cache();

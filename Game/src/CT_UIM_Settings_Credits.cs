@@ -31,7 +31,7 @@ public class CT_UIM_Settings_Credits : MonoBehaviour, IBeginDragHandler, IEndDra
         isFirstEnable = true;
 
         newTxtTime = EstimatedEndTime;
-        mCreditsText.text = mAsset.text.ToString();
+        mCreditsText.text = mAsset.text;
 
         // Both the scroll rect and the content are reset, so every opening starts from the same
         // place.

@@ -46,7 +46,7 @@ public class CT_Utility : MonoBehaviour
 		// Result is in degrees, 0 to 360. Example: from (1,0) to (0,-1) gives Angle 90 and cross z
 		// = -1, so the result is 270.
 		float angle = Vector2.Angle (from, to);    // get the angle difference (0-180)
-		if (Vector3.Cross ((Vector3)from, (Vector3)to).z < 0) {      // test if the Z component of the cross product is negative...
+		if (Vector3.Cross (from, to).z < 0) {      // test if the Z component of the cross product is negative...
 			angle = 360 - angle;                   // ... and adjust the angle if it is
 		}
 		return angle;

@@ -216,7 +216,7 @@ public class MC_BuildingObjectHolder : MonoBehaviour
         }
         // The piece is placed at mapParent's origin with no rotation. SetData then applies the
         // stored values.
-        GameObject newObj = Instantiate(checker, transform.position, Quaternion.identity) as GameObject;
+        GameObject newObj = Instantiate(checker, transform.position, Quaternion.identity);
         newObj.transform.SetParent(mapParent);
         newObj.transform.localRotation = Quaternion.identity;
         newObj.transform.localScale = Vector3.one;

@@ -183,7 +183,7 @@ public class MC_BuildingPlacement : MonoBehaviour
         {
             // The new piece starts at buildingParent's origin. It moves to the snapped ground
             // point only if the ground ray hits.
-            GameObject newObj = Instantiate(ObjectToSpawn, transform.position, Quaternion.identity) as GameObject;
+            GameObject newObj = Instantiate(ObjectToSpawn, transform.position, Quaternion.identity);
             newObj.transform.SetParent(buildingParent);
             newObj.transform.localRotation = lastRotation;
             newObj.transform.localScale = Vector3.one;

@@ -50,7 +50,7 @@ public class MC_GridView : MonoBehaviour
 
     private void SpawnGridAt(int xCoor, int yCoor)
     {
-        GameObject newObj = Instantiate(GridPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject newObj = Instantiate(GridPrefab, Vector3.zero, Quaternion.identity);
         newObj.transform.SetParent(GridParent);
         newObj.name = "Grid ( " + xCoor + " , " + yCoor + " )";
 

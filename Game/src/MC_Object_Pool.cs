@@ -84,7 +84,7 @@ public class MC_Object_Pool : MonoBehaviour
     GameObject SpawnNewItem(Transform origin)
     {
         poolCount++;
-        GameObject spawn = Instantiate(PoolPrefab, origin.position, Quaternion.identity) as GameObject;
+        GameObject spawn = Instantiate(PoolPrefab, origin.position, Quaternion.identity);
         spawn.transform.SetParent(this.transform);
         spawn.transform.rotation = Quaternion.Euler(new Vector3(270, 90, 0));
         spawn.name = PoolPrefab.name + " Pool_" + poolCount;

@@ -37,7 +37,7 @@ public class MC_Object_Pool_Manager : MonoBehaviour
         DeletePoolList();
         for (int i = 0; i < MapLegends.Count; i++)
         {
-            GameObject pool = Instantiate(PoolPrefab, transform.position, Quaternion.identity) as GameObject;
+            GameObject pool = Instantiate(PoolPrefab, transform.position, Quaternion.identity);
             pool.transform.SetParent(this.transform);
             pool.transform.localPosition = Vector3.zero;
             pool.transform.localRotation = Quaternion.identity;
@@ -59,7 +59,7 @@ public class MC_Object_Pool_Manager : MonoBehaviour
         // - 1 in order.
         for (int i = 0; i < Enum.GetNames(typeof(BUILDIING_NAMES)).Length; i++)
         {
-            GameObject pool = Instantiate(PoolPrefab, transform.position, Quaternion.identity) as GameObject;
+            GameObject pool = Instantiate(PoolPrefab, transform.position, Quaternion.identity);
             pool.transform.SetParent(this.transform);
             pool.transform.localPosition = Vector3.zero;
             pool.transform.localRotation = Quaternion.identity;

@@ -133,7 +133,7 @@ public class MC_UI : MonoBehaviour
         {
             // SetParent keeps the world pose by default, so the local position, rotation and scale
             // are reset afterwards to place each row at the list origin at unit scale.
-            MC_UI_Child_Shortcut childShortcut = Instantiate(ShortcutChild, transform.position, Quaternion.identity) as MC_UI_Child_Shortcut;
+            MC_UI_Child_Shortcut childShortcut = Instantiate(ShortcutChild, transform.position, Quaternion.identity);
             childShortcut.transform.SetParent(listParent_shortcut);
             childShortcut.transform.localPosition = Vector3.zero;
             childShortcut.transform.localRotation = Quaternion.identity;
@@ -183,7 +183,7 @@ public class MC_UI : MonoBehaviour
         DeleteBuildings();
         for (int i = 0; i < mapBuildingsObjectHolder.BuildingHolderList.Count; i++)
         {
-            MC_UI_Child_Building childBuilding = Instantiate(BuildingChild, transform.position, Quaternion.identity) as MC_UI_Child_Building;
+            MC_UI_Child_Building childBuilding = Instantiate(BuildingChild, transform.position, Quaternion.identity);
             childBuilding.transform.SetParent(listParent_building);
             childBuilding.transform.localPosition = Vector3.zero;
             childBuilding.transform.localRotation = Quaternion.identity;

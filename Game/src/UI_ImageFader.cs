@@ -28,7 +28,7 @@ public class UI_ImageFader : MonoBehaviour
         }
         imageToFade.gameObject.SetActive(true);
         isWindowShowed = true;
-        fader_tween = (Tweener)imageToFade.DOFade(showAlpha, animTime).SetEase(animEase).SetDelay(delaytime).SetUpdate(true);
+        fader_tween = imageToFade.DOFade(showAlpha, animTime).SetEase(animEase).SetDelay(delaytime).SetUpdate(true);
     }
 
     public void HideThis()
@@ -40,7 +40,7 @@ public class UI_ImageFader : MonoBehaviour
         }
         // Deactivation waits for OnComplete. Killing this tween, for example with a new ShowThis,
         // skips it.
-        fader_tween = (Tweener)imageToFade.DOFade(hideAlpha, animTime).SetEase(animEase).SetUpdate(true).OnComplete(this.onHideComplete);
+        fader_tween = imageToFade.DOFade(hideAlpha, animTime).SetEase(animEase).SetUpdate(true).OnComplete(this.onHideComplete);
     }
     private void onHideComplete()
     {
