@@ -90,8 +90,7 @@ public class CT_DebugSlider : MonoBehaviour {
 			// Rounds to one decimal through the same "F1" text that is shown, e.g. 3.46 becomes
 			// 3.5.
 			string result = sliderBar.value.ToString("F1");
-			float parsedValue = float.Parse(result);
-			return parsedValue;
+			return float.Parse(result);
 		}
 	}
 
@@ -105,8 +104,7 @@ public class CT_DebugSlider : MonoBehaviour {
 				sliderBar.value, 
 				Min_Point, Max_Point, 
 				Min_Setting, Max_Setting).ToString("F1");
-			float parsedValue = float.Parse(result);
-			return parsedValue;
+			return float.Parse(result);
 		}
 	}
 

@@ -70,8 +70,7 @@ public class CT_EditorDebugKeys : MonoBehaviour {
 	{
 		// Only Escape handling reads this flag; the sequence clears it after 0.4s.
 		isTransitioning = true;
-		var wt = DOTween.Sequence ();
-		wt.InsertCallback (0.4f, () => {
+		DOTween.Sequence ().InsertCallback (0.4f, () => {
 			isTransitioning = false;
 		});
 	}

@@ -44,8 +44,7 @@ public class CT_Particle_Pool : MonoBehaviour {
 		for (int i = 0; i < debugPoolInitCount; i++) {
 			
 			// SPAWN NEW ITEM
-			GameObject tempItem = SpawnNewItem (transform.position);
-			tempItem.SetActive (false);
+			SpawnNewItem (transform.position).SetActive (false);
 		}
 	}
 	

@@ -247,8 +247,7 @@ public class CT_TrafficCarMotor : MonoBehaviour {
 	{
 		// A 2s cooldown keeps repeated contacts in one crash from stacking impulses.
 		isCanForcedMove = false;
-		var waitingtrafficforce = DOTween.Sequence ();
-		waitingtrafficforce.InsertCallback (2f, () => {
+		DOTween.Sequence ().InsertCallback (2f, () => {
 			isCanForcedMove = true;
 		});
 	}

@@ -43,8 +43,7 @@ public class CT_TrafficCarPool : MonoBehaviour {
 	public void InitStartingPool(){
 		DeleteAllPoolItem ();
 		for (int x = 0; x < maxPool; x++) {
-			var prefab = SpawnNewItem (this.transform);
-			prefab.SetActive (false);
+			SpawnNewItem (this.transform).SetActive (false);
 		}
 	}
 

@@ -33,8 +33,7 @@ public class CT_UIM_Child_List : MonoBehaviour
 
         // "#some#" is replaced by the target. A target of 10 turns "Pick up #some#" into "Pick up
         // 10".
-        string description = m_data.Description.Replace("#some#", m_data.Unlock_Target.ToString());
-        txtDescription.text = description;
+        txtDescription.text = m_data.Description.Replace("#some#", m_data.Unlock_Target.ToString());
         currentPoint = CT_GameManager.Instance.PlayerProgress.Achievement_Progress[Index];
 
         // LOCKED and AVAILABLE show progress such as "4/10" in gray, UNLOCKED shows orange "Claim",

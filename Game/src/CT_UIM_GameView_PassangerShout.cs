@@ -163,11 +163,8 @@ public class CT_UIM_GameView_PassangerShout : MonoBehaviour {
 				break;
 		}
 
-		var w_emo = emotion.ToString();
-
-		string full_path = "Passanger Photos/" + w_emo + "/" + photo_name;
-		var img = Resources.Load<Sprite>(full_path);
-		imgPassanger.sprite = img;
+		string full_path = "Passanger Photos/" + emotion.ToString() + "/" + photo_name;
+		imgPassanger.sprite = Resources.Load<Sprite>(full_path);
 	}
 
 	public void UpdateFare(float mission_fare){

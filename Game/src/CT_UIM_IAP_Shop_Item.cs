@@ -38,8 +38,7 @@ public class CT_UIM_IAP_Shop_Item : MonoBehaviour {
 		
 		txtItemName.text = IAP_Data.Name;
 
-		Sprite sprImage = Resources.Load<Sprite>("Shop Item/" + IAP_Data.ImageName);
-		imgItemImage.sprite = sprImage;
+		imgItemImage.sprite = Resources.Load<Sprite>("Shop Item/" + IAP_Data.ImageName);
 		
 		if( IAP_Data.GetPriceCurrency == CURRENCY.IAP){
 			imgItemBg.sprite = spr_hard_curr;

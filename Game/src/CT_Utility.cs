@@ -31,8 +31,7 @@ public class CT_Utility : MonoBehaviour
 	public static float GetAngleFromVector2Pos (Vector2 from, Vector2 to)
 	{
 		// Result is in radians, from -PI to PI, measured from the +X axis.
-		float angle = Mathf.Atan2 ((to.y - from.y), (to.x - from.x));
-		return angle;
+		return Mathf.Atan2 ((to.y - from.y), (to.x - from.x));
 	}
 
 	/// <summary>
@@ -63,11 +62,9 @@ public class CT_Utility : MonoBehaviour
 		// Snaps X and Z to the nearest grid multiple and always sets Y to 5. Example, grid 2.5: x
 		// 3.7 gives 2.5 and z 6.4 gives 7.5.
 		float newPostX = Mathf.Round (original_post.x / gridSize) * gridSize;
-		float newPostY = Mathf.Round (original_post.z / gridSize) * gridSize;
+		float newPostZ = Mathf.Round (original_post.z / gridSize) * gridSize;
 
-		Vector3 new_post = new Vector3 (newPostX, 5f, newPostY);
-
-		return new_post;
+		return new Vector3 (newPostX, 5f, newPostZ);
 	}
 
 	/// <summary>
@@ -80,12 +77,12 @@ public class CT_Utility : MonoBehaviour
 	private Vector3 RoundGridBuildingPost (Vector2 buildingSize, Vector3 original_post, float gridSize)
 	{
 		float newPostX;
-		float newPostY;
+		float newPostZ;
 		// Even building sizes snap to half-grid steps and shift by half a grid, so the centre
 		// falls between grid lines. Example, grid 2.5 with even size: x 3.0 becomes 2.5 + 1.25 =
 		// 3.75.
 		float halfGridSize = gridSize * 0.5f;
-		float newPostZ = 1f;
+		float newPostY = 1f;
 		if (buildingSize.x % 2 == 0) {
 			newPostX = Mathf.Round (original_post.x / halfGridSize) * halfGridSize;
 			newPostX += halfGridSize;
@@ -94,14 +91,13 @@ public class CT_Utility : MonoBehaviour
 		}
 
 		if (buildingSize.y % 2 == 0) {
-			newPostY = Mathf.Round (original_post.z / halfGridSize) * halfGridSize;
-			newPostY += halfGridSize;
+			newPostZ = Mathf.Round (original_post.z / halfGridSize) * halfGridSize;
+			newPostZ += halfGridSize;
 		} else {
-			newPostY = Mathf.Round (original_post.z / gridSize) * gridSize;
+			newPostZ = Mathf.Round (original_post.z / gridSize) * gridSize;
 		}
 
-		Vector3 new_post = new Vector3 (newPostX, newPostZ, newPostY);
-		return new_post;
+		return new Vector3 (newPostX, newPostY, newPostZ);
 	}
 
 	/// <summary>
@@ -174,8 +170,6 @@ public class CT_Utility : MonoBehaviour
 		result = ((value_on_range_1 - range_1_min) / diff_1_range) * diff_2_range + range_2_min;
 
 		// Round-trips through "F1" text to round the result to one decimal.
-		string temp = result.ToString ("F1");
-
-		return float.Parse (temp);
+		return float.Parse (result.ToString ("F1"));
 	}
 }

@@ -12,8 +12,7 @@ public class CarMotoric_Bemper_Back : MonoBehaviour
 
     bool IsHit(Collider other)
     {
-        bool isHit = other.CompareTag(GameParam.TAG_BUILDING) || other.CompareTag(GameParam.TAG_TRAFFIC);
-        return isHit;
+        return other.CompareTag(GameParam.TAG_BUILDING) || other.CompareTag(GameParam.TAG_TRAFFIC);
     }
 
     /// <summary>

@@ -27,8 +27,7 @@ public class CarMotoric_Bemper_Front : MonoBehaviour
     }
     bool IsHit(Collider other)
     {
-        bool isHit = other.CompareTag(GameParam.TAG_BUILDING) || other.CompareTag(GameParam.TAG_TRAFFIC);
-        return isHit;
+        return other.CompareTag(GameParam.TAG_BUILDING) || other.CompareTag(GameParam.TAG_TRAFFIC);
     }
     /// <summary>
     /// Each frame casts from start_ray along this object's forward, up to rayRange, on

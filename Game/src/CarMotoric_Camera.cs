@@ -78,7 +78,6 @@ public class CarMotoric_Camera : MonoBehaviour
         value_on_range_2 = ((value_on_range_1 / rangeOne) * rangeTwo) + range_2_min;
 
         // Rounds to three decimals, e.g. 2.34567 becomes 2.346.
-        string newValue = value_on_range_2.ToString("F3");
-        return float.Parse(newValue);
+        return float.Parse(value_on_range_2.ToString("F3"));
     }
 }

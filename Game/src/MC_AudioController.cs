@@ -11,8 +11,7 @@ public class MC_AudioController : MonoBehaviour
 	public string LastMusicName;
 	public bool IsMusicPlaying { get { 
 			// Checks only the gameplay and main menu tracks.
-			bool result = AudioController.IsPlaying ("MadTaxi") || AudioController.IsPlaying("MainMenu");
-			return result; 
+			return AudioController.IsPlaying ("MadTaxi") || AudioController.IsPlaying("MainMenu");
 		} }
 
 

@@ -158,8 +158,7 @@ public class MC_BuildingObjectHolder : MonoBehaviour
         {
             if (MapLegends[i] == buildingID)
             {
-                Result = i;
-                return Result;
+                return i;
             }
         }
         return Result;

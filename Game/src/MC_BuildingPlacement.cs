@@ -92,10 +92,9 @@ public class MC_BuildingPlacement : MonoBehaviour
     GameObject GetRandomObject
     {
         get {
-            int checkingIndex = UniqueRandomIndex;
-            BUILDIING_NAMES convertedIndex = RandomSpawnList[checkingIndex];
+            BUILDIING_NAMES buildingName = RandomSpawnList[UniqueRandomIndex];
             // Holder i belongs to MapLegends[i]; an id the loaded map has no holder for gives none.
-            int holderIndex = ObjectHolders.MapLegends.IndexOf((int)convertedIndex);
+            int holderIndex = ObjectHolders.MapLegends.IndexOf((int)buildingName);
             return holderIndex < 0 ? null : ObjectHolders.BuildingHolderList[holderIndex];
         }
     }
@@ -266,7 +265,6 @@ public class MC_BuildingPlacement : MonoBehaviour
         float half_size = gridSize * 0.5f;
         x = Mathf.Round(original_post.x / half_size) * half_size;
         z = Mathf.Round(original_post.z / half_size) * half_size;
-        Vector3 result = new Vector3(x, tergetY, z);
-        return result;
+        return new Vector3(x, tergetY, z);
     }
 }
