@@ -173,34 +173,34 @@ public class CT_Controller_Mission : MonoBehaviour {
     #region GetTotal Data 
     public int GetTotalKadoPoint {
         get {
-            int tempData = 0;
+            int kadoPoint = 0;
 
             // Only drop-offs count. For example: 0 gives 0 points, 1 gives 10, 5 gives 25, 9 gives
             // 50, and 11 or more gives 75.
             int totalMission = GetTotalMission;
             if(totalMission >= 1 && totalMission < 2) {
-                tempData = 10;
+                kadoPoint = 10;
             }
             else if(totalMission >= 2 && totalMission < 3) {
-                tempData = 15;
+                kadoPoint = 15;
             }
             else if(totalMission >= 3 && totalMission < 4) {
-                tempData = 20;
+                kadoPoint = 20;
             }
             else if (totalMission >= 4 && totalMission < 6) {
-                tempData = 25;
+                kadoPoint = 25;
             }
             else if (totalMission >= 6 && totalMission < 8) {
-                tempData = 35;
+                kadoPoint = 35;
             }
             else if (totalMission >= 8 && totalMission < 11) {
-                tempData = 50;
+                kadoPoint = 50;
             }
             else if (totalMission >= 11) {
-                tempData = 75;
+                kadoPoint = 75;
             }
 
-            return tempData;
+            return kadoPoint;
         }
     }
 

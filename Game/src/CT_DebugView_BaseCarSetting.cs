@@ -76,17 +76,17 @@ public class CT_DebugView_BaseCarSetting : MonoBehaviour {
 	/// </summary>
 	/// <param name="index">Index by BASE_CAR_SETTING_NAMES</param>
 	void CreateDebugValue(int index){
-		GameObject w_Slider = Instantiate (DebugValuePrefab, this.transform.position, Quaternion.identity);
-		w_Slider.transform.SetParent (ListParent);
+		GameObject w_Value = Instantiate (DebugValuePrefab, this.transform.position, Quaternion.identity);
+		w_Value.transform.SetParent (ListParent);
 		// SetParent keeps the world transform, so scale and rotation are reset to fit the list.
-		w_Slider.transform.localScale = Vector3.one;
-		w_Slider.transform.localRotation = Quaternion.identity;
-		w_Slider.name = "Value_" + index.ToString ("000");
+		w_Value.transform.localScale = Vector3.one;
+		w_Value.transform.localRotation = Quaternion.identity;
+		w_Value.name = "Value_" + index.ToString ("000");
 
-		CT_DebugValue sliderItem = w_Slider.GetComponent <CT_DebugValue> ();
-		sliderItem.InitDebugValue (DebugBaseSetting, (BASE_CAR_SETTING_NAMES)index);
+		CT_DebugValue valueItem = w_Value.GetComponent <CT_DebugValue> ();
+		valueItem.InitDebugValue (DebugBaseSetting, (BASE_CAR_SETTING_NAMES)index);
 
-		ValueList.Add (sliderItem);
+		ValueList.Add (valueItem);
 	}
 
 	void UpdateView(){

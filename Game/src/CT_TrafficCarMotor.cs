@@ -197,9 +197,9 @@ public class CT_TrafficCarMotor : MonoBehaviour {
 	{
 		debugIsground = IsGrounded;
 		// Step is speed × fixed timestep, e.g. 5 × 0.02 = 0.1 units per physics step.
-		Vector3 newPos = transform.forward * moveSpeed * Time.fixedDeltaTime;
+		Vector3 step = transform.forward * moveSpeed * Time.fixedDeltaTime;
 		if (IsGrounded) {
-			mRigid.MovePosition (mRigid.position + newPos);
+			mRigid.MovePosition (mRigid.position + step);
 		}
 	}
 
@@ -208,11 +208,11 @@ public class CT_TrafficCarMotor : MonoBehaviour {
 		// Based only on height: y below 1 counts as grounded. A car knocked above that stops being
 		// driven.
 		get {
-			bool beingly = true;
+			bool grounded = true;
 			if (transform.position.y >= 1f) {
-				beingly = false;
+				grounded = false;
 			}
-			return beingly;
+			return grounded;
 		}
 	}
 

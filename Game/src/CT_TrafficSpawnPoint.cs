@@ -111,10 +111,10 @@ public class CT_TrafficSpawnPoint : MonoBehaviour {
 
 	void SpawnCar(Transform targetSpot)
 	{
-		var pool = CT_TrafficCarPool.Instance.GetItem (targetSpot);
+		var pooledCar = CT_TrafficCarPool.Instance.GetItem (targetSpot);
 		// Null when every pooled car is in use.
-		if (pool != null) {
-			var carMotor = pool.GetComponent<CT_TrafficCarMotor> ();
+		if (pooledCar != null) {
+			var carMotor = pooledCar.GetComponent<CT_TrafficCarMotor> ();
 			carMotor.StartThisCar ();
 			TrafficCarList.Add (carMotor);
 		}

@@ -154,11 +154,11 @@ public class CT_UIM_CarShop : MonoBehaviour
 
     private void UpdateItemView(int index)
     {
-        // SetOwned(true) means not owned: the thumbnail is greyed and can show the buyable badge.
+        // A car not owned is greyed and can show the buyable badge.
         if (CT_GameManager.Instance.IsThisCarOwned(index))
-            ShopItems[index].SetOwned(false);
+            ShopItems[index].SetNotOwned(false);
         else
-            ShopItems[index].SetOwned(true);
+            ShopItems[index].SetNotOwned(true);
 
         if (index == currentCarIndex)
             ShopItems[index].SetSelected(true);

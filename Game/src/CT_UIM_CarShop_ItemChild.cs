@@ -56,7 +56,7 @@ public class CT_UIM_CarShop_ItemChild : MonoBehaviour
     /// true greys the thumbnail and shows the buyable badge only when the car is affordable. false
     /// restores full colour and hides the badge.
     /// </summary>
-    public void SetOwned(bool val)
+    public void SetNotOwned(bool val)
     {
         if (val)
         {

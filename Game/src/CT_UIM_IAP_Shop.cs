@@ -22,35 +22,35 @@ public class CT_UIM_IAP_Shop : MonoBehaviour {
 	
 	public void InitView(){
 		if(isInitialized){
-			UpdateMapList();
+			UpdateItemList();
 		}
 		else{
-			GenerateMapList();
+			GenerateItemList();
 		}
 	}
 	
-	private void GenerateMapList(){
+	private void GenerateItemList(){
 		for(int i=0; i<CT_GameManager.Instance.IAP_Database.IAP_DATA.Count; i++){
-			CreateMapItem(i);
+			CreateShopItem(i);
 		}
 		ListParent.sizeDelta = new Vector2(ChildList.Count * x_spacing, 260f);
 		isInitialized = true;
 	}
 	
-	private void UpdateMapList(){
+	private void UpdateItemList(){
 		for(int i=0; i<ChildList.Count; i++){
 			ChildList[i].UpdateView();
 		}
 		
 	}
 	
-	private void CreateMapItem(int index){
+	private void CreateShopItem(int index){
 		GameObject itemObj = Instantiate(map_item_prefab, transform.position, Quaternion.identity);
 		
 		itemObj.transform.SetParent(ListParent);
 		
-		float y = index * x_spacing;
-		Vector3 pos = new Vector3(y,0,0);
+		float x = index * x_spacing;
+		Vector3 pos = new Vector3(x,0,0);
 		
 		itemObj.transform.localPosition = pos;
 		itemObj.transform.localScale = Vector3.one;

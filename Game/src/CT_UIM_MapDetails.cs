@@ -49,10 +49,10 @@ public class CT_UIM_MapDetails : MonoBehaviour {
 	private void UpdatePopulationValue(){
 		for(int i = 0; i < System.Enum.GetNames(typeof(PASSENGER_TYPE)).Length; i++) {
 			string cat_type_Name = ((PASSENGER_TYPE)i).ToString();
-			var passcount = current_map_data.GetChanceOf((PASSENGER_TYPE)i);
-			string passcount_name = passcount.ToString("F0") + "%";
+			var chance = current_map_data.GetChanceOf((PASSENGER_TYPE)i);
+			string chanceText = chance.ToString("F0") + "%";
 			
-			PopulationList[i].SetDetail(cat_type_Name, passcount_name);
+			PopulationList[i].SetDetail(cat_type_Name, chanceText);
 		}
 	}
 	

@@ -137,15 +137,15 @@ public class CT_UIM_NewsLine : MonoBehaviour {
     /// </summary>
     private int UniqueRandomValue {
         get {
-            int screen = 0;
+            int randomIndex = 0;
             while (true) {
-                screen = UnityEngine.Random.Range(0, NewsList.Length);
-                if (screen != lastIndex) {
+                randomIndex = UnityEngine.Random.Range(0, NewsList.Length);
+                if (randomIndex != lastIndex) {
                     break;
                 }
             }
-            lastIndex = screen;
-            return screen;
+            lastIndex = randomIndex;
+            return randomIndex;
         }
     }
 

@@ -41,20 +41,20 @@ public class CT_UI_Car_RandomPost : MonoBehaviour
 	void Start () 
 	{
         isInitialized = false;
-	    DoRandomRotation();
+	    DoRandomPost();
 	}
 
     /// <summary>
     /// Each leg picks a new height within ±RandomPostY and a duration between MinTime and MaxTime,
     /// then chains the next leg on completion.
     /// </summary>
-    private void DoRandomRotation()
+    private void DoRandomPost()
     {
 		TargetPostY = Random.Range(-RandomPostY, RandomPostY);
 
         RandomTime = Random.Range(MinTime, MaxTime);
 
-        ShakingCarTween = CarHolder.DOLocalMoveY(TargetPostY, RandomTime, false).SetEase(mEase).OnComplete(DoRandomRotation);
+        ShakingCarTween = CarHolder.DOLocalMoveY(TargetPostY, RandomTime, false).SetEase(mEase).OnComplete(DoRandomPost);
         isInitialized = true;
     }
 }

@@ -108,7 +108,7 @@ public class CT_Utility : MonoBehaviour
 	{
 		Vector3 near_grid_post = Vector3.zero;
 
-		bool isRandomPostValid = true;
+		bool isSearching = true;
 
 		Vector3 random_post;
 		float Xmove;
@@ -120,7 +120,7 @@ public class CT_Utility : MonoBehaviour
 		// which is 49 of 100 draws.
 		float moveMin = 10f;
 		float moveMax = 30f;
-		while (isRandomPostValid) {
+		while (isSearching) {
 			
 			//BUILD POSITIVE OR NEGATIVE MOVE FORWARD/BACKWARD ==> ON X-AXIS
 			//BUILD POSITIVE OR NEGATIVE MOVE LEFT/RIGHT ==> ON Y-AXIS
@@ -147,7 +147,7 @@ public class CT_Utility : MonoBehaviour
 			// miss or a building hit means another draw.
 			if (Physics.Raycast (random_post, Vector3.down, out hit, 20f)) {
 				if (!hit.collider.CompareTag (GameParam.TAG_BUILDING)) {
-					isRandomPostValid = false;
+					isSearching = false;
 					random_post.y = 0.2f;
 					near_grid_post = random_post;
 				}

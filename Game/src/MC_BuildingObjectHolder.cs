@@ -173,8 +173,8 @@ public class MC_BuildingObjectHolder : MonoBehaviour
         {
             // Resource name pattern: id 7 loads "Buildings Holder/Pool_Holder_007_" followed by
             // the enum name.
-            string extended = "Pool_Holder_" + i.ToString("D3") + "_" + (BUILDIING_NAMES)i;
-            GameObject item = Resources.Load("Buildings Holder/" + extended) as GameObject;
+            string holderName = "Pool_Holder_" + i.ToString("D3") + "_" + (BUILDIING_NAMES)i;
+            GameObject item = Resources.Load("Buildings Holder/" + holderName) as GameObject;
             BuildingHolderList.Add(item);
         }
     }
@@ -185,8 +185,8 @@ public class MC_BuildingObjectHolder : MonoBehaviour
         BuildingHolderList = new List<GameObject>();
         for (int i = 0; i < MapLegends.Count; i++)
         {
-            string extended = "Pool_Holder_" + MapLegends[i].ToString("D3") + "_" + (BUILDIING_NAMES)MapLegends[i];
-            GameObject item = Resources.Load("Buildings Holder/" + extended) as GameObject;
+            string holderName = "Pool_Holder_" + MapLegends[i].ToString("D3") + "_" + (BUILDIING_NAMES)MapLegends[i];
+            GameObject item = Resources.Load("Buildings Holder/" + holderName) as GameObject;
             BuildingHolderList.Add(item);
         }
     }
@@ -205,22 +205,22 @@ public class MC_BuildingObjectHolder : MonoBehaviour
     }
     private void SpawnBuilding(DH_BuildingData data)
     {
-        GameObject checker = BuildingHolderList[GetBuildingIndex(data.building_id)];
+        GameObject holderPrefab = BuildingHolderList[GetBuildingIndex(data.building_id)];
         // Resources.Load yields null for a missing holder asset, which is reported here and
         // skipped.
-        if (checker == null)
+        if (holderPrefab == null)
         {
             Debug.LogError("Building ID " + data.building_id + " Not Found");
             return;
         }
         // The piece is placed at mapParent's origin with no rotation. SetData then applies the
         // stored values.
-        GameObject newObj = Instantiate(checker, transform.position, Quaternion.identity);
+        GameObject newObj = Instantiate(holderPrefab, transform.position, Quaternion.identity);
         newObj.transform.SetParent(mapParent);
         newObj.transform.localRotation = Quaternion.identity;
         newObj.transform.localScale = Vector3.one;
         newObj.transform.localPosition = Vector3.zero;
-        newObj.name = checker.name;
+        newObj.name = holderPrefab.name;
 
         MC_BuildingData_Holder holder = newObj.GetComponent<MC_BuildingData_Holder>();
         holder.SetData(data);

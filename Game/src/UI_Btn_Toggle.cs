@@ -32,7 +32,7 @@ public class UI_Btn_Toggle : MonoBehaviour {
 
         txtToggle.text = btn_name;
 
-        color_on  = new Color32(255, 164, 0, 255);
+        color_on  = GameParam.COLOR_ORANGE;
         btnToggle.image.color = color_on;
     }
 
@@ -52,7 +52,7 @@ public class UI_Btn_Toggle : MonoBehaviour {
 		btnToggle = transform.GetComponent<Button>();
 		txtToggle = transform.GetChild(0).GetComponent<Text>();
 
-		color_on  = new Color32(255, 164, 0, 255);
+		color_on  = GameParam.COLOR_ORANGE;
 		color_off = new Color32(99, 64, 0, 255);
 		
 		str_on = "On";

@@ -73,17 +73,17 @@ public class UI_FadeAndScroll : MonoBehaviour
         imgToFade.gameObject.SetActive(true);
         imgToFade.rectTransform.anchoredPosition = showPost;
         // Color is a struct, so it is copied, its alpha changed, and then assigned back.
-        Color fdc = imgToFade.color;
-        fdc.a = showAlpha;
-        imgToFade.color = fdc;
+        Color fadeColor = imgToFade.color;
+        fadeColor.a = showAlpha;
+        imgToFade.color = fadeColor;
         isWindowShowed = true;
     }
     public void InstantHide()
     {
         imgToFade.rectTransform.anchoredPosition = hidePost;
-        Color fdc = imgToFade.color;
-        fdc.a = hideAlpha;
-        imgToFade.color = fdc;
+        Color fadeColor = imgToFade.color;
+        fadeColor.a = hideAlpha;
+        imgToFade.color = fadeColor;
         imgToFade.gameObject.SetActive(false);
         isWindowShowed = false;
     }
